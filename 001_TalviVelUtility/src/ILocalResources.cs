@@ -1,0 +1,9 @@
+using System;
+
+namespace TalviVel.Utility
+{
+    public interface ILocalResources : IDisposable
+    {
+        string GetString(string resourceId, params object[] args);
+    }
+}

@@ -1,0 +1,10 @@
+namespace TalviVel.UI.Shared.Logging
+{
+	public enum LogLevel
+	{
+		Trace,
+		Info,
+		Warning,
+		Error
+	}
+}

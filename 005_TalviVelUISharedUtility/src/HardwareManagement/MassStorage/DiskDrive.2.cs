@@ -1,0 +1,3 @@
+namespace TalviVel.UI.Shared.Utility.HardwareManagement.MassStorage
+{
+}

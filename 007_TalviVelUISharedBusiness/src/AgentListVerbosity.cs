@@ -1,0 +1,12 @@
+namespace TalviVel.UI.Shared.Business
+{
+    /// <summary>
+    /// How much detail agent list queries return.
+    /// </summary>
+    public enum AgentListVerbosity
+    {
+        HeaderOnly,
+        Normal,
+        WithCompanyName
+    }
+}

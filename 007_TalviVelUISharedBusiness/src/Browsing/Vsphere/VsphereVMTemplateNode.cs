@@ -1,0 +1,53 @@
+using System;
+using TalviVel.UI.Shared.Business.Agents;
+
+namespace TalviVel.UI.Shared.Business.Browsing.Vsphere
+{
+    /// <summary>
+    /// A live VM template that can be selected. Change events are raised only when the value really
+    /// changes.
+    /// </summary>
+    [Serializable]
+    internal class VsphereVMTemplateNode : AbstractNode, ISelectableNode
+    {
+        protected bool selected;
+
+        public VsphereVMTemplateNode(string id, string internalName, string displayName, string internalPath, 
+                                              string displayPath, IAgentInternal agent, IContainerNode parent) :
+                        base(id, internalName, displayName, internalPath, displayPath, agent, parent)
+        {
+        }
+
+        public bool Selected
+        {
+            get
+            {
+                return this.selected;
+            }
+            set
+            {
+                if (this.selected != value)
+                {
+                    this.selected = value;
+                    this.NotifyPropertyChanged("Selected");
+                }
+            }
+        }
+
+        public override IconType IconType
+        {
+            get
+            {
+                return IconType.VMTemplate;
+            }
+        }
+
+        public override NodeType NodeType
+        {
+            get
+            {
+                return NodeType.VMTemplate;
+            }
+        }
+    }
+}

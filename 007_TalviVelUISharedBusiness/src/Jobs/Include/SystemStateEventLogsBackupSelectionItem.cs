@@ -1,0 +1,23 @@
+using System;
+
+using TalviVel.Shared.Constants;
+using TalviVel.UI.Shared.Business.Browsing;
+using TalviVel.UI.Shared.Business.Jobs.Restore;
+
+namespace TalviVel.UI.Shared.Business.Jobs.Include
+{
+	/// <summary>
+	/// An include selection item that represents the event logs of a system state.
+	/// </summary>
+	[Serializable]
+	public class SystemStateEventLogsBackupSelectionItem : AbstractSystemStateBackupSelectionItem
+	{
+		internal SystemStateEventLogsBackupSelectionItem(SelectionItemType selectionItemType)
+			: base(selectionItemType, NodeType.SystemState_EventLogs)
+		{
+			// The data source name serves as the internal name, matching the data source used when
+			// rebuilding.
+			InternalName = DataSourceType.SYSTEMSTATE_EVENTLOGS_ODBC.ToString();
+		}
+	}
+}

@@ -1,0 +1,25 @@
+using System;
+
+namespace TalviVel.UI.Shared.Business.Jobs.Include
+{
+	/// <summary>
+	/// An include selection item that contains information about a virtual machine.
+	/// </summary>
+	[Serializable]
+	public class VirtualMachineBackupSelectionItem : NormalBackupSelectionItem
+	{
+		/// <summary>
+		/// One virtual machine: the name is both label and container, never recursive.
+		/// </summary>
+		internal VirtualMachineBackupSelectionItem(string displayName, string internalPath, string internalName)
+		{
+			DisplayContainer = displayName;
+			DisplayName = displayName;			
+			InternalName = internalName;
+			ContainerFilter = string.Empty;
+			StartLocation = internalPath;
+			Recursive = false;
+			Type = BackupSelectionObjectType.VM;
+		}
+	}
+}

@@ -1,0 +1,12 @@
+using TalviVel.UI.Shared.DataAccess.Linq;
+
+namespace TalviVel.UI.Shared.DataAccess.Database.Commands.UserCommands
+{
+    /// <summary>
+    /// Counts users; the command takes no filter, so the total comes from the implementation.
+    /// </summary>
+    public interface ILoadTotalNumberOfUsersCommand
+    {
+        int Execute();
+    }
+}
