@@ -759,13 +759,14 @@ namespace TalviVel.Utility
         public enum IDType
         {
             /// <summary>
-            /// UNKNOWN = 0, followed by JOB = 1 up to SAFESET = 4.
+            /// UNKNOWN = 0, followed by JOB = 1 up to SAFESET = 4, then FileID = 5.
             /// </summary>
             UNKNOWN = 0,
             JOB,
             VAULT,
             COMPUTER,
-            SAFESET
+            SAFESET,
+            FileID
         }
 
         /// <summary>

@@ -67,6 +67,10 @@ namespace TalviVel.Utility
                 return false;
             else if (path.IndexOf("\\\\") >= 0)
                 return false;
+            // GetFullPath applies the rules of the machine it runs on; a Windows path keeps the
+            // Windows rules on any machine: no <, >, | or quote, and a colon only after a drive letter.
+            else if (path.IndexOfAny(new[] { '<', '>', '|', '"' }) >= 0 || path.LastIndexOf(':') > 1)
+                return false;
             try
             {
                 // GetFullPath throws for empty text, invalid characters and other malformed forms,

@@ -740,6 +740,15 @@ namespace TalviVel.UI.Shared.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Downloading catalog....
+        ///</summary>
+        public static string ProgressText_DownloadingCatalog {
+            get {
+                return ResourceManager.GetString("ProgressText_DownloadingCatalog", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Destination.
         ///</summary>
         public static string Restore_DiskDestination_Destination {

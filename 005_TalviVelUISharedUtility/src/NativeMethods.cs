@@ -4,7 +4,7 @@ using TalviVel.UI.Shared.Utility.WinTrust;
 
 namespace TalviVel.UI.Shared.Utility
 {
- internal static class NativeMethods
+ public static class NativeMethods
  {
   /// <summary>
   /// The verdict comes back as the return value, so the last-error code is not captured. LPStruct

@@ -42,7 +42,7 @@ namespace TalviVel.UI.Shared.I18NBridge
                 }
                 else
                 {
-                    tempPath = String.Format("{0}\\{1}.dll", ConfigurationManager.AppSettings["NativeDLLPath"], dllName);
+                    tempPath = Path.Combine(ConfigurationManager.AppSettings["NativeDLLPath"], dllName + ".dll");
                 }
 
                 return Assembly.LoadFile(tempPath);

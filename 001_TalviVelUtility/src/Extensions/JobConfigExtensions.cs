@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using TalviVel.Shared;
 using TalviVel.Shared.AgentAPI.SOAP;
-using static TalviVel.Shared.Constants;
+using TalviVel.Shared.Constants;
 
 namespace TalviVel.Utility.Extensions
 {

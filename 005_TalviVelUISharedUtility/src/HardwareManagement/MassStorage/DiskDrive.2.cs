@@ -1,3 +1,0 @@
-namespace TalviVel.UI.Shared.Utility.HardwareManagement.MassStorage
-{
-}

@@ -1,0 +1,11 @@
+namespace TalviVel.Shared.Constants
+{
+    public enum BackupType
+    {
+        Undefined,
+        Full,
+        Incremental,
+        MoveVerified,
+        RFU_FULL
+    }
+}

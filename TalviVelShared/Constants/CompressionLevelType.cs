@@ -1,0 +1,9 @@
+namespace TalviVel.Shared.Constants
+{
+    public enum CompressionLevelType
+    {
+        Faster,
+        Smaller,
+        Maximum
+    }
+}

@@ -1,0 +1,14 @@
+namespace TalviVel.Shared.Constants
+{
+    public enum CredentialConsumer
+    {
+        Unknown,
+        NotApplicable,
+        BACKUP,
+        INVALID,
+        MSSQL,
+        MSSQLWIN,
+        VMWARE,
+        WebCC
+    }
+}

@@ -1,0 +1,11 @@
+namespace TalviVel.Shared.Constants
+{
+    public enum CredentialMethod
+    {
+        INVALID,
+        PASSWORD,
+        STATIC,
+        SharedSecret,
+        User
+    }
+}

@@ -1,0 +1,10 @@
+namespace TalviVel.Shared.Constants
+{
+    public enum DatasetSelectionMode
+    {
+        EXCLUDE,
+        Exclude,
+        INCLUDE,
+        Include
+    }
+}

@@ -1,0 +1,10 @@
+namespace TalviVel.Shared.Constants
+{
+    public enum HyperVVSSSyncType
+    {
+        Undefined,
+        ConCrash,
+        CopyOnly,
+        LogTruncate
+    }
+}

@@ -1,0 +1,8 @@
+namespace TalviVel.Shared.Constants
+{
+    public enum JobLogFormat
+    {
+        NONE,
+        Html
+    }
+}

@@ -1,0 +1,12 @@
+namespace TalviVel.Shared.Constants
+{
+    public enum JobLogLevel
+    {
+        None,
+        Directories,
+        Files,
+        OFF,
+        Summary,
+        VerboseFile
+    }
+}

@@ -1,0 +1,14 @@
+namespace TalviVel.Shared.Constants
+{
+    public enum JobOperationTypes
+    {
+        Backup,
+        InstantRestore,
+        Restore,
+        RvmrRestore,
+        Share,
+        Synch,
+        VolumeImageSqlRestore,
+        backup
+    }
+}

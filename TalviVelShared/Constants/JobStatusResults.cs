@@ -1,0 +1,38 @@
+namespace TalviVel.Shared.Constants
+{
+    public enum JobStatusResults
+    {
+        AgentMergeCompleted,
+        Cancelled,
+        Completed,
+        CompletedWithErrors,
+        CompletedWithWarnings,
+        Failed,
+        FailureWithSnapshot,
+        IncompleteScrubRecommended,
+        IncompleteScrubRequired,
+        JOB_STATUS_CANCELLED,
+        JOB_STATUS_COMPLETED,
+        JOB_STATUS_COMPLETED_WITH_ERRORS,
+        JOB_STATUS_COMPLETED_WITH_WARNINGS,
+        JOB_STATUS_DEFERRED,
+        JOB_STATUS_EVENT_COMPLETED,
+        JOB_STATUS_EVENT_MCAFEE_ERROR,
+        JOB_STATUS_EVENT_MCAFEE_FAILURE,
+        JOB_STATUS_EVENT_MISSED,
+        JOB_STATUS_FAILED,
+        JOB_STATUS_LIMIT_REACHED,
+        JOB_STATUS_MISSED,
+        JOB_STATUS_NO_FILES,
+        Missed,
+        NoFiles,
+        NoFilesToBackup,
+        Running,
+        Skipped,
+        SkippedDueToBandwidthRestriction,
+        StartedOffline,
+        Stopped,
+        Success,
+        SuccessWithWarnings
+    }
+}

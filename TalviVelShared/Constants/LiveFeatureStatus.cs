@@ -1,0 +1,11 @@
+namespace TalviVel.Shared.Constants
+{
+    public enum LiveFeatureStatus
+    {
+        Available,
+        NotAvailable,
+        NotInstalled,
+        NotSupported,
+        RebootRequired
+    }
+}

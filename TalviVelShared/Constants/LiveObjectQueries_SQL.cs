@@ -1,0 +1,7 @@
+namespace TalviVel.Shared.Constants
+{
+    public enum LiveObjectQueries_SQL
+    {
+        GET_ROOT_NODES
+    }
+}

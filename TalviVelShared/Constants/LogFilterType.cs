@@ -1,0 +1,9 @@
+namespace TalviVel.Shared.Constants
+{
+    public enum LogFilterType
+    {
+        None,
+        Errors,
+        ErrorsAndWarnings
+    }
+}

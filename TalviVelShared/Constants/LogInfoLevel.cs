@@ -1,0 +1,10 @@
+namespace TalviVel.Shared.Constants
+{
+    public enum LogInfoLevel
+    {
+        ALL,
+        AgentCommonQueue,
+        AgentDriverAbove,
+        AgentDriverBelow
+    }
+}

@@ -1,0 +1,8 @@
+namespace TalviVel.Shared.Constants
+{
+    public enum NodeStatus
+    {
+        Down,
+        Up
+    }
+}

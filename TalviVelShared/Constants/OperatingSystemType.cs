@@ -1,0 +1,34 @@
+namespace TalviVel.Shared.Constants
+{
+    public enum OperatingSystemType
+    {
+        Unknown,
+        AIX,
+        FreeBSD,
+        HPUX,
+        ISeries,
+        Linux,
+        MacOSX,
+        NetWare,
+        OpenBSD,
+        Solaris,
+        Windows10,
+        Windows11,
+        Windows2000,
+        Windows2003,
+        Windows2008,
+        Windows2008R2,
+        Windows2012,
+        Windows2012R2,
+        Windows2016,
+        Windows2019,
+        Windows2022,
+        Windows7,
+        Windows8,
+        Windows8_1,
+        Windows9x,
+        WindowsNT,
+        WindowsVista,
+        WindowsXP
+    }
+}

@@ -1,0 +1,11 @@
+namespace TalviVel.Shared.Constants
+{
+    public enum RestoreBrowseType
+    {
+        GetAllDatabases,
+        RestoreOnlyImage,
+        RestoreOnlyImageViaCatalog,
+        VSphere,
+        WRITER
+    }
+}

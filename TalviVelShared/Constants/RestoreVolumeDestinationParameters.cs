@@ -1,0 +1,11 @@
+namespace TalviVel.Shared.Constants
+{
+    public enum RestoreVolumeDestinationParameters
+    {
+        DESTINATION_DISPLAY_NAME,
+        DESTINATION_NAME,
+        DESTINATION_SIZE,
+        DESTINATION_VOLUME_ID,
+        DestinationNotAvailableReason
+    }
+}

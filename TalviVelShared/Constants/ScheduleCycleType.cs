@@ -1,0 +1,9 @@
+namespace TalviVel.Shared.Constants
+{
+    public enum ScheduleCycleType
+    {
+        Custom,
+        Daily,
+        Monthly
+    }
+}

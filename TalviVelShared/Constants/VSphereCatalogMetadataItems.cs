@@ -1,0 +1,9 @@
+namespace TalviVel.Shared.Constants
+{
+    public enum VSphereCatalogMetadataItems
+    {
+        BackupApplications,
+        OperatingSystem,
+        RecoveryAppliance
+    }
+}
