@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using TalviVel.Shared.AgentAPI.SOAP;
 using TalviVel.Shared.Constants;
 using TalviVel.UI.Shared.DataAccess.DataTransferObjects;
+using LiveFeatures = TalviVel.Shared.AgentAPI.SOAP.LiveFeatures;
 
 namespace TalviVel.UI.Shared.DataAccess
 {

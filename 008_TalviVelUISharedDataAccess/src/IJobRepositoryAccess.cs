@@ -20,13 +20,6 @@ namespace TalviVel.UI.Shared.DataAccess
         JobLastBackupDto GetLastBackupInfo(Guid agentId, string jobId);
 
         /// <summary>
-        /// Gets the job schedule list.
-        /// </summary>
-        /// <param name="jobId"> The job identifier. </param>
-        /// <returns> The job schedule list. </returns>
-        IList<JobScheduleDto> GetJobScheduleList(String jobId);
-
-        /// <summary>
         /// Load all of the job info for the given agent id
         /// </summary>
         /// <param name="agentId">The agent id of the job's parent agent</param>

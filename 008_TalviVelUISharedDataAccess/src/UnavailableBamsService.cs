@@ -31,5 +31,13 @@ namespace TalviVel.UI.Shared.DataAccess
             throw new NotSupportedException("This agent is unavailable.");
          }
       }
+
+      /// <summary>
+      /// An unavailable agent has no address; always throws a <see cref="NotSupportedException"/>.
+      /// </summary>
+      public void SetUrl(string url)
+      {
+         throw new NotSupportedException("This agent is unavailable.");
+      }
    }
 }

@@ -2,6 +2,8 @@ namespace TalviVel.Shared.Constants
 {
     public enum DirectConsoleMode
     {
-        Wcf
+        Wcf,
+        Soap,
+        SSL_LOCAL
     }
 }

@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Environment = TalviVel.Shared.AgentAPI.SOAP.Environment;
+using LiveFeatures = TalviVel.Shared.AgentAPI.SOAP.LiveFeatures;
 using UiLogManager = TalviVel.UI.Shared.Logging.LogManager;
 
 namespace TalviVel.UI.Shared.DataAccess.Agent

@@ -312,7 +312,7 @@ namespace TalviVel.UI.Shared.DataAccess.Agent
             {
                 var jobType = new JobType()
                 {
-                    name = jobTypeDto.Name,
+                    name = EnumParser.Parse(jobTypeDto.Name, JobTypeName.JOB_TYPE_UNKNOWN),
                     dataSources = DeserializeDataSourceXml(jobTypeDto.DataSourcesXml)
                 };
 
@@ -346,7 +346,7 @@ namespace TalviVel.UI.Shared.DataAccess.Agent
             {
                 // Access denied from the agent is tolerated, so the database row is still removed.
                 // Any other agent error stops the delete before the database changes.
-                if (bamsException.RootCause.ErrorCode != Errors.AccessDenied)
+                if (bamsException.RootCause.ErrorCode != AgentStatusCodes.Errors.AccessDenied)
                 {
                     // We will try to delete the job from the database even if not able to delete from the agent
                     throw;
@@ -377,7 +377,7 @@ namespace TalviVel.UI.Shared.DataAccess.Agent
             }
             catch (BamsException bamsException)
             {
-                if (bamsException.RootCause.ErrorCode != Errors.AccessDenied)
+                if (bamsException.RootCause.ErrorCode != AgentStatusCodes.Errors.AccessDenied)
                 {
                     // We will try to delete the job from the database even if not able to delete from the agent
                     throw;
@@ -1706,7 +1706,7 @@ namespace TalviVel.UI.Shared.DataAccess.Agent
             {
                 // A signature mismatch on an existing command expires its cache entry so the next
                 // read reloads it. The exception is still rethrown.
-                if (customCommandDto.CommandId != Guid.Empty && ex.RootCause.ErrorCode == Errors.SignatureVerificationFailed)
+                if (customCommandDto.CommandId != Guid.Empty && ex.RootCause.ErrorCode == AgentStatusCodes.Errors.SignatureVerificationFailed)
                 {
                     this.databaseFactory.GetExpireCustomCommandCommand().Execute(customCommandDto.CommandId);
                 }

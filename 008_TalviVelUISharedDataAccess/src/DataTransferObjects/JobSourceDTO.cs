@@ -5,6 +5,7 @@ using TalviVel.Shared.Constants;
 using TalviVel.UI.Shared.DataAccess.Linq;
 using TalviVel.UI.Shared.Utility;
 using TalviVel.UI.Shared.Utility.Xml;
+using JobSource = TalviVel.Shared.AgentAPI.SOAP.JobSource;
 
 namespace TalviVel.UI.Shared.DataAccess.DataTransferObjects
 {

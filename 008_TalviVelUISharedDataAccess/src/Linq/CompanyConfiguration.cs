@@ -31,6 +31,20 @@ namespace TalviVel.UI.Shared.DataAccess.Linq
 
         private global::System.Nullable<global::System.Guid> _LastModifiedBy;
 
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
+
+        partial void OnCreated();
+        partial void OnCompanyIdChanging(global::System.Guid value);
+        partial void OnCompanyIdChanged();
+        partial void OnConfigKeyChanging(string value);
+        partial void OnConfigKeyChanged();
+        partial void OnConfigValueChanging(string value);
+        partial void OnConfigValueChanged();
+        partial void OnCreatedByChanging(global::System.Guid value);
+        partial void OnCreatedByChanged();
+        partial void OnLastModifiedByChanging(global::System.Nullable<global::System.Guid> value);
+        partial void OnLastModifiedByChanged();
+
         public CompanyConfiguration()
         {
             OnCreated();

@@ -7,7 +7,6 @@ namespace TalviVel.UI.Shared.DataAccess.Database.Commands
     using System.Linq;
 
     using TalviVel.Shared.Constants;
-    using TalviVel.UI.Shared.DataAccess.Contexts;
     using TalviVel.UI.Shared.DataAccess.DataTransferObjects;
     using TalviVel.UI.Shared.DataAccess.Linq;
     using TalviVel.UI.Shared.Utility;

@@ -1,12 +1,13 @@
 #region USING DIRECTIVES
 
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using TalviVel.Shared.Constants;
 using TalviVel.UI.Shared.DataAccess.DataTransferObjects;
 using TalviVel.UI.Shared.DataAccess.Linq;
 using TalviVel.UI.Shared.Logging;
 using TalviVel.UI.Shared.Utility;
-using TalviVel.UI.Shared.Utility.Constants;
 using static System.String;
 
 #endregion
@@ -14,8 +15,8 @@ using static System.String;
 namespace TalviVel.UI.Shared.DataAccess.Database.Commands
 {
     /// <summary>
-    /// Holds only the database factory; it exposes no query of its own, and the constructor still
-    /// rejects a null factory.
+    /// Loads child jobs, those with a parent job, selected by job id or by the virtual machine id
+    /// they are named after, each with the id and name of its parent.
     /// </summary>
     public class LoadChildJobsCommand : ILoadChildJobsCommand
     {
@@ -33,6 +34,41 @@ namespace TalviVel.UI.Shared.DataAccess.Database.Commands
             }
 
             this.databaseFactory = databaseFactory;
+        }
+
+        /// <summary>
+        /// A null agent id means any agent; with neither job ids nor virtual machine ids every
+        /// child job is loaded.
+        /// </summary>
+        public IList<JobInfoDto> Execute(Guid? agentId, IEnumerable<string> childJobIds, IEnumerable<string> VMIds)
+        {
+            var jobIds = childJobIds?.ToList() ?? new List<string>();
+            var vmIds = VMIds?.ToList() ?? new List<string>();
+            var result = new List<JobInfoDto>();
+            using (var dataContext = this.databaseFactory.GetDataContext())
+            {
+                var children = from child in dataContext.GetTable<Job>()
+                               join parent in dataContext.GetTable<Job>() on child.ParentJobSurrogateId equals (int?)parent.JobSurrogateID
+                               where agentId == null || child.AgentId == agentId
+                               select new { child.AgentId, child.JobId, child.Name, ParentJobId = parent.JobId, ParentJobName = parent.Name };
+                if (jobIds.Any() || vmIds.Any())
+                {
+                    children = children.Where(c => jobIds.Contains(c.JobId) || vmIds.Contains(c.Name));
+                }
+
+                var loadJobs = new LoadJobsCommand(this.databaseFactory);
+                foreach (var child in children.ToList())
+                {
+                    foreach (var job in loadJobs.Execute(null, null, child.AgentId, child.JobId))
+                    {
+                        job.ParentJobId = child.ParentJobId;
+                        job.ParentJobName = child.ParentJobName;
+                        result.Add(job);
+                    }
+                }
+            }
+
+            return result;
         }
     }
 }

@@ -1,11 +1,9 @@
 using System;
 using System.Linq;
 using System.Transactions;
-using TalviVel.Shared.Model;
 using TalviVel.UI.Shared.DataAccess.DataTransferObjects;
 using TalviVel.UI.Shared.DataAccess.Helpers;
 using TalviVel.UI.Shared.DataAccess.Linq;
-using TalviVel.UI.Shared.Utility.Helpers;
 using TalviVel.UI.Shared.Logging;
 
 namespace TalviVel.UI.Shared.DataAccess.Database.Commands

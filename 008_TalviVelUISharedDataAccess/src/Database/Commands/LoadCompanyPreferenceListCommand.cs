@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using TalviVel.Shared.Constants;
-using TalviVel.Shared.Data;
 using TalviVel.UI.Shared.DataAccess.DataTransferObjects;
 
 #endregion

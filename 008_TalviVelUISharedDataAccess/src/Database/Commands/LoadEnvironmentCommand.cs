@@ -27,7 +27,7 @@ namespace TalviVel.UI.Shared.DataAccess.Database.Commands
             {
                 // This inner join of Agent and Environment on AgentSurrogateID exists only to
                 // supply the agent's public Guid for AgentId.
-                var columnQuery = from agent in dataContext.GetTable<Agent>()
+                var columnQuery = from agent in dataContext.GetTable<Linq.Agent>()
                                   from env in dataContext.GetTable<Environment>()
                                   where env.EnvironmentId == environmentId
                                   && env.AgentSurrogateID == agent.AgentSurrogateID

@@ -28,7 +28,7 @@ namespace TalviVel.UI.Shared.DataAccess.Database.Commands
             {
                 // Agent and Environment are joined on the surrogate key, with the filter on the
                 // agent's public Guid, because environments hold only the surrogate id.
-                var columnQuery = from agent in dataContext.GetTable<Agent>()
+                var columnQuery = from agent in dataContext.GetTable<Linq.Agent>()
                                   from env in dataContext.GetTable<Environment>()
                                   where env.AgentSurrogateID == agent.AgentSurrogateID
                                   && agent.agentID == agentId

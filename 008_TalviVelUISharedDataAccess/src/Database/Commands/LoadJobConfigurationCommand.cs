@@ -5,10 +5,10 @@ namespace TalviVel.UI.Shared.DataAccess.Database.Commands
     using System;
     using System.Linq;
     using TalviVel.Shared.Constants;
+    using TalviVel.UI.Shared.DataAccess.DataTransferObjects;
     using TalviVel.UI.Shared.DataAccess.Linq;
     using TalviVel.UI.Shared.Logging;
     using TalviVel.UI.Shared.Utility;
-    using TalviVel.UI.Shared.Utility.Constants;
     using Linq;
 
     #endregion
@@ -28,6 +28,120 @@ namespace TalviVel.UI.Shared.DataAccess.Database.Commands
             }
 
             this.databaseFactory = databaseFactory;
+        }
+
+        /// <summary>
+        /// Loads the cached configuration of a job with its sources, processing options and
+        /// encryption. Null when validJobCacheInDatabase finds no job or an expired cache for the
+        /// given hour limit.
+        /// </summary>
+        public JobConfigDto Execute(int? jobSurrogateId, string jobId, Guid agentId, int maxValidityHoursForCache)
+        {
+            this.maxValidityHoursForCache = maxValidityHoursForCache;
+            using (var dataContext = this.databaseFactory.GetDataContext())
+            {
+                if (!validJobCacheInDatabase(dataContext, jobSurrogateId, jobId, agentId))
+                {
+                    return null;
+                }
+
+                var job = jobSurrogateId != null
+                    ? dataContext.GetTable<Job>().First(j => j.JobSurrogateID == jobSurrogateId)
+                    : dataContext.GetTable<Job>().First(j => j.JobId == jobId && j.AgentId == agentId);
+                var processing = dataContext.GetTable<JobProcessingOption>().SingleOrDefault(p => p.JobSurrogateId == job.JobSurrogateID);
+                var encryption = dataContext.GetTable<JobEncryption>().SingleOrDefault(e => e.JobSurrogateId == job.JobSurrogateID);
+                var sources = (from source in dataContext.GetTable<JobSource>()
+                               join credential in dataContext.GetTable<Credential>() on source.CredentialsId equals (int?)credential.CredentialsId into credentials
+                               from credential in credentials.DefaultIfEmpty()
+                               where source.JobSurrogateId == job.JobSurrogateID
+                               select new { source, credential }).ToList();
+
+                return new JobConfigDto
+                {
+                    JobId = job.JobId,
+                    AgentId = job.AgentId,
+                    ComputerName = job.ComputerName,
+                    Description = job.Description,
+                    Name = job.Name,
+                    IsNative = job.NativeJob,
+                    JobType = job.Type,
+                    VaultComputerId = job.VaultComputerId,
+                    JobSurrogateId = job.JobSurrogateID,
+                    CustomInfo = job.CustomInfo?.ToString(),
+                    Applicationawareness = job.Applicationawareness,
+                    BypassSatellite = job.BypassSatellite,
+                    VaultRegistrationId = job.VaultRegistrationId,
+                    VaultName = dataContext.GetTable<VaultRegistration>().Where(v => v.VaultRegistrationId == job.VaultRegistrationId).Select(v => v.VaultName).SingleOrDefault(),
+                    Log_CreateLog = job.LogCreateLog,
+                    Log_Format = job.LogFormat,
+                    Log_Level = job.LogLevel,
+                    Log_MaxCopies = job.LogMaxCopies,
+                    Log_PurgeExpiredOnly = job.LogPurgeExpiredOnly,
+                    ParentJobSurrogateId = job.ParentJobSurrogateId,
+                    IsDeleted = job.IsDeleted,
+                    DeletionDate = job.DeletionDate,
+                    LastUpdatedOn = job.LastUpdatedOn,
+                    ForceExpiry = job.ForceExpiry,
+                    Signature = job.Signature,
+                    SqlVolumes = job.SqlVolumes,
+                    EnableSqlApplicationAwareness = job.EnableSqlApplicationAwareness ?? false,
+                    JobSources = sources.Select(s => new JobSourceDto
+                    {
+                        JobId = job.JobId,
+                        AgentId = job.AgentId,
+                        JobSurrogateId = s.source.JobSurrogateId,
+                        JobSourceId = s.source.JobSourceId,
+                        Credentials = s.credential == null ? null : new CredentialDto
+                        {
+                            CredentialsId = s.credential.CredentialsId,
+                            CredentialConsumer = s.credential.CredentialConsumer,
+                            CredentialMethod = s.credential.CredentialMethod,
+                            Profile = s.credential.Profile,
+                            UserName = s.credential.UserName,
+                            Domain = s.credential.Domain,
+                            LastUpdatedOn = s.credential.LastCacheUpdate
+                        },
+                        DataSource = s.source.DataSource,
+                        ReplaceLockedFiles = s.source.ReplaceLockedFiles,
+                        IncludeSelectionItems = s.source.IncludeSelectionItems?.ToString(),
+                        ExcludeSelectionItems = s.source.ExcludeSelectionItems?.ToString(),
+                        Parameters = s.source.Parameters?.ToString(),
+                        TopLevelContainer = s.source.TopLevelContainer?.ToString(),
+                        UseOriginalDirectories = s.source.UseOriginalDirectories,
+                        CreateSubDirectories = s.source.CreateSubDirectories,
+                        LastUpdatedOn = s.source.LastCacheUpdate,
+                        AppAwareSettings = s.source.AppAwareSettings?.ToString()
+                    }).ToList(),
+                    JobProcessingOption = processing == null ? null : new JobProcessingOptionDto
+                    {
+                        BackupOpenFiles = processing.BackupOpenFiles,
+                        CompressionLevel = processing.CompressionLevel,
+                        CreateLocalCatalog = processing.CreateLocalCatalog,
+                        DeferAfter = processing.DeferAfter,
+                        DeltaBlockSize = processing.DeltaBlockSize,
+                        DeltaProcessing = processing.DeltaProcessing,
+                        Destination = processing.Destination,
+                        DisablePreScan = processing.DisablePreScan,
+                        NameEncoding = processing.NameEncoding,
+                        QuickFileScan = processing.QuickFileScan,
+                        RetentionSettings = LoadJobScheduleListCommand.ToDto(dataContext.GetTable<AgentRetentionSetting>().SingleOrDefault(r => r.AgentRetentionSettingsId == processing.AgentRetentionSettingsId)),
+                        LastUpdatedOn = processing.LastCacheUpdate
+                    },
+                    JobEncryption = encryption == null ? null : new JobEncryptionDto
+                    {
+                        PasswordHint = encryption.PasswordHint,
+                        EncryptionMethod = encryption.EncryptionMethod,
+                        LastUpdatedOn = encryption.LastUpdatedOn
+                    },
+                    DeleteOracleArchiveLogs = job.DeleteOracleArchiveLogs,
+                    NumberOfDaysToKeepArchivedOracleLogs = job.NumberOfDaysToKeepArchivedOracleLogs,
+                    NumberOfRetries = job.NumberOfRetries,
+                    DelayBeforeRetry = job.DelayBeforeRetry,
+                    EnableVMApplicationAwareness = job.EnableVMApplicationAwareness ?? false,
+                    EnableRansomwareDetection = job.EnableRansomwareDetection,
+                    EnableBackupVerification = job.EnableBackupVerification
+                };
+            }
         }
 
         /// <summary>

@@ -6,7 +6,6 @@ using TalviVel.UI.Shared.DataAccess.Database.Commands.CommandExtensionMethods;
 using TalviVel.UI.Shared.DataAccess.Helpers;
 using TalviVel.UI.Shared.DataAccess.Linq;
 using TalviVel.UI.Shared.Logging;
-using TalviVel.UI.Shared.Utility.Helpers;
 
 namespace TalviVel.UI.Shared.DataAccess.Database.Commands
 {

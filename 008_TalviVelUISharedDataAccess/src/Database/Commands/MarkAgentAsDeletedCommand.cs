@@ -21,7 +21,7 @@ namespace TalviVel.UI.Shared.DataAccess.Database.Commands
 	        {
 		        // Single throws if no agent or more than one agent has this ID, so nothing is
 		        // saved in either case.
-		        Agent agent = dataContextAccess.GetTable<Agent>().Where(a => a.agentID == agentId).Single();
+		        Linq.Agent agent = dataContextAccess.GetTable<Linq.Agent>().Where(a => a.agentID == agentId).Single();
 
 		        // Only the flag is set; the row stays in the table.
 		        agent.IsDeleted = true;

@@ -53,7 +53,7 @@ namespace TalviVel.UI.Shared.DataAccess.Database.Commands
                     DataContext dbcontext = dbaccess.DataContext;
                     // First throws if the agent is not cached yet, which ends the save before any
                     // table is changed.
-                    AgentSurrogateId = dbaccess.GetTable<Agent>().Where(agent => agent.agentID == agentId)
+                    AgentSurrogateId = dbaccess.GetTable<Linq.Agent>().Where(agent => agent.agentID == agentId)
                         .Select(agent => agent.AgentSurrogateID).ToList().First();
                     if (AgentConfiguration.fileLockManager != null)
                     {
@@ -112,13 +112,13 @@ namespace TalviVel.UI.Shared.DataAccess.Database.Commands
         internal void SaveAutoUpgradeSettings(DataContext dataContext, IDataContextAccess dataContextAccess, int agentSurrogateId,
              AutoUpgradeSettings autoUpgradeSettings)
         {
-            dataContextAccess.GetTable<Agent>().Where(row => row.AgentSurrogateID == agentSurrogateId).Single().IsAutoUpgradeEnabled = autoUpgradeSettings.autoUpgrade;
+            dataContextAccess.GetTable<Linq.Agent>().Where(row => row.AgentSurrogateID == agentSurrogateId).Single().IsAutoUpgradeEnabled = autoUpgradeSettings.autoUpgrade;
             dataContext.SubmitChanges();
         }
 
         internal void InsertOrUpdateAgentData(DataContext dataContext, IDataContextAccess dataContextAccess)
         {
-            List<Agent> agentRows = dataContextAccess.GetTable<Agent>()
+            List<Linq.Agent> agentRows = dataContextAccess.GetTable<Linq.Agent>()
                    .Where(row => row.AgentSurrogateID == AgentSurrogateId).ToList();
             // If the agent row is missing both populate calls do nothing; SingleOrDefault throws
             // if the surrogate id matches more than one row.
@@ -129,7 +129,7 @@ namespace TalviVel.UI.Shared.DataAccess.Database.Commands
 
         internal void InsertUpdateOrRemoveRetentionSettings(DataContext dataContext, IDataContextAccess dataContextAccess)
         {
-            EntitySet<AgentRetentionSetting> agentRetentionSettingsRows = dataContextAccess.GetTable<Agent>().Where(agent => agent.AgentSurrogateID == AgentSurrogateId).Single().AgentRetentionSettings;
+            EntitySet<AgentRetentionSetting> agentRetentionSettingsRows = dataContextAccess.GetTable<Linq.Agent>().Where(agent => agent.AgentSurrogateID == AgentSurrogateId).Single().AgentRetentionSettings;
             List<string> activeRetentionNames = new List<string>();
             foreach (RetentionSettings retentionSettingSOAP in AgentConfiguration.retentions)
             {
@@ -493,7 +493,7 @@ namespace TalviVel.UI.Shared.DataAccess.Database.Commands
         /*
         Update the agents signature, expiry flag and last cache update
         */
-        internal void PopulateAgentRefreshData(Agent agentRow)
+        internal void PopulateAgentRefreshData(Linq.Agent agentRow)
         {
             if (agentRow == null)
             {
@@ -506,7 +506,7 @@ namespace TalviVel.UI.Shared.DataAccess.Database.Commands
             agentRow.LastCacheUpdate = DateSave;
         }
 
-        internal void PopulateAgentSettingsData(Agent agentRow)
+        internal void PopulateAgentSettingsData(Linq.Agent agentRow)
         {
             if (agentRow == null)
             {

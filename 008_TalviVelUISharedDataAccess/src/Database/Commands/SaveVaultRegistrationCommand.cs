@@ -31,7 +31,7 @@ namespace TalviVel.UI.Shared.DataAccess.Database.Commands
             {
                 var dataContext = context.DataContext;
                 var vaultRegistrationTable = context.GetTableForModification<VaultRegistration>();
-                var agent = context.GetTable<Agent>().Where(a => a.agentID == agentId).Single();
+                var agent = context.GetTable<Linq.Agent>().Where(a => a.agentID == agentId).Single();
                 int agentSurrogateId = agent.AgentSurrogateID;
 
                 // Either update the existing or add new

@@ -103,7 +103,7 @@ namespace TalviVel.UI.Shared.DataAccess.Database.Commands
                     if (jobConfig.processing.RetentionPolicyId != Guid.Empty)
                     {
                         agentRetentionSettingId =
-                            dataContextAccess.GetTable<Agent>()
+                            dataContextAccess.GetTable<Linq.Agent>()
                                 .Where(a => a.agentID == agentId)
                                 .SelectMany(
                                     agent =>
@@ -121,7 +121,7 @@ namespace TalviVel.UI.Shared.DataAccess.Database.Commands
                 if (agentRetentionSettingId == 0)
                 {
                     agentRetentionSettingId =
-                        dataContextAccess.GetTable<Agent>()
+                        dataContextAccess.GetTable<Linq.Agent>()
                             .Where(a => a.agentID == agentId)
                             .SelectMany(
                                 agent =>

@@ -48,8 +48,8 @@ namespace TalviVel.UI.Shared.DataAccess.Database.Commands
             using (var dataContextAccess = databaseFactory.GetDataContext())
             {
                 //get agent
-                Agent agent = dataContextAccess
-                    .GetTable<Agent>()
+                Linq.Agent agent = dataContextAccess
+                    .GetTable<Linq.Agent>()
                     .Where(a => a.agentID == agentId)
                     .Single();
 

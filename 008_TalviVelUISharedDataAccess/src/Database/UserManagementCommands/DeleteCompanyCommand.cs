@@ -97,7 +97,7 @@ namespace TalviVel.UI.Shared.DataAccess.Database.UserManagementCommands
             IDataReader loadUserIdsReader = dbCommand.ExecuteReader();
             while (loadUserIdsReader.Read())
             {
-                loadedUserIds.Add(loadUserIdsReader.GetGuid("UserID"));
+                loadedUserIds.Add(SqlHelper.GetGuid(loadUserIdsReader, "UserID"));
             }
             loadUserIdsReader.Close();
             return loadedUserIds;

@@ -32,7 +32,7 @@ namespace TalviVel.UI.Shared.DataAccess.Database.WebCcCommands
                 return context
                     .GetTable<VaultRegistration>()
                     .Where(vr => vr.VaultComputerId == vaultComputerId)
-                    .SelectMany(vr => context.GetTable<Agent>().Where(a => ((a.agentID == agentId) && (a.IsDeleted == false) && (a.AgentSurrogateID == vr.AgentSurrogateID))), (vr, agent) =>
+                    .SelectMany(vr => context.GetTable<Linq.Agent>().Where(a => ((a.agentID == agentId) && (a.IsDeleted == false) && (a.AgentSurrogateID == vr.AgentSurrogateID))), (vr, agent) =>
                         new VaultRegistrationDto
                         {
                             VaultRegistrationId = vr.VaultRegistrationId,

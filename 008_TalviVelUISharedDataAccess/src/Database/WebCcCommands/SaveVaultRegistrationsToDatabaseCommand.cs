@@ -40,7 +40,7 @@ namespace TalviVel.UI.Shared.DataAccess.Database.WebCcCommands
             using (var context = this.database.GetDataContext())
             {
                 // Retrieve the surrogate ID associated with this agent ID
-                var agent = context.GetTable<Agent>().Where(a => a.agentID == agentId).Single();
+                var agent = context.GetTable<Linq.Agent>().Where(a => a.agentID == agentId).Single();
                 var changesMade = false;
                 var agentSurrogateId = agent.AgentSurrogateID;
                 // Get the matching recordset from the database

@@ -195,7 +195,7 @@ namespace TalviVel.UI.Shared.DataAccess.Database.WebCcCommands
             {
                 // One query per registration; Single throws when a surrogate id has no agent or
                 // more than one.
-                agentIds.Add(dataContextAccess.GetTable<Agent>().Where(agent => agent.AgentSurrogateID == agentSurrogateId).Select(agent => agent.agentID).Single());
+                agentIds.Add(dataContextAccess.GetTable<Linq.Agent>().Where(agent => agent.AgentSurrogateID == agentSurrogateId).Select(agent => agent.agentID).Single());
             }
 
             var safeset = task.Safesets.Single();

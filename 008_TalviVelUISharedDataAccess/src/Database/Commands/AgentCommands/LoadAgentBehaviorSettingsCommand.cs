@@ -31,7 +31,7 @@ namespace TalviVel.UI.Shared.DataAccess.Database.Commands.AgentCommands
                 // The SelectMany over a filtered table is an inner join on AgentSurrogateID; an
                 // agent with no settings row drops out of the result rather than producing empty
                 // values.
-                var query = dataContext.GetTable<Agent>()
+                var query = dataContext.GetTable<Linq.Agent>()
                     .SelectMany(agent => dataContext.GetTable<AgentBehaviorSetting>().Where(ab => ab.AgentSurrogateID == agent.AgentSurrogateID),
                         (agent, ab) => new { agent, ab })
                     .Where(input => input.agent.agentID == agentID)

@@ -29,7 +29,7 @@ namespace TalviVel.UI.Shared.DataAccess.Database.Commands.AgentCommands
             {
                 // join agent to agentfilelockmanagersettings to get the rows for the specific agentID  
 
-               return dataContext.GetTable<Agent>().SelectMany(agent=> dataContext.GetTable<AgentFileLockManagerSetting>().Where(aflm => aflm.AgentSurrogateID == agent.AgentSurrogateID),
+               return dataContext.GetTable<Linq.Agent>().SelectMany(agent=> dataContext.GetTable<AgentFileLockManagerSetting>().Where(aflm => aflm.AgentSurrogateID == agent.AgentSurrogateID),
         (agent, aflm) => new { agent, aflm }).Where(agent=>agent.agent.agentID==agentID).Select(flm => new AgentFileLockManagerSettingsDto()
     {
         id = flm.aflm.AgentSurrogateID,

@@ -25,7 +25,7 @@ namespace TalviVel.UI.Shared.DataAccess.Database.Commands.AgentCommands
             using (var dataContext = webCcDatabase.GetDataContext())
             {
                 // AgentId is copied from the argument rather than read from the row.
-                return dataContext.GetTable<Agent>()
+                return dataContext.GetTable<Linq.Agent>()
                     .Where(agent => agent.agentID == agentId)
                     .Select(agent =>
                         new AgentRefreshDataDto

@@ -31,9 +31,9 @@ namespace TalviVel.UI.Shared.DataAccess.Database.Commands.AgentCommands
         using (TransactionScope scope = new TransactionScope())
         {
           // Update list of agents with new company id
-          IList<Agent> agentList =
-            dataContextAccess.GetTable<Agent>().Where(a => agentIds.Contains(a.agentID)).ToList();
-          foreach (Agent agent in agentList)
+          IList<Linq.Agent> agentList =
+            dataContextAccess.GetTable<Linq.Agent>().Where(a => agentIds.Contains(a.agentID)).ToList();
+          foreach (Linq.Agent agent in agentList)
           {
             agent.companyID = companyId;
           }

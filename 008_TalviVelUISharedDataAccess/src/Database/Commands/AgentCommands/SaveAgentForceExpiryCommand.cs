@@ -30,7 +30,7 @@ namespace TalviVel.UI.Shared.DataAccess.Database.Commands.AgentCommands
                 var dataContext = dataContextAccess.DataContext;
                 // Uses the same data context whose SubmitChanges runs below, so the change to this
                 // row is written.
-                Agent agtRow = dataContextAccess.GetTable<Agent>().Where(row => row.agentID == agentId).ToList().FirstOrDefault();
+                Linq.Agent agtRow = dataContextAccess.GetTable<Linq.Agent>().Where(row => row.agentID == agentId).ToList().FirstOrDefault();
                 if (agtRow != null)
                     {
                         agtRow.ForceExpiry = forceExpiry;

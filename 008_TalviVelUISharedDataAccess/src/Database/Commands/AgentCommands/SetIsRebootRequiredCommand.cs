@@ -27,7 +27,7 @@ namespace TalviVel.UI.Shared.DataAccess.Database.Commands.AgentCommands
         {
           // Single throws when no agent or more than one agent has this id, so nothing is saved
           // then. The flag is only ever set to true here.
-          dataContextAccess.GetTable<Agent>().Where(a => a.agentID == agentId).Single().IsRebootRequired = true;
+          dataContextAccess.GetTable<Linq.Agent>().Where(a => a.agentID == agentId).Single().IsRebootRequired = true;
           dataContextAccess.DataContext.SubmitChanges();
           scope.Complete();
         }

@@ -110,12 +110,12 @@ namespace TalviVel.UI.Shared.DataAccess.Database.Commands.JobCommands
             using (var context = this.databaseFactory.GetDataContext())
             {
                 // SingleOrDefault also throws if more than one agent row shares the id.
-                if (context.GetTable<Agent>().Where(a => a.agentID == sourceAgentId).SingleOrDefault() == null)
+                if (context.GetTable<Linq.Agent>().Where(a => a.agentID == sourceAgentId).SingleOrDefault() == null)
                 {
                     throw new ArgumentException("sourceAgentId");
                 }
 
-                if (context.GetTable<Agent>().Where(a => a.agentID == targetAgentId).SingleOrDefault() == null)
+                if (context.GetTable<Linq.Agent>().Where(a => a.agentID == targetAgentId).SingleOrDefault() == null)
                 {
                     throw new ArgumentException("targetAgentId");
                 }

@@ -62,7 +62,7 @@ namespace TalviVel.UI.Shared.DataAccess.Database.Commands.JobCommands
         {
             using (var dataContextAccess = this.databaseFactory.GetDataContext())
             {
-                var agentRecord = dataContextAccess.GetTable<Agent>()
+                var agentRecord = dataContextAccess.GetTable<Linq.Agent>()
                     .Where(a => a.agentID == jobEventDto.AgentId)
                     .AsQueryable()
                     .Join(dataContextAccess.GetTable<CompanyPartial>(), a => a.companyID, c => c.CompanyID, (a, c) => new AgentRecord

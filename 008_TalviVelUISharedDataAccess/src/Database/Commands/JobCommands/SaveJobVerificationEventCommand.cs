@@ -1,3 +1,4 @@
+using TalviVel.Shared.Constants;
 using TalviVel.UI.Shared.DataAccess.DataTransferObjects;
 using TalviVel.UI.Shared.DataAccess.Helpers;
 using TalviVel.UI.Shared.DataAccess.Linq;

@@ -1,0 +1,9 @@
+namespace TalviVel.UI.Shared.DataAccess.Database.Commands.AgentCommands
+{
+    using System;
+
+    public interface IDeleteAgentCommand
+    {
+        void Execute(Guid agentId);
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+using System.Collections.Generic;
+using TalviVel.UI.Shared.DataAccess.DataTransferObjects;
+
+namespace TalviVel.UI.Shared.DataAccess.Database.Commands.AgentCommands
+{
+    public interface ILoadAgentPluginSettingsCommand
+    {
+        List<AgentPluginSettingsDto> Execute(Guid agentId);
+    }
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using TalviVel.UI.Shared.DataAccess.DataTransferObjects;
+
+namespace TalviVel.UI.Shared.DataAccess.Database.Commands.AgentCommands
+{
+    public interface ILoadAmpServersCommand
+    {
+        List<AMPServerDto> Execute();
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace TalviVel.UI.Shared.DataAccess.Database.Commands.AgentUpgradeCommands
+{
+    public interface ISaveAgentUpgradeEventCommand
+    {
+        Guid Execute(bans.AutoUpgradeEvent bansAutoUpgradeEvent);
+    }
+}

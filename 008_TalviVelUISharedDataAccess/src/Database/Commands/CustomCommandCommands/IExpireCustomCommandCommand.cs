@@ -1,0 +1,7 @@
+namespace TalviVel.UI.Shared.DataAccess.Database.Commands.CustomCommandCommands
+{
+    public interface IExpireCustomCommandCommand
+    {
+        void Execute(System.Guid customCommandId);
+    }
+}

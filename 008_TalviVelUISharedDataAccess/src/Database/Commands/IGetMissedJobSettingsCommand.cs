@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace TalviVel.UI.Shared.DataAccess.Database.Commands
+{
+    public interface IGetMissedJobSettingsCommand
+    {
+        IEnumerable<KeyValuePair<string, string>> Execute();
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+using System.Collections.Generic;
+using TalviVel.UI.Shared.DataAccess.DataTransferObjects;
+
+namespace TalviVel.UI.Shared.DataAccess.Database.Commands
+{
+    public interface ILoadChildCompaniesCommand
+    {
+        ICollection<CompanyDto> Execute(Guid parentCompanyId);
+    }
+}

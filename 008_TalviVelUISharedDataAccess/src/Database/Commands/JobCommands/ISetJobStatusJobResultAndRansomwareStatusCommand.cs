@@ -1,0 +1,9 @@
+using System;
+
+namespace TalviVel.UI.Shared.DataAccess.Database.Commands.JobCommands
+{
+    public interface ISetJobStatusJobResultAndRansomwareStatusCommand
+    {
+        void Execute(TalviVel.Shared.AgentAPI.SOAP.JobStatus newJobStatus, Guid agentId);
+    }
+}

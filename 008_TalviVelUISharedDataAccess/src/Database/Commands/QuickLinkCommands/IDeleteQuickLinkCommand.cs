@@ -1,0 +1,7 @@
+namespace TalviVel.UI.Shared.DataAccess.Database.Commands.QuickLinkCommands
+{
+    public interface IDeleteQuickLinkCommand
+    {
+        void Execute(int quickLinkId);
+    }
+}

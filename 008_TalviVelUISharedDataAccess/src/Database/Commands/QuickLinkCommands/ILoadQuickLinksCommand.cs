@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using TalviVel.UI.Shared.DataAccess.DataTransferObjects;
+
+namespace TalviVel.UI.Shared.DataAccess.Database.Commands.QuickLinkCommands
+{
+    public interface ILoadQuickLinksCommand
+    {
+        IEnumerable<QuickLinkDto> Execute();
+    }
+}
