@@ -1488,5 +1488,395 @@ namespace TalviVel.UI.Shared.Resources {
                 return ResourceManager.GetString("WizardMode_RestoreTitle", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized System.Drawing.Bitmap similar to (Bitmap).
+        ///</summary>
+        public static System.Drawing.Bitmap VMServer {
+            get {
+                object obj = ResourceManager.GetObject("VMServer", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized System.Drawing.Bitmap similar to (Bitmap).
+        ///</summary>
+        public static System.Drawing.Bitmap VMServer_closed {
+            get {
+                object obj = ResourceManager.GetObject("VMServer_closed", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized System.Drawing.Bitmap similar to (Bitmap).
+        ///</summary>
+        public static System.Drawing.Bitmap VMServer_open {
+            get {
+                object obj = ResourceManager.GetObject("VMServer_open", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized System.Drawing.Bitmap similar to (Bitmap).
+        ///</summary>
+        public static System.Drawing.Bitmap More {
+            get {
+                object obj = ResourceManager.GetObject("More", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized System.Drawing.Bitmap similar to (Bitmap).
+        ///</summary>
+        public static System.Drawing.Bitmap More_closed {
+            get {
+                object obj = ResourceManager.GetObject("More_closed", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized System.Drawing.Bitmap similar to (Bitmap).
+        ///</summary>
+        public static System.Drawing.Bitmap More_open {
+            get {
+                object obj = ResourceManager.GetObject("More_open", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized System.Drawing.Bitmap similar to (Bitmap).
+        ///</summary>
+        public static System.Drawing.Bitmap Exchange2003 {
+            get {
+                object obj = ResourceManager.GetObject("Exchange2003", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized System.Drawing.Bitmap similar to (Bitmap).
+        ///</summary>
+        public static System.Drawing.Bitmap Exchange2003_closed {
+            get {
+                object obj = ResourceManager.GetObject("Exchange2003_closed", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized System.Drawing.Bitmap similar to (Bitmap).
+        ///</summary>
+        public static System.Drawing.Bitmap Exchange2003_open {
+            get {
+                object obj = ResourceManager.GetObject("Exchange2003_open", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized System.Drawing.Bitmap similar to (Bitmap).
+        ///</summary>
+        public static System.Drawing.Bitmap Exchange2003MSInfoStore {
+            get {
+                object obj = ResourceManager.GetObject("Exchange2003MSInfoStore", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized System.Drawing.Bitmap similar to (Bitmap).
+        ///</summary>
+        public static System.Drawing.Bitmap Exchange2003MSInfoStore_closed {
+            get {
+                object obj = ResourceManager.GetObject("Exchange2003MSInfoStore_closed", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized System.Drawing.Bitmap similar to (Bitmap).
+        ///</summary>
+        public static System.Drawing.Bitmap Exchange2003MSInfoStore_open {
+            get {
+                object obj = ResourceManager.GetObject("Exchange2003MSInfoStore_open", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized System.Drawing.Bitmap similar to (Bitmap).
+        ///</summary>
+        public static System.Drawing.Bitmap Exchange2003StorageGroup {
+            get {
+                object obj = ResourceManager.GetObject("Exchange2003StorageGroup", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized System.Drawing.Bitmap similar to (Bitmap).
+        ///</summary>
+        public static System.Drawing.Bitmap Exchange2003StorageGroup_closed {
+            get {
+                object obj = ResourceManager.GetObject("Exchange2003StorageGroup_closed", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized System.Drawing.Bitmap similar to (Bitmap).
+        ///</summary>
+        public static System.Drawing.Bitmap Exchange2003StorageGroup_open {
+            get {
+                object obj = ResourceManager.GetObject("Exchange2003StorageGroup_open", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized System.Drawing.Bitmap similar to (Bitmap).
+        ///</summary>
+        public static System.Drawing.Bitmap Exchange2007Server {
+            get {
+                object obj = ResourceManager.GetObject("Exchange2007Server", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized System.Drawing.Bitmap similar to (Bitmap).
+        ///</summary>
+        public static System.Drawing.Bitmap Exchange2007Server_closed {
+            get {
+                object obj = ResourceManager.GetObject("Exchange2007Server_closed", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized System.Drawing.Bitmap similar to (Bitmap).
+        ///</summary>
+        public static System.Drawing.Bitmap Exchange2007Server_open {
+            get {
+                object obj = ResourceManager.GetObject("Exchange2007Server_open", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized System.Drawing.Bitmap similar to (Bitmap).
+        ///</summary>
+        public static System.Drawing.Bitmap Exchange2007StorageGroup {
+            get {
+                object obj = ResourceManager.GetObject("Exchange2007StorageGroup", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized System.Drawing.Bitmap similar to (Bitmap).
+        ///</summary>
+        public static System.Drawing.Bitmap Exchange2007StorageGroup_closed {
+            get {
+                object obj = ResourceManager.GetObject("Exchange2007StorageGroup_closed", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized System.Drawing.Bitmap similar to (Bitmap).
+        ///</summary>
+        public static System.Drawing.Bitmap Exchange2007StorageGroup_open {
+            get {
+                object obj = ResourceManager.GetObject("Exchange2007StorageGroup_open", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized System.Drawing.Bitmap similar to (Bitmap).
+        ///</summary>
+        public static System.Drawing.Bitmap Exchange2010Server {
+            get {
+                object obj = ResourceManager.GetObject("Exchange2010Server", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized System.Drawing.Bitmap similar to (Bitmap).
+        ///</summary>
+        public static System.Drawing.Bitmap Exchange2010Server_closed {
+            get {
+                object obj = ResourceManager.GetObject("Exchange2010Server_closed", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized System.Drawing.Bitmap similar to (Bitmap).
+        ///</summary>
+        public static System.Drawing.Bitmap Exchange2010Server_open {
+            get {
+                object obj = ResourceManager.GetObject("Exchange2010Server_open", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized System.Drawing.Bitmap similar to (Bitmap).
+        ///</summary>
+        public static System.Drawing.Bitmap VMTemplate {
+            get {
+                object obj = ResourceManager.GetObject("VMTemplate", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized System.Drawing.Bitmap similar to (Bitmap).
+        ///</summary>
+        public static System.Drawing.Bitmap Exchange2003MailBoxFolder {
+            get {
+                object obj = ResourceManager.GetObject("Exchange2003MailBoxFolder", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized System.Drawing.Bitmap similar to (Bitmap).
+        ///</summary>
+        public static System.Drawing.Bitmap Exchange2007Database {
+            get {
+                object obj = ResourceManager.GetObject("Exchange2007Database", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized System.Drawing.Bitmap similar to (Bitmap).
+        ///</summary>
+        public static System.Drawing.Bitmap Exchange2007DatabaseIncomplete {
+            get {
+                object obj = ResourceManager.GetObject("Exchange2007DatabaseIncomplete", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized System.Drawing.Bitmap similar to (Bitmap).
+        ///</summary>
+        public static System.Drawing.Bitmap Exchange2010Database {
+            get {
+                object obj = ResourceManager.GetObject("Exchange2010Database", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized System.Drawing.Bitmap similar to (Bitmap).
+        ///</summary>
+        public static System.Drawing.Bitmap VolumeImageIncomplete {
+            get {
+                object obj = ResourceManager.GetObject("VolumeImageIncomplete", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized System.Drawing.Bitmap similar to (Bitmap).
+        ///</summary>
+        public static System.Drawing.Bitmap VolumeImageFailed {
+            get {
+                object obj = ResourceManager.GetObject("VolumeImageFailed", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized System.Drawing.Bitmap similar to (Bitmap).
+        ///</summary>
+        public static System.Drawing.Bitmap SqlServer {
+            get {
+                object obj = ResourceManager.GetObject("SqlServer", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized System.Drawing.Bitmap similar to (Bitmap).
+        ///</summary>
+        public static System.Drawing.Bitmap Exchange2007ServerIncomplete {
+            get {
+                object obj = ResourceManager.GetObject("Exchange2007ServerIncomplete", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized System.Drawing.Bitmap similar to (Bitmap).
+        ///</summary>
+        public static System.Drawing.Bitmap Exchange2007StorageGroupIncomplete {
+            get {
+                object obj = ResourceManager.GetObject("Exchange2007StorageGroupIncomplete", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized System.Drawing.Bitmap similar to (Bitmap).
+        ///</summary>
+        public static System.Drawing.Bitmap Exchange2010ServerIncomplete {
+            get {
+                object obj = ResourceManager.GetObject("Exchange2010ServerIncomplete", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized System.Drawing.Bitmap similar to (Bitmap).
+        ///</summary>
+        public static System.Drawing.Bitmap Exchange2010DatabaseIncomplete {
+            get {
+                object obj = ResourceManager.GetObject("Exchange2010DatabaseIncomplete", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized System.Drawing.Bitmap similar to (Bitmap).
+        ///</summary>
+        public static System.Drawing.Bitmap txt {
+            get {
+                object obj = ResourceManager.GetObject("txt", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized System.Drawing.Bitmap similar to (Bitmap).
+        ///</summary>
+        public static System.Drawing.Bitmap file_closed {
+            get {
+                object obj = ResourceManager.GetObject("file_closed", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized System.Drawing.Bitmap similar to (Bitmap).
+        ///</summary>
+        public static System.Drawing.Bitmap file_open {
+            get {
+                object obj = ResourceManager.GetObject("file_open", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
     }
 }
