@@ -155,7 +155,7 @@ namespace TalviVel.UI.Shared.Business
                     SiteName = company.CompanyName,
                     HasChildSites = company.AllowChildCompanies && companies.Any(c => c.ParentCompanyId == company.CompanyId),
                     UpgradeType = siteUpgrade.ContainsKey(company.CompanyId)
-                        ? (CompanyUpgradeType)Enum.Parse(typeof(CompanyUpgradeType), siteUpgrade[company.CompanyId].UpgradeType) : CompanyUpgradeType.None,
+                        ? (CompanyUpgradeType)Enum.Parse(typeof(CompanyUpgradeType), siteUpgrade[company.CompanyId].UpgradeType) : CompanyUpgradeType.Unassigned,
                 };
 
                 result.Add(siteAgentsUpgradeStatistic);

@@ -6,6 +6,10 @@ using TalviVel.UI.Shared.Business.Jobs;
 using TalviVel.UI.Shared.Business.Vaults;
 using System;
 using System.Configuration;
+using JobType = TalviVel.UI.Shared.Business.Jobs.JobType;
+using CoordinatorConfiguration = TalviVel.UI.Shared.Business.Agents.Configuration.CoordinatorConfiguration;
+using AgentConfiguration = TalviVel.UI.Shared.Business.Agents.Configuration.AgentConfiguration;
+using Constants = TalviVel.Shared.Constants;
 
 namespace TalviVel.UI.Shared.Business
 {
@@ -57,11 +61,11 @@ namespace TalviVel.UI.Shared.Business
             switch (jobConfig.Type)
             {
                 // Thunder / Lightning
-                case Constants.JobTypeName.LocalFileName:
+                case Constants.JobTypeName.LocalFS:
                     // One stored type name maps to two job classes. The agent's current operating
                     // mode decides which, so the same config can load differently if the mode
                     // changes.
-                    if (agent.SystemInfo.AgentOperatingMode == Constants.OperatingMode.DatasetOnly)
+                    if (agent.SystemInfo.AgentOperatingMode == Agents.SystemInfo.OperatingMode.DatasetOnly)
                     {
                         return new DatasetJob(jobConfig, agentConfiguration, agent);
                     }
@@ -71,54 +75,54 @@ namespace TalviVel.UI.Shared.Business
                     }
 
                 // VShield
-                case Constants.JobTypeName.VSphereName:
+                case Constants.JobTypeName.VSphere:
                     return new VSphereJob(jobConfig, agentConfiguration, agent);
 
                 // Lightning-SQL, SQL 2008 R2 Extension
-                case Constants.JobTypeName.SQLName:
+                case Constants.JobTypeName.SqlServer:
                 // Both SQL type names load into one job class; the config carries which variant it
                 // is.
-                case Constants.JobTypeName.SQLExtendedName:
+                case Constants.JobTypeName.SqlServer2012:
                     return new SQLJob(jobConfig, agentConfiguration, agent);
 
                 // Lightning-Exchange 2007, Exchange 2010 Mailbox
-                case Constants.JobTypeName.EXIFSName:
+                case Constants.JobTypeName.Exchange:
                     return new Exchange2007Job(jobConfig, agentConfiguration, agent);
 
                 // Exchange 2010 DAG
-                case Constants.JobTypeName.Exchange2010Name:
+                case Constants.JobTypeName.Exchange2010:
                     return new Exchange2010Job(jobConfig, agentConfiguration, agent);
 
                 // Lightning-UNC
-                case Constants.JobTypeName.UNCName:
+                case Constants.JobTypeName.UNC:
                     return new UNCJob(jobConfig, agentConfiguration, agent);
 
                 // Lightning-Exchange EEbackup
-                case Constants.JobTypeName.EXName:
+                case Constants.JobTypeName.Exchange2003:
                     return new Exchange2003Job(jobConfig, agentConfiguration, agent);
 
                 // Lightning-NFS
-                case Constants.JobTypeName.NFSName:
+                case Constants.JobTypeName.NFS:
                     return new NFSJob(jobConfig, agentConfiguration, agent);
 
                 // Lightning-Exchange MAPI
-                case Constants.JobTypeName.EMAPIName:
+                case Constants.JobTypeName.ExchangeMapi:
                     return new ExchangeMAPIJob(jobConfig, agentConfiguration, agent);
 
                 // Lightning-Oracle (offline, VSS)
-                case Constants.JobTypeName.ORACLEName:
+                case Constants.JobTypeName.Oracle:
                     return new OracleJob(jobConfig, agentConfiguration, agent);
 
                 // VMware
-                case Constants.JobTypeName.VMwareJobTypeName:
+                case Constants.JobTypeName.VMWare:
                     return new VMwareJob(jobConfig, agentConfiguration, agent);
 
                 // Lightning-SharePoint
-                case Constants.JobTypeName.SharePointName:
+                case Constants.JobTypeName.SharePoint:
                     return new SharepointJob(jobConfig, agentConfiguration, agent);
 
                 // Volume Image
-                case Constants.JobTypeName.VIMGName:
+                case Constants.JobTypeName.VIMG:
                     return new VIMGJob(jobConfig, agentConfiguration, agent);
 
                 // A type name that appears only in the coordinator overload, such as Hyper-V or
@@ -163,7 +167,7 @@ namespace TalviVel.UI.Shared.Business
             if (jobType.Equals(JobType.LocalFile))
             {
                 // Thunder / Lightning
-                if (agent.SystemInfo.AgentOperatingMode == Constants.OperatingMode.DatasetOnly)
+                if (agent.SystemInfo.AgentOperatingMode == Agents.SystemInfo.OperatingMode.DatasetOnly)
                 {
                     return new DatasetJob(agentConfiguration, agent, vaultReference);
                 }
@@ -259,11 +263,11 @@ namespace TalviVel.UI.Shared.Business
             switch (jobConfig.Type)
             {
                 // Hyper-V
-                case Constants.JobTypeName.HyperVName:
+                case Constants.JobTypeName.Hyperv:
                     return new HyperVJob(jobConfig, coordinatorConfiguration, agent);
 
                 // VDA
-                case Constants.JobTypeName.VDAName:
+                case Constants.JobTypeName.DA_MODE_ALL_VSS:
                     return new VDAJob(jobConfig, coordinatorConfiguration, agent);
 
                 default:

@@ -10,6 +10,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using Constants = TalviVel.Shared.Constants;
 
 namespace TalviVel.UI.Shared.Business
 {
@@ -214,7 +215,7 @@ namespace TalviVel.UI.Shared.Business
             {
                 // A missing schedule gets its own reason; every other data-access failure becomes
                 // a generic validation failure.
-                if (daex.ErrorCode == DataAccessException.ReasonType.JobScheduleDoesntExist)
+                if (daex.ErrorCode == DataAccessException.ReasonType.JobScheduleDoesNotExist)
                 {
                     throw new JobBusinessException(JobBusinessException.ReasonType.JobScheduleDoesNotExist);
                 }

@@ -250,11 +250,11 @@ namespace TalviVel.UI.Shared.Business
             {
                 case SaveUserResult.Success:
                     break;
-                case SaveUserResult.NonexistentUser:
+                case SaveUserResult.UserWasNotFound:
                     throw new UserDoesNotExistException();
-                case SaveUserResult.DuplicateUsername:
+                case SaveUserResult.UserNameExists:
                     throw new DuplicateUsernameException();
-                case SaveUserResult.DuplicateExternalUserId:
+                case SaveUserResult.ExternalUserIDExists:
                     throw new DuplicateExternalUserIdException();
             }
         }
@@ -553,7 +553,7 @@ namespace TalviVel.UI.Shared.Business
             {
                 // A missing record is mapped to ReportTokenNotFound so callers can tell it apart
                 // from other delete failures.
-                if (ex.ErrorCode == DataAccessException.ReasonType.NoDBRecordFound)
+                if (ex.ErrorCode == DataAccessException.ReasonType.ToBeDeletedTokenIsNotFound)
                 {
                     throw new ReportBusinessException(ReportBusinessException.ReasonType.ReportTokenNotFound, ex);
                 }
@@ -615,7 +615,7 @@ namespace TalviVel.UI.Shared.Business
             {
                 // OldReportServiceVersion maps to ReportRequestCouldNotBeValidated; all other
                 // failures become GetUserReportTokenFailed.
-                if (ex.ErrorCode == DataAccessException.ReasonType.OldReportServiceVersion)
+                if (ex.ErrorCode == DataAccessException.ReasonType.CannotFindReportTokenAsAnExistingReportToken)
                 {
                     throw new ReportBusinessException(ReportBusinessException.ReasonType.ReportRequestCouldNotBeValidated, ex);
                 }

@@ -27,6 +27,7 @@ namespace TalviVel.WinCC.Bridge
     using System.Linq;
     using System.Net;
     using System.Net.Security;
+    using System.Runtime.InteropServices;
     using System.Security.Cryptography.X509Certificates;
     using System.Text;
     using System.Threading;
@@ -39,6 +40,9 @@ namespace TalviVel.WinCC.Bridge
     /// The bridge class for WinCC to provide a single access facility from COM to TalviVel.WinCC.Workflows as well as
     /// hide the STA requirements for the .NET 2.0 retired dialogs
     /// </summary>
+    [ComVisible(true)]
+    [Guid("8b3e6a52-4f1d-4c27-b9a0-3d5e7c1f2a64")]
+    [ProgId("TalviVel.WinCC.Bridge.ComBridge")]
     public class ComBridge
     {
         /// <summary>
@@ -399,7 +403,7 @@ namespace TalviVel.WinCC.Bridge
             wizmodel.User = user;
             wizmodel.Password = password;
             wizmodel.Domain = domain;
-            wizmodel.WizType = WizardType.Mount;
+            wizmodel.WizType = WizardType.SelectJobToRestore;
 
             try
             {
@@ -547,16 +551,16 @@ namespace TalviVel.WinCC.Bridge
             ProcessMode process;
             switch (commandType)
             {
-                case ProcessCommandType.RestoreVM:
+                case ProcessCommandType.Restore:
                     process = ProcessMode.VSMP_PROG_RESTORE;
                     break;
-                case ProcessCommandType.RestoreASequenceWithMount:
+                case ProcessCommandType.Mount:
                     process = ProcessMode.VSMP_PROG_MOUNT;
                     break;
-                case ProcessCommandType.RestoreASequence:
+                case ProcessCommandType.Other:
                     process = ProcessMode.VSMP_PROG_OTHER;
                     break;
-                case ProcessCommandType.AgentToVaultBackup:
+                case ProcessCommandType.Backup:
                 default:
                     process = ProcessMode.VSMP_PROG_BACKUP;
                     break;
@@ -1104,7 +1108,7 @@ namespace TalviVel.WinCC.Bridge
                 AbstractRestoreOptions options = new UI.Shared.Business.Jobs.Restore.Exchange.Exchange2010RestoreOptions();
                 options.IsMount = true;
                 options.MountOptions.MountTimeout = mountTimeout;
-                options.SafesetLocation = new UI.Shared.Business.Jobs.Restore.SafesetLocation(UI.Shared.Business.Jobs.Restore.SafesetLocationType.Latest);
+                options.SafesetLocation = new UI.Shared.Business.Jobs.Restore.SafesetLocation(UI.Shared.Business.Jobs.Restore.SafesetLocationType.Vault, null);
                 options.SafesetId = safesetId;
                 options.Password = password;
                 options.EnableBandwidthThrottling = enableBandwidthThrottling;
@@ -1172,7 +1176,7 @@ namespace TalviVel.WinCC.Bridge
             {
                 Uri agentUri = UtilityHelper.BuildAgentUri(agentAddress, port, directConsoleMode);
                 IAgent agent = this.GetAgentFactory().GetDirectAgent(agentUri);
-                var status = agent.GetMountCapabilityStatus(MountType.CbfsClient);
+                var status = agent.GetMountCapabilityStatus(MountType.CBFS);
                 errMsg = RestoreWizardSequence.GetMountCapabilityStringFromStatus(status);
                 return (int)status;
             }
@@ -1198,7 +1202,7 @@ namespace TalviVel.WinCC.Bridge
         ///// all other cases: mapi live restore is not available on the agent
         public uint LoadAgentMapiRestoreCapability(string agentAddress, int port, string directConsoleMode)
         {
-            uint errorStatus = (int)ExchangeMapiCapabilityStatus.MapiRestoreUnavailable;
+            uint errorStatus = (int)ExchangeMapiCapabilityStatus.RestoreNotAvailable;
 
             try
             {

@@ -28,16 +28,15 @@ using TalviVel.UI.Shared.Business.Agents.Configuration;
 using TalviVel.UI.Shared.Business.Browsing;
 using TalviVel.UI.Shared.Business.Common;
 using TalviVel.UI.Shared.Business.Jobs;
-using TalviVel.UI.Shared.Business.Jobs.Calendar;
 using TalviVel.UI.Shared.Business.Jobs.Restore;
 using TalviVel.UI.Shared.Business.Jobs.Restore.VSphere;
-using TalviVel.UI.Shared.Business.Security;
 using TalviVel.UI.Shared.Business.Agents;
 using TalviVel.WinCC.UserControls.Code;
 using System.ComponentModel.Composition;
 using System.Diagnostics.CodeAnalysis;
 
 using TalviVel.WinCC.Workflows.Code;
+using WizardActionBar = TalviVel.UI.Shared.WizardFramework.UI.Panels.WizardActionBar;
 
 namespace TalviVel.WinCC.Workflows
 {
@@ -125,7 +124,7 @@ namespace TalviVel.WinCC.Workflows
 
         void pnlActionBar_Click(object sender, ActionCommand action, params object[] args)
         {
-            if (action == ActionCommand.Cancel)
+            if (action == ActionCommand.Exit)
             {
                 // Cancel before loading completes aborts the session thread; after loading this
                 // handler has been removed.
@@ -138,6 +137,47 @@ namespace TalviVel.WinCC.Workflows
         {
             AgentConfiguration agentConfiguration = agent.LoadAgentConfiguration();
             ((PluginOptions)agentConfiguration.Plugins.VSphereOptions).TestCredentials();
+        }
+
+        /// <summary>
+        /// Runs on the loading thread: connects to the agent, tests its vSphere credentials, loads
+        /// the job and the session, lists the wizard's pages on the billboard and hands the window
+        /// to the step manager; a failure closes the wizard with a message.
+        /// </summary>
+        private void InitWizardSession(object parameters)
+        {
+            InitWizardSessionParameters sessionParameters = (InitWizardSessionParameters)parameters;
+            try
+            {
+                IAgent agent = sessionParameters.AgentFactory.GetDirectAgent(sessionParameters.AgentUri);
+                this.TestvSphereCredentials(agent);
+                JobInfo jobInfo = agent.LoadJobInfoById(sessionParameters.JobId);
+                WinCCWizardModel model = new WinCCWizardModel(WizardType.Restore, sessionParameters.AgentFactory, sessionParameters.AgentUri, agent,
+                    sessionParameters.JobId, agent.LoadJob(jobInfo.JobReference), (TalviVel.Shared.Constants.JobTypeName)jobInfo.JobType.EnumerationValue, null, null, null);
+                model.InitWizardSession();
+                this.restoreWizardSession = new RestoreWizardSession(model);
+                this.Dispatcher.Invoke(new Action(delegate
+                {
+                    // Each page decides through Hidden whether the chosen restore mode shows it.
+                    foreach (Type page in new Type[] { typeof(VRARestoreWizardPages.RestoreType), typeof(VRARestoreWizardPages.SelectSafeset),
+                        typeof(VRARestoreFromAnotherComputerWizardPages.DownloadCatalogs), typeof(VRARestoreWizardPages.CatalogBrowse),
+                        typeof(VRARestoreWizardPages.VMShareCatalogBrowse), typeof(VRARestoreWizardPages.VMDKShareCatalogBrowse),
+                        typeof(VRARestoreWizardPages.DestinationDatastore), typeof(VRARestoreWizardPages.VMwareOptions),
+                        typeof(VRARestoreWizardPages.VMDKDataStore), typeof(VRARestoreWizardPages.Options), typeof(VRARestoreWizardPages.RestoreSummary) })
+                    {
+                        pnlBillboard.PageDefinitions.Add(new WizardPageDefinition(null, page.AssemblyQualifiedName));
+                    }
+                }));
+                this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new InitWizardStepManagerDelegate(InitWizardStepManager), this.restoreWizardSession);
+            }
+            catch (ThreadAbortException)
+            {
+            }
+            catch (Exception ex)
+            {
+                LogManager.Logger.Error(ex);
+                this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new CloseWithErrorMessageDelegate(CloseWithErrorMessage), Messages.UnknownRestoreErrorLoadingDataWhenWizardWillClose);
+            }
         }
 
         private void CloseWithErrorMessage(string message)

@@ -28,16 +28,15 @@ using TalviVel.UI.Shared.Business.Agents.Configuration;
 using TalviVel.UI.Shared.Business.Browsing;
 using TalviVel.UI.Shared.Business.Common;
 using TalviVel.UI.Shared.Business.Jobs;
-using TalviVel.UI.Shared.Business.Jobs.Calendar;
 using TalviVel.UI.Shared.Business.Jobs.Restore;
 using TalviVel.UI.Shared.Business.Jobs.Restore.VSphere;
-using TalviVel.UI.Shared.Business.Security;
 using TalviVel.UI.Shared.Business.Agents;
 using TalviVel.WinCC.UserControls.Code;
 using System.ComponentModel.Composition;
 using System.Diagnostics.CodeAnalysis;
 
 using TalviVel.WinCC.Workflows.Code;
+using WizardActionBar = TalviVel.UI.Shared.WizardFramework.UI.Panels.WizardActionBar;
 
 namespace TalviVel.WinCC.Workflows
 {
@@ -151,12 +150,43 @@ namespace TalviVel.WinCC.Workflows
 
         void pnlActionBar_Click(object sender, ActionCommand action, params object[] args)
         {
-            if (action == ActionCommand.Cancel)
+            if (action == ActionCommand.Exit)
             {
                 // Cancelling during loading aborts the session thread; Abort raises
                 // ThreadAbortException inside it rather than stopping it cleanly.
                 this.loadingThread.Abort();
                 this.Close();
+            }
+        }
+
+        /// <summary>
+        /// Runs on the loading thread: loads the session, lists the pages of its sequence on the
+        /// billboard and hands the window to the navigator; a failure closes the wizard with a
+        /// message.
+        /// </summary>
+        private void InitWizardSession(object wizardModel)
+        {
+            WinCCWizardModel model = (WinCCWizardModel)wizardModel;
+            try
+            {
+                model.InitWizardSession();
+                BaseWizardSequence sequence = model.SequenceFactory.GetWizardSequence(model);
+                this.Dispatcher.Invoke(new Action(delegate
+                {
+                    foreach (string page in sequence)
+                    {
+                        pnlBillboard.PageDefinitions.Add(new WizardPageDefinition(null, page + ", " + typeof(WinCCWizard).Assembly.FullName));
+                    }
+                }));
+                this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new InitWizardStepManagerDelegate(InitWizardStepManager), model);
+            }
+            catch (ThreadAbortException)
+            {
+            }
+            catch (Exception ex)
+            {
+                LogManager.Logger.Error(ex);
+                this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new CloseWithErrorMessageDelegate(CloseWithErrorMessage), Messages.UnknownRestoreErrorLoadingDataWhenWizardWillClose);
             }
         }
 
@@ -257,6 +287,7 @@ namespace TalviVel.WinCC.Workflows
                     Title = Messages.RestoreWizardTitle;
                     break;
                 case WizardType.Mount:
+                case WizardType.WinCCMount:
                     Title = Messages.MountWizardTitle;
                     break;
                 default:

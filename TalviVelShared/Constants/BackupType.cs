@@ -6,6 +6,7 @@ namespace TalviVel.Shared.Constants
         Full,
         Incremental,
         MoveVerified,
-        RFU_FULL
+        RFU_FULL,
+        Transaction_Log
     }
 }

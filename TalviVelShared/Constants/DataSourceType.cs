@@ -42,6 +42,7 @@ namespace TalviVel.Shared.Constants
         OracleAgent,
         RemoteStorageManagement,
         Rsm,
+        SharePoint,
         SQL2005,
         SqlGrtMount,
         SqlServer,

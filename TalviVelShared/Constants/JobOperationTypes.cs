@@ -8,7 +8,6 @@ namespace TalviVel.Shared.Constants
         RvmrRestore,
         Share,
         Synch,
-        VolumeImageSqlRestore,
-        backup
+        VolumeImageSqlRestore
     }
 }

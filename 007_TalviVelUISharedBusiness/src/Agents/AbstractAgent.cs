@@ -31,7 +31,7 @@ using TalviVel.UI.Shared.Business.Jobs.Restore.VIMG;
 using TalviVel.UI.Shared.Business.Jobs.Schedule;
 using TalviVel.UI.Shared.Business.Jobs.Search;
 using TalviVel.UI.Shared.Business.Log;
-using TalviVel.UI.Shared.Business.Log.LogType;
+using static TalviVel.UI.Shared.Business.Log.LogType;
 using TalviVel.UI.Shared.Business.Processes;
 using TalviVel.UI.Shared.Business.Utils;
 using TalviVel.UI.Shared.Business.Vaults;
@@ -49,6 +49,12 @@ using JobInfo = TalviVel.UI.Shared.Business.Jobs.JobInfo;
 using JobType = TalviVel.UI.Shared.Business.Jobs.JobType;
 using LiveFeatures = TalviVel.Shared.Constants.LiveFeatures;
 using Process = TalviVel.UI.Shared.Business.Processes.Process;
+using JobStatus = TalviVel.UI.Shared.Business.Jobs.JobStatus;
+using LogFilterType = TalviVel.UI.Shared.Business.Log.LogFilterType;
+using OperatorAction = TalviVel.UI.Shared.Business.Processes.OperatorAction;
+using Progress = TalviVel.UI.Shared.Business.Processes.Progress;
+using ScheduleEntry = TalviVel.UI.Shared.Business.Jobs.Schedule.ScheduleEntry;
+using ScheduleCycle = TalviVel.UI.Shared.Business.Jobs.Schedule.ScheduleCycle;
 
 namespace TalviVel.UI.Shared.Business.Agents
 {
@@ -77,6 +83,10 @@ namespace TalviVel.UI.Shared.Business.Agents
 
         public abstract AgentConfiguration LoadAgentConfigurationWithCache(bool fromCache,
             int maxValidityHoursForCachedData);
+
+        public abstract void ClearRansomwareDetections(string jobId);
+
+        public abstract List<UNCJobSearchSafesetEntry> SearchJobCatalog(List<string> filenames, DateTime from, DateTime to);
 
         #region ctor
 
@@ -861,11 +871,11 @@ namespace TalviVel.UI.Shared.Business.Agents
             }
             catch (DataAccessException ex)
             {
-                if (ex.ErrorCode == DataAccessException.ReasonType.VaultProfileDoesNotExist)
+                if (ex.ErrorCode == DataAccessException.ReasonType.CannotFindSpecifiedVaultProfile)
                 {
                     throw new VaultBusinessException(VaultBusinessException.ReasonType.CannotFindSpecifiedVaultProfile, ex);
                 }
-                else if (ex.ErrorCode == DataAccessException.ReasonType.ComputerDoesNotExist)
+                else if (ex.ErrorCode == DataAccessException.ReasonType.CannotFindComputerFromVaultThatHasMatchingHostName)
                 {
                     // This reason is thrown without the inner exception, unlike the other cases.
                     throw new VaultBusinessException(VaultBusinessException.ReasonType.CannotFindComputerFromVaultThatHasMatchingHostName);

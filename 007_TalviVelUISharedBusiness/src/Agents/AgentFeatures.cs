@@ -478,7 +478,7 @@ namespace TalviVel.UI.Shared.Business.Agents
             // server.
             get
             {
-                if (agentInternal.SystemInfo.OsSuperType != OperatingSystemSuperType.Windows)
+                if (agentInternal.SystemInfo.OsSuperType != SystemInfo.SuperType.WINDOWS)
                 {
                     return false;
                 }
@@ -506,7 +506,7 @@ namespace TalviVel.UI.Shared.Business.Agents
         {
             get
             {
-                if (agentInternal.SystemInfo.OsSuperType != OperatingSystemSuperType.Windows)
+                if (agentInternal.SystemInfo.OsSuperType != SystemInfo.SuperType.WINDOWS)
                 {
                     return false;
                 }

@@ -22,8 +22,9 @@ namespace TalviVel.UI.Shared.Business.Agents
             Name = dto.Name;
             Description = dto.Description;
             OwnerId = dto.OwnerId;
-            // An AgentGroupLevel that does not parse falls back to Device instead of failing.
-            AgentGroupLevel = EnumParser.Parse(dto.AgentGroupLevel, Constants.AgentGroupLevel.Device);
+            // An AgentGroupLevel that does not parse falls back to USER, the narrowest level,
+            // instead of failing.
+            AgentGroupLevel = EnumParser.Parse(dto.AgentGroupLevel, Constants.AgentGroupLevel.USER);
             // The cast does not check the value, so an unknown type id is kept as a raw enum
             // number.
             AgentGroupType = (Constants.AgentGroupTypes) dto.AgentGroupTypeId;

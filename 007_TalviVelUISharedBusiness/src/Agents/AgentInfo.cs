@@ -30,7 +30,7 @@ namespace TalviVel.UI.Shared.Business.Agents
             {
                 // Unrecognised vault types become Unknown instead of failing. When the DTO has
                 // none, the list stays null.
-                VaultRegistrationVaultTypes = dto.VaultRegistrationVaultTypes.Select(r => r.Parse(VaultProfileVaultType.Unknown)).ToList();
+                VaultRegistrationVaultTypes = dto.VaultRegistrationVaultTypes.Select(r => EnumParser.Parse(r, VaultProfileVaultType.Unknown)).ToList();
             }
 
             VaultRegistrationCount = dto.VaultRegistrationCount;

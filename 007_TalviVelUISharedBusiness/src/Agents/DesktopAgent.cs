@@ -11,11 +11,14 @@ namespace TalviVel.UI.Shared.Business.Agents
 	using TalviVel.Shared.Constants;
 	using TalviVel.UI.Shared.Business.Agents.Configuration;
 	using TalviVel.UI.Shared.Business.Datasets;
-	using TalviVel.UI.Shared.Business.I18N;
 	using TalviVel.UI.Shared.Business.Jobs;
 	using TalviVel.UI.Shared.Business.Log;
+	using TalviVel.UI.Shared.Business.Log.Reader;
 	using TalviVel.UI.Shared.DataAccess;
 	using System;
+	using Dataset = TalviVel.UI.Shared.Business.Datasets.Dataset;
+	using LogFilterType = TalviVel.UI.Shared.Business.Log.LogFilterType;
+	using AgentConfiguration = TalviVel.UI.Shared.Business.Agents.Configuration.AgentConfiguration;
 
 	[Serializable]
 	public class DesktopAgent : AbstractAgent, IDesktopAgentInternal
@@ -33,6 +36,52 @@ namespace TalviVel.UI.Shared.Business.Agents
 		protected override IAgentFeatures GetAgentFeatures()
 		{
 			return new DesktopAgentFeatures(this);
+		}
+
+		#endregion
+
+		#region Logs and jobs
+
+		/// <summary>
+		/// A null job reference selects the agent-wide log, otherwise the log of that job is read.
+		/// </summary>
+		public override LogPageContent GetFilteredLogPage(string logFileName, LogFilterType filterType, uint pageNumber,
+			uint pageSize, JobReference jobReference, System.Globalization.CultureInfo culture)
+		{
+			ILogFilePageReader reader = jobReference == null
+				? (ILogFilePageReader)new AgentLogFilePageReader(this, logFileName)
+				: new JobLogFilePageReader(this, jobReference, logFileName);
+			reader.PageSize = pageSize;
+			reader.FilterLevel = filterType;
+			return new LogPageContent(reader.GetPage(pageNumber), reader.MorePages, culture);
+		}
+
+		/// <summary>
+		/// A desktop agent keeps no cached configuration, so it is always loaded from the agent.
+		/// </summary>
+		public override AgentConfiguration LoadAgentConfigurationWithCache(bool fromCache, int maxValidityHoursForCachedData)
+		{
+			return this.LoadAgentConfiguration();
+		}
+
+		public override IJob CreateDefaultJob(Guid vaultComputerId, string password, string passwordHint, int maxValidityHoursForCachedData)
+		{
+			throw new NotSupportedException("A desktop agent has no default job.");
+		}
+
+		public override IJob CreateJob(Guid vaultComputerId, int maxValidityHoursForCachedData, JobSettingsFromJobTemplate jobSettingsFromJobTemplate, TimeSpan scheduleStartTime)
+		{
+			throw new NotSupportedException("A desktop agent creates no job from a template.");
+		}
+
+		public override void ClearRansomwareDetections(string jobId)
+		{
+			throw new NotSupportedException("A desktop agent does not detect ransomware.");
+		}
+
+		public override System.Collections.Generic.List<Jobs.Search.UNCJobSearchSafesetEntry> SearchJobCatalog(System.Collections.Generic.List<string> filenames, DateTime from, DateTime to)
+		{
+			throw new NotSupportedException("A desktop agent does not search job catalogs.");
 		}
 
 		#endregion

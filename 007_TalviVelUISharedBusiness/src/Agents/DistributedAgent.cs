@@ -24,7 +24,7 @@ using TalviVel.UI.Shared.Business.Jobs.Processing;
 using TalviVel.UI.Shared.Business.Jobs.Restore;
 using TalviVel.UI.Shared.Business.Jobs.Restore.HyperV;
 using TalviVel.UI.Shared.Business.Log;
-using TalviVel.UI.Shared.Business.Log.LogType;
+using static TalviVel.UI.Shared.Business.Log.LogType;
 using TalviVel.UI.Shared.Business.Processes;
 using TalviVel.UI.Shared.Business.Vaults;
 using TalviVel.UI.Shared.DataAccess;
@@ -32,6 +32,13 @@ using TalviVel.UI.Shared.DataAccess.Agent;
 using TalviVel.UI.Shared.Logging;
 using Environment=TalviVel.UI.Shared.Business.Agents.DistributedAgents.Environment;
 using JobConfig=TalviVel.Shared.AgentAPI.SOAP.JobConfig;
+using CompositeProcess = TalviVel.UI.Shared.Business.Processes.CompositeProcess;
+using CoordinatorConfiguration = TalviVel.UI.Shared.Business.Agents.Configuration.CoordinatorConfiguration;
+using JobType = TalviVel.UI.Shared.Business.Jobs.JobType;
+using LogFilterType = TalviVel.UI.Shared.Business.Log.LogFilterType;
+using Credentials = TalviVel.UI.Shared.Business.Common.Credentials;
+using AgentConfiguration = TalviVel.UI.Shared.Business.Agents.Configuration.AgentConfiguration;
+using BackupOptions = TalviVel.UI.Shared.Business.Jobs.BackupOptions;
 
 namespace TalviVel.UI.Shared.Business.Agents
 {
@@ -62,6 +69,48 @@ namespace TalviVel.UI.Shared.Business.Agents
 		/// <param name="processId">process id</param>
 		/// <returns>the process object for the id specified</returns>
 		public abstract CompositeProcess LoadCompositeProcess(int processId);
+		#endregion
+
+		#region Hypervisor
+		public abstract ReadOnlyCollection<HyperV.Node> GetNodeList(Guid environmentId);
+
+		public abstract IEnumerable<HyperV.VirtualMachine> GetVirtualMachines(Guid? environmentId, Guid? jobId, bool isRestorable, HyperV.VirtualMachineProtectionStatus? protectionStatus, bool includeGuestInfo, bool includeBackupStatus, bool sorted);
+
+		public abstract ReadOnlyCollection<HyperV.Volume> GetVolumeList(Guid environmentId);
+
+		public abstract void VerifyCredentials(string hostname, Credentials credentials);
+
+		public abstract ReadOnlyCollection<Jobs.Restore.HyperV.RestorePoint> LoadRestorePoints(List<Guid> backupPlanVmIds);
+		#endregion
+
+		#region Not supported by a distributed agent
+		/// <summary>
+		/// A distributed agent keeps no cached configuration, so it is always loaded from the agent.
+		/// </summary>
+		public override AgentConfiguration LoadAgentConfigurationWithCache(bool fromCache, int maxValidityHoursForCachedData)
+		{
+			return this.LoadAgentConfiguration();
+		}
+
+		public override IJob CreateDefaultJob(Guid vaultComputerId, string password, string passwordHint, int maxValidityHoursForCachedData)
+		{
+			throw new NotSupportedException("A distributed agent has no default job.");
+		}
+
+		public override IJob CreateJob(Guid vaultComputerId, int maxValidityHoursForCachedData, JobSettingsFromJobTemplate jobSettingsFromJobTemplate, TimeSpan scheduleStartTime)
+		{
+			throw new NotSupportedException("A distributed agent creates no job from a template.");
+		}
+
+		public override void ClearRansomwareDetections(string jobId)
+		{
+			throw new NotSupportedException("A distributed agent does not detect ransomware.");
+		}
+
+		public override List<Jobs.Search.UNCJobSearchSafesetEntry> SearchJobCatalog(List<string> filenames, DateTime from, DateTime to)
+		{
+			throw new NotSupportedException("A distributed agent does not search job catalogs.");
+		}
 		#endregion
 
 		#region private methods
@@ -241,7 +290,7 @@ namespace TalviVel.UI.Shared.Business.Agents
 
 				// The operation is named by the enum's string form. The returned process id is
 				// what status, log and StopRunningProcess calls use later.
-				return agentAccess.RunProcess(jobReference.JobId, JobOperationTypes.backup.ToString(),
+				return agentAccess.RunProcess(jobReference.JobId, JobOperationTypes.Backup.ToString(),
 				                              parameters);
 			}
 			catch (Exception ex) //if any exception or fault occurs
@@ -367,13 +416,13 @@ namespace TalviVel.UI.Shared.Business.Agents
 			{
 				switch (dae.ErrorCode)
 				{
-					case DataAccessException.ReasonType.DuplicateEnvironment:
+					case DataAccessException.ReasonType.EnvironmentAlreadyRegisteredMultipleTimesWithAgent:
 						throw new DistributedAgentBusinessException(DistributedAgentBusinessException.ReasonType.EnvironmentAlreadyRegisteredMultipleTimesWithAgent, dae);
 
-					case DataAccessException.ReasonType.ModifyUnregisteredEnvironment:
+					case DataAccessException.ReasonType.EnvironmentNotCurrentlyRegisteredWithAgent:
 						throw new DistributedAgentBusinessException(DistributedAgentBusinessException.ReasonType.EnvironmentNotCurrentlyRegisteredWithAgent, dae);
 
-					case DataAccessException.ReasonType.DuplicateRegisterAttempt:
+					case DataAccessException.ReasonType.CannotRegisterNewEnvironmentThatIsAlreadyRegisteredWithAgent:
 						throw new DistributedAgentBusinessException(DistributedAgentBusinessException.ReasonType.CannotRegisterNewEnvironmentThatIsAlreadyRegisteredWithAgent, dae);
 
 					// Any other data-access failure becomes RegisterEnvironmentFailed, with the
@@ -659,13 +708,13 @@ namespace TalviVel.UI.Shared.Business.Agents
 				// RecoverCoordinatorFailed.
 				switch (de.ErrorCode)
 				{
-					case DataAccessException.ReasonType.DuplicateEnvironment:
+					case DataAccessException.ReasonType.EnvironmentAlreadyRegisteredMultipleTimesWithAgent:
 						throw new DistributedAgentBusinessException(DistributedAgentBusinessException.ReasonType.EnvironmentAlreadyRegisteredMultipleTimesWithAgent, de);
 
-					case DataAccessException.ReasonType.ModifyUnregisteredEnvironment:
+					case DataAccessException.ReasonType.EnvironmentNotCurrentlyRegisteredWithAgent:
 						throw new DistributedAgentBusinessException(DistributedAgentBusinessException.ReasonType.EnvironmentNotCurrentlyRegisteredWithAgent, de);
 
-					case DataAccessException.ReasonType.DuplicateRegisterAttempt:
+					case DataAccessException.ReasonType.CannotRegisterNewEnvironmentThatIsAlreadyRegisteredWithAgent:
 						throw new DistributedAgentBusinessException(DistributedAgentBusinessException.ReasonType.CannotRegisterNewEnvironmentThatIsAlreadyRegisteredWithAgent, de);
 
 					default:

@@ -11,12 +11,11 @@ namespace TalviVel.UI.Shared.Business.Agents
 {
 	using TalviVel.Shared;
 	using TalviVel.Shared.AgentAPI.SOAP;
-	using TalviVel.Shared.AgentStatusCodes;
+	using static TalviVel.Shared.AgentStatusCodes;
 	using TalviVel.Shared.Constants;
 	using TalviVel.UI.Shared.Business.Agents.Configuration;
 	using TalviVel.UI.Shared.Business.Agents.HyperV;
 	using TalviVel.UI.Shared.Business.Common;
-	using TalviVel.UI.Shared.Business.I18N;
 	using TalviVel.UI.Shared.Business.Jobs;
 	using TalviVel.UI.Shared.Business.Jobs.Restore.HyperV;
 	using TalviVel.UI.Shared.Business.Log;
@@ -26,6 +25,15 @@ namespace TalviVel.UI.Shared.Business.Agents
 	using System.Collections.Generic;
 	using System.Collections.ObjectModel;
 	using System.Linq;
+	using Process = TalviVel.UI.Shared.Business.Processes.Process;
+	using CompositeProcess = TalviVel.UI.Shared.Business.Processes.CompositeProcess;
+	using Credentials = TalviVel.UI.Shared.Business.Common.Credentials;
+	using GuestInfo = TalviVel.UI.Shared.Business.Agents.HyperV.GuestInfo;
+	using JobStatus = TalviVel.UI.Shared.Business.Jobs.JobStatus;
+	using Node = TalviVel.UI.Shared.Business.Agents.HyperV.Node;
+	using VirtualMachine = TalviVel.UI.Shared.Business.Agents.HyperV.VirtualMachine;
+	using Volume = TalviVel.UI.Shared.Business.Agents.HyperV.Volume;
+	using Pair = TalviVel.Shared.AgentAPI.SOAP.Pair;
 
 	/// <summary>
 	/// The Hyper-V agent.

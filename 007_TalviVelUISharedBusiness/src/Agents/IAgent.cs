@@ -15,6 +15,7 @@ using TalviVel.UI.Shared.Business.Jobs.Search;
 using TalviVel.UI.Shared.Business.Log;
 using TalviVel.UI.Shared.Business.Processes;
 using TalviVel.UI.Shared.Business.Vaults;
+using LogFilterType = TalviVel.UI.Shared.Business.Log.LogFilterType;
 
 namespace TalviVel.UI.Shared.Business.Agents
 {

@@ -11,6 +11,13 @@ using TalviVel.UI.Shared.Business.Jobs.Restore;
 using TalviVel.UI.Shared.Business.Log;
 using TalviVel.UI.Shared.Business.Processes;
 using TalviVel.UI.Shared.Business.Vaults;
+using AgentConfiguration = TalviVel.UI.Shared.Business.Agents.Configuration.AgentConfiguration;
+using JobInfo = TalviVel.UI.Shared.Business.Jobs.JobInfo;
+using JobType = TalviVel.UI.Shared.Business.Jobs.JobType;
+using LiveFeatures = TalviVel.Shared.AgentAPI.SOAP.LiveFeatures;
+using OperatorAction = TalviVel.UI.Shared.Business.Processes.OperatorAction;
+using Process = TalviVel.UI.Shared.Business.Processes.Process;
+using BackupOptions = TalviVel.UI.Shared.Business.Jobs.BackupOptions;
 
 namespace TalviVel.UI.Shared.Business.Agents
 {

@@ -21,6 +21,9 @@ using TalviVel.UI.Shared.Business.Vaults;
 using AgentConfiguration = TalviVel.UI.Shared.Business.Agents.Configuration.AgentConfiguration;
 using Message = TalviVel.UI.Shared.Business.Resources.Messages;
 using LogManager = TalviVel.UI.Shared.Logging.LogManager;
+using JobType = TalviVel.UI.Shared.Business.Jobs.JobType;
+using ScheduleEntry = TalviVel.UI.Shared.Business.Jobs.Schedule.ScheduleEntry;
+using ScheduleCycle = TalviVel.UI.Shared.Business.Jobs.Schedule.ScheduleCycle;
 #endregion
 
 namespace TalviVel.UI.Shared.Business.Agents
@@ -165,9 +168,9 @@ namespace TalviVel.UI.Shared.Business.Agents
       }
       catch (DataAccessException ex)
       {
-        // An invalid signature in the data access layer is reported as
+        // A UNC job with shares on several servers is reported as
         // UncJobCannotSpanMultipleServers rather than as a generic load failure.
-        if (ex.ErrorCode == DataAccessException.ReasonType.SignatureDataNotValid)
+        if (ex.ErrorCode == DataAccessException.ReasonType.UncJobCannotIncludeSharesOnMultipleServers)
         {
           throw new JobBusinessException(
               JobBusinessException.ReasonType.UncJobCannotSpanMultipleServers, ex);

@@ -40,7 +40,10 @@ namespace TalviVel.UI.Shared.Business.Agents
       Normal,
 
       /// No agent installed on remote machine to target its branded UI
-      ReadOnly
+      ReadOnly,
+
+      /// An agent whose jobs back up datasets only
+      DatasetOnly
     }
 
     public enum SuperType

@@ -3,7 +3,7 @@ using System;
 using TalviVel.Shared.AgentAPI.SOAP;
 using TalviVel.Shared.Constants;
 using TalviVel.UI.Shared.Business.Agents;
-using TalviVel.UI.Shared.Business.Agents.SystemInfo;
+using static TalviVel.UI.Shared.Business.Agents.SystemInfo;
 using TalviVel.UI.Shared.Business.Browsing.AlternateSafesetLocation;
 using TalviVel.UI.Shared.Business.Common;
 using TalviVel.UI.Shared.Utility;

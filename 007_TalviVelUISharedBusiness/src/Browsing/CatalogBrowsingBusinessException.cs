@@ -47,7 +47,14 @@ namespace TalviVel.UI.Shared.Business.Browsing
         public enum ReasonType
         {
             BrowseCatalogFailed,
-            CatalogNotFound
+            CatalogNotFound,
+            CatalogMissing,
+            CatalogUnavailable,
+            CatalogBrowsingException,
+            CatalogMissingException,
+            RemoteFileMissing,
+            RequestFailed,
+            SocketError
         }
     }
 }

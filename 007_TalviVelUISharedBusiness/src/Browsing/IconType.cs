@@ -37,6 +37,7 @@ namespace TalviVel.UI.Shared.Business.Browsing
         Exchange2010DatabaseIncomplete,
         VolumeImage,
         VolumeImageIncomplete,
-        VolumeImageFailed
+        VolumeImageFailed,
+        txt
     }
 }

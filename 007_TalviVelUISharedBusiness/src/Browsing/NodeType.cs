@@ -65,6 +65,9 @@ namespace TalviVel.UI.Shared.Business.Browsing
         VolumeImageApplicationAwareness,
         VolumeImageSqlVolumes,
         LinuxBMR,
-        BackupEntireMachine
+        BackupEntireMachine,
+        SystemState_SubsystemFiles,
+        SystemState_SubsystemAvailableButItsCorrrupt,
+        SystemState_SchemaPresentPartitionsNotAvailable
     }
 }

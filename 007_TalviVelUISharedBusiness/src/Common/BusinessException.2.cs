@@ -34,7 +34,7 @@ namespace TalviVel.UI.Shared.Business.Common
     }
   }
 
-  public abstract class BusinessException<TReasonType> : BusinessException
+  public abstract partial class BusinessException<TReasonType> : BusinessException
   {
     /// <summary>
     /// The reason's name is the resource key, and the reason is also stored in Data under the error

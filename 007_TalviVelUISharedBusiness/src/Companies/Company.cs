@@ -56,10 +56,10 @@ namespace TalviVel.UI.Shared.Business.Companies
       this.Fax = companyDto.Fax ?? string.Empty;
       this.Email = companyDto.Email ?? string.Empty;
       this.CreatedOn = companyDto.CreatedOn;
-      // An empty or null stored access level maps to None instead of being parsed.
-      this.WRAccessLevel = string.IsNullOrEmpty(companyDto.WRAccessLevel) ? Constants.WRAccessLevel.None : EnumParser.Parse<Constants.WRAccessLevel>(companyDto.WRAccessLevel);
+      // An empty or null stored access level maps to NO_ACCESS instead of being parsed.
+      this.WRAccessLevel = string.IsNullOrEmpty(companyDto.WRAccessLevel) ? Constants.WRAccessLevel.NO_ACCESS : EnumParser.Parse<Constants.WRAccessLevel>(companyDto.WRAccessLevel);
       this.Disabled = companyDto.Disabled;
-      this.RetentionOverride = string.IsNullOrEmpty(companyDto.RetentionOverride) ? Constants.RetentionOverride.None : EnumParser.Parse<Constants.RetentionOverride>(companyDto.RetentionOverride);
+      this.RetentionOverride = string.IsNullOrEmpty(companyDto.RetentionOverride) ? Constants.RetentionOverride.DEFAULT : EnumParser.Parse<Constants.RetentionOverride>(companyDto.RetentionOverride);
       this.ExternalAccountId = companyDto.ExternalAccountId ?? string.Empty;
       this.ParentCompanyId = companyDto.ParentCompanyId;
       this.VaultReportGroupName = companyDto.VaultReportGroupName;

@@ -1,14 +1,11 @@
 using System;
 
-using TalviVel.Shared.Util;
 using TalviVel.UI.Shared.Business.Common;
 using TalviVel.UI.Shared.Business.Resources;
 
 using SOAPConstants = TalviVel.Shared.Constants;
 using SOAPDataset = TalviVel.Shared.AgentAPI.SOAP.Dataset;
 using SOAPDatasetSelections = TalviVel.Shared.AgentAPI.SOAP.DatasetSelections;
-using SOAPFolder = TalviVel.Shared.AgentAPI.SOAP.Folder;
-using SOAPPattern = TalviVel.Shared.AgentAPI.SOAP.Pattern;
 
 namespace TalviVel.UI.Shared.Business.Datasets
 {

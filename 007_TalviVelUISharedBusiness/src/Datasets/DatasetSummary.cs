@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Text;
 
-using TalviVel.Shared.Util;
 using TalviVel.UI.Shared.Business.Common;
 using TalviVel.UI.Shared.Business.Resources;
 

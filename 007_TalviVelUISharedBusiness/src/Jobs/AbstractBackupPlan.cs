@@ -2,13 +2,13 @@ using TalviVel.Shared.AgentAPI.SOAP;
 using TalviVel.UI.Shared.Business.Agents;
 using TalviVel.UI.Shared.Business.Agents.Configuration;
 using TalviVel.UI.Shared.Business.Agents.DistributedAgents;
-using TalviVel.UI.Shared.Business.Agents.InternalMachines;
 using TalviVel.UI.Shared.Business.Common;
 using TalviVel.UI.Shared.Business.Jobs.Encryption;
 using TalviVel.UI.Shared.Business.Jobs.Processing;
 using TalviVel.UI.Shared.Business.Jobs.Restore;
 using TalviVel.UI.Shared.Business.Vaults;
 using System;
+using CoordinatorConfiguration = TalviVel.UI.Shared.Business.Agents.Configuration.CoordinatorConfiguration;
 
 namespace TalviVel.UI.Shared.Business.Jobs
 {
@@ -141,7 +141,7 @@ namespace TalviVel.UI.Shared.Business.Jobs
                         throw new JobBusinessException(JobBusinessException.ReasonType.JobDoesNotExist, ex);
                     case DataAccess.DataAccessException.ReasonType.IncludedVMsAlreadyProtected:
                         throw new DistributedAgentBusinessException(DistributedAgentBusinessException.ReasonType.IncludedVMsAlreadyProtected, ex);
-                    case DataAccess.DataAccessException.ReasonType.UsedAgentRetention:
+                    case DataAccess.DataAccessException.ReasonType.AgentRetentionDoesNotExist:
                         throw new DistributedAgentBusinessException(DistributedAgentBusinessException.ReasonType.AgentRetentionDoesNotExist, ex);
                     default:
                         throw new JobBusinessException(JobBusinessException.ReasonType.SaveJobFailed, ex);

@@ -3,9 +3,9 @@ using TalviVel.UI.Shared.Business.Agents.Configuration;
 using System;
 using TalviVel.UI.Shared.Business.Agents;
 using TalviVel.UI.Shared.Business.Vaults;
-using TalviVel.UI.Shared.Business.Agents.InternalMachines;
 using TalviVel.UI.Shared.Logging;
 using TalviVel.UI.Shared.Business.Common;
+using AgentConfiguration = TalviVel.UI.Shared.Business.Agents.Configuration.AgentConfiguration;
 
 namespace TalviVel.UI.Shared.Business.Jobs
 {

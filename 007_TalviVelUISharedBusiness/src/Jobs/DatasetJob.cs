@@ -11,9 +11,9 @@ using TalviVel.UI.Shared.Business.Jobs.Backup;
 using TalviVel.UI.Shared.Business.Jobs.Include;
 using TalviVel.UI.Shared.Business.Jobs.Processing;
 using TalviVel.UI.Shared.Business.Jobs.Restore;
-using TalviVel.UI.Shared.Business.Languages;
 using TalviVel.UI.Shared.Business.Utils;
 using TalviVel.UI.Shared.Business.Vaults;
+using AgentConfiguration = TalviVel.UI.Shared.Business.Agents.Configuration.AgentConfiguration;
 
 namespace TalviVel.UI.Shared.Business.Jobs
 {

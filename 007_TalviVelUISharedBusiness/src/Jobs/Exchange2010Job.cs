@@ -18,6 +18,8 @@ using TalviVel.Shared.AgentAPI.SOAP;
 using TalviVel.Shared.Constants;
 using BackupType = TalviVel.UI.Shared.Business.Jobs.Processing.BackupType;
 using BackupTypes = TalviVel.Shared.Constants.BackupType;
+using AgentConfiguration = TalviVel.UI.Shared.Business.Agents.Configuration.AgentConfiguration;
+using DataSourceType = TalviVel.Shared.Constants.DataSourceType;
 
 namespace TalviVel.UI.Shared.Business.Jobs
 {

@@ -4,6 +4,7 @@ using TalviVel.UI.Shared.Business.Jobs.Restore;
 using TalviVel.UI.Shared.Business.Vaults;
 using TalviVel.Shared.AgentAPI.SOAP;
 using TalviVel.Shared.Constants;
+using AgentConfiguration = TalviVel.UI.Shared.Business.Agents.Configuration.AgentConfiguration;
 
 namespace TalviVel.UI.Shared.Business.Jobs
 {

@@ -9,6 +9,8 @@ using TalviVel.UI.Shared.Business.Vaults;
 using TalviVel.Shared.AgentAPI.SOAP;
 using TalviVel.Shared.Constants;
 using System.Linq;
+using CoordinatorConfiguration = TalviVel.UI.Shared.Business.Agents.Configuration.CoordinatorConfiguration;
+using DataSourceType = TalviVel.Shared.Constants.DataSourceType;
 
 namespace TalviVel.UI.Shared.Business.Jobs
 {

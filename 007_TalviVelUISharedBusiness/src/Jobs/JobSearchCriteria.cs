@@ -1,5 +1,4 @@
 using System;
-using System.Data.Entity;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Text;

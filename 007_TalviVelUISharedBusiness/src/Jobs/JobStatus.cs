@@ -126,7 +126,7 @@ namespace TalviVel.UI.Shared.Business.Jobs
             
             // No deletion time is passed here, so a status loaded from the agent never becomes
             // SCHEDULED_FOR_DELETION.
-            SetResult(originalResult, this.NullableDateTime, this.Errors, this.Warnings, jobStatus.Deferred, ransomwareDetected);
+            SetResult(originalResult, this.NullableDateTime, this.Errors, this.Warnings, jobStatus.Deferred, EnumParser.Parse<JobInfoDto.RansomwareStatus>(ransomwareDetected.ToString()));
         }
 
         /// <summary>
@@ -365,7 +365,7 @@ namespace TalviVel.UI.Shared.Business.Jobs
             DateTimeOffset? scheduledVaultDeletionTime = null)
         {
             // A detected ransomware status counts as an error even when the error count is zero.
-            var errorOccurred = numberOfErrors > 0 || ransomwareStatusId == JobInfoDto.RansomwareStatus.DETECTED;
+            var errorOccurred = numberOfErrors > 0 || ransomwareStatusId == JobInfoDto.RansomwareStatus.RANSOMWARE_DETECTED;
             var warningOccurred = numberOfWarnings > 0;
 
             this.Result = originalResult;

@@ -5,6 +5,7 @@ using TalviVel.UI.Shared.Business.Resources;
 using TalviVel.UI.Shared.DataAccess.DataTransferObjects;
 using System;
 using System.Linq;
+using BackupType = TalviVel.UI.Shared.Business.Jobs.Processing.BackupType;
 
 namespace TalviVel.UI.Shared.Business.Jobs
 {

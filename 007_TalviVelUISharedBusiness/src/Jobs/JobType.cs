@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using TalviVel.UI.Shared.Business.Agents;
 using TalviVel.Shared.Constants;
-using TalviVel.UI.Shared.Business.Jobs.Include;
 using TalviVel.UI.Shared.Business.Jobs.Restore;
 using TalviVel.UI.Shared.Logging;
 using TalviVel.UI.Shared.Utility;

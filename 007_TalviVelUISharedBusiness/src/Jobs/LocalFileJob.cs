@@ -14,6 +14,10 @@ using TalviVel.UI.Shared.Business.Jobs.Restore;
 using TalviVel.UI.Shared.Business.Vaults;
 using TalviVel.Shared.AgentAPI.SOAP;
 using TalviVel.Shared.Constants;
+using AgentConfiguration = TalviVel.UI.Shared.Business.Agents.Configuration.AgentConfiguration;
+using DataSourceType = TalviVel.Shared.Constants.DataSourceType;
+using AgentType = TalviVel.UI.Shared.Business.Agents.AgentType;
+using OperatingSystemType = TalviVel.UI.Shared.Business.Agents.OperatingSystemType;
 
 namespace TalviVel.UI.Shared.Business.Jobs
 {
@@ -98,7 +102,7 @@ namespace TalviVel.UI.Shared.Business.Jobs
 			restoreOptions.IgnoreSecurity = false;
 
 			restoreOptions.AvailableActiveDirectorySysVolRestoreTypes = new List<ActiveDirectoryRestoreType> { ActiveDirectoryRestoreType.AUTH, ActiveDirectoryRestoreType.NONAUTH };
-			if(this.agent.SystemInfo.OsSuperType == OsSuperType.ServerEdition || this.agent.SystemInfo.OSType.IsPreVistaWindows())
+			if(this.agent.SystemInfo.OSType.In(OperatingSystemType.Windows2008, OperatingSystemType.Windows2008R2, OperatingSystemType.Windows2012, OperatingSystemType.Windows2012R2, OperatingSystemType.Windows2016, OperatingSystemType.Windows2019, OperatingSystemType.Windows2022) || this.agent.SystemInfo.OSType.IsPreVistaWindows())
 			{
 				restoreOptions.AvailableActiveDirectorySysVolRestoreTypes.Add(ActiveDirectoryRestoreType.PRIMARY);
 			}

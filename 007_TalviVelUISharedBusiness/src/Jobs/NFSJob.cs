@@ -12,6 +12,8 @@ using TalviVel.UI.Shared.Business.Jobs.Restore;
 using TalviVel.UI.Shared.Business.Vaults;
 using TalviVel.Shared.AgentAPI.SOAP;
 using TalviVel.Shared.Constants;
+using AgentConfiguration = TalviVel.UI.Shared.Business.Agents.Configuration.AgentConfiguration;
+using DataSourceType = TalviVel.Shared.Constants.DataSourceType;
 
 namespace TalviVel.UI.Shared.Business.Jobs
 {

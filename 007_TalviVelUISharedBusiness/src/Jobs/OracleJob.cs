@@ -13,9 +13,10 @@ using TalviVel.UI.Shared.Business.Jobs.Backup;
 using TalviVel.UI.Shared.Business.Jobs.Include;
 using TalviVel.UI.Shared.Business.Jobs.Restore;
 using TalviVel.UI.Shared.Business.Jobs.Restore.Oracle;
-using TalviVel.UI.Shared.Business.Languages;
 using TalviVel.UI.Shared.Business.Utils;
 using TalviVel.UI.Shared.Business.Vaults;
+using AgentConfiguration = TalviVel.UI.Shared.Business.Agents.Configuration.AgentConfiguration;
+using Credentials = TalviVel.Shared.AgentAPI.SOAP.Credentials;
 
 namespace TalviVel.UI.Shared.Business.Jobs
 {

@@ -18,6 +18,8 @@ namespace TalviVel.UI.Shared.Business.Jobs
 
     using BackupType = TalviVel.UI.Shared.Business.Jobs.Processing.BackupType;
     using SOAP = TalviVel.Shared.AgentAPI.SOAP;
+    using Credentials = TalviVel.UI.Shared.Business.Common.Credentials;
+    using AgentConfiguration = TalviVel.UI.Shared.Business.Agents.Configuration.AgentConfiguration;
 
     /// <summary>
     /// SQL Server database backup job; the credentials and type rules set here are checked again

@@ -9,6 +9,7 @@ namespace TalviVel.UI.Shared.Business.Jobs
     using TalviVel.UI.Shared.Business.Utils;
     using TalviVel.UI.Shared.DataAccess;
     using TalviVel.UI.Shared.Utility;
+    using AgentConfiguration = TalviVel.UI.Shared.Business.Agents.Configuration.AgentConfiguration;
 
     /// <summary>
     /// Collaboration-server job; only the restore defaults differ from the base job.

@@ -4,6 +4,7 @@ using TalviVel.UI.Shared.Business.Agents;
 using TalviVel.UI.Shared.Business.Agents.Configuration;
 using TalviVel.UI.Shared.Business.Jobs.Backup;
 using System.Collections.Generic;
+using CoordinatorConfiguration = TalviVel.UI.Shared.Business.Agents.Configuration.CoordinatorConfiguration;
 
 namespace TalviVel.UI.Shared.Business.Jobs
 {

@@ -3,11 +3,11 @@ using TalviVel.UI.Shared.Business.Agents;
 using TalviVel.UI.Shared.Business.Agents.Configuration;
 using TalviVel.UI.Shared.Business.Browsing;
 using TalviVel.UI.Shared.Business.Browsing.FileSystem.Catalog;
-using TalviVel.UI.Shared.Business.Jobs.Logging;
 using TalviVel.UI.Shared.Business.Jobs.Processing;
 using TalviVel.UI.Shared.Business.Jobs.Restore;
 using TalviVel.UI.Shared.Business.Utils;
 using TalviVel.UI.Shared.Business.Vaults;
+using AgentConfiguration = TalviVel.UI.Shared.Business.Agents.Configuration.AgentConfiguration;
 
 
 namespace TalviVel.UI.Shared.Business.Jobs

@@ -9,13 +9,13 @@ using TalviVel.UI.Shared.Business.Browsing.FileSystem.Catalog;
 using TalviVel.UI.Shared.Business.Browsing.Vsphere.Catalog;
 using TalviVel.UI.Shared.Business.Jobs.AppAware;
 using TalviVel.UI.Shared.Business.Jobs.Include;
-using TalviVel.UI.Shared.Business.Jobs.Logging;
 using TalviVel.UI.Shared.Business.Jobs.Processing;
 using TalviVel.UI.Shared.Business.Jobs.Restore;
 using TalviVel.UI.Shared.Business.Jobs.Restore.VSphere;
 using TalviVel.UI.Shared.Business.Utils;
 using TalviVel.UI.Shared.Business.Vaults;
 using Constants = TalviVel.Shared.Constants;
+using AgentConfiguration = TalviVel.UI.Shared.Business.Agents.Configuration.AgentConfiguration;
 
 namespace TalviVel.UI.Shared.Business.Jobs
 {

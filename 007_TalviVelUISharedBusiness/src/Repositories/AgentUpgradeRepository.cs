@@ -103,7 +103,7 @@ namespace TalviVel.UI.Shared.Business.Repositories
                 return new AgentUpgradeBusinessException(AgentUpgradeBusinessException.ReasonType.AgentUpgradeIdNotFound, ex);
             }
 
-            return new AgentUpgradeBusinessException(active ? AgentUpgradeBusinessException.ReasonType.SetStateActiveAgentUpgradeFailed : AgentUpgradeBusinessException.ReasonType.SetStateInactiveAgentUpgradeFailed, ex);
+            return new AgentUpgradeBusinessException(active ? AgentUpgradeBusinessException.ReasonType.ActivateAgentUpgradeFailed : AgentUpgradeBusinessException.ReasonType.DeactivateAgentUpgradeFailed, ex);
         }
 
         /// <summary>
@@ -398,7 +398,7 @@ namespace TalviVel.UI.Shared.Business.Repositories
                     var agentUpgrades = this.repositoryAccess.GetAgentUpgrades(true, true);
 
                     // SingleOrDefault throws if the ID appears twice; that exception is then
-                    // mapped to SetStateActiveAgentUpgradeFailed.
+                    // mapped to ActivateAgentUpgradeFailed.
                     var currentUpgrade = agentUpgrades.SingleOrDefault(a => a.AgentUpgradeId == agentUpgradeId);
                     if (currentUpgrade == null)
                     {
@@ -434,7 +434,7 @@ namespace TalviVel.UI.Shared.Business.Repositories
             {
                 // A record not found in the data layer becomes AgentUpgradeIdNotFound, whichever
                 // state was requested.
-                if (druex.ErrorCode == DataAccessException.ReasonType.RepositoryRecordNotFound)
+                if (druex.ErrorCode == DataAccessException.ReasonType.AgentUpgradeDoesNotExist)
                 {
                     throw new AgentUpgradeBusinessException(AgentUpgradeBusinessException.ReasonType.AgentUpgradeIdNotFound, druex);
                 }

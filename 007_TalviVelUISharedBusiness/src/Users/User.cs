@@ -21,7 +21,7 @@ namespace TalviVel.UI.Shared.Business.Users
       switch (userRole)
       {
         case UserRole.VaultAdmin:
-        case UserRole.Invalid:
+        case UserRole.Undefined:
           throw new UserBusinessException(UserBusinessException.ReasonType.InvalidUserRole);
       }
       return GetRolePermissionsDictionaryWithHashSet(userRepository)[userRole];
@@ -41,7 +41,7 @@ namespace TalviVel.UI.Shared.Business.Users
       switch (userRole)
       {
         case UserRole.VaultAdmin:
-        case UserRole.Invalid:
+        case UserRole.Undefined:
           throw new UserBusinessException(UserBusinessException.ReasonType.InvalidUserRole);
       }
       return GetRolePermissionsDictionaryWithList(userRepository)[userRole].ToList();
@@ -299,7 +299,7 @@ namespace TalviVel.UI.Shared.Business.Users
       }
       catch (AgentBusinessException agentBizEx)
       {
-        if (agentBizEx.Reason == AgentBusinessException.ReasonType.AgentNotFound)
+        if (agentBizEx.Reason == AgentBusinessException.ReasonType.AgentIdNotFound)
         {
           //Let Agent not found exception got thrown, since Agent may not found in the DB instead of it's in different company
           canAccess = true;
@@ -495,7 +495,7 @@ namespace TalviVel.UI.Shared.Business.Users
 
     protected void ValidateRole()
     {
-      if(Role == UserRole.Invalid)
+      if(Role == UserRole.Undefined)
       {
         throw new UserBusinessException(UserBusinessException.ReasonType.InvalidUserRole);
       }

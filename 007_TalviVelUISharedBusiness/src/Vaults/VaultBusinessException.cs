@@ -1,6 +1,5 @@
 using System;
 using TalviVel.UI.Shared.Business.Common;
-using TalviVel.Shared.AgentAPI.ResultCode;
 
 namespace TalviVel.UI.Shared.Business.Vaults
 {

@@ -2,7 +2,6 @@ using System;
 
 using TalviVel.Shared.AgentAPI.SOAP;
 
-using TalviVel.UI.Shared.DataAccess.Vaults;
 
 namespace TalviVel.UI.Shared.Business.Vaults
 {

@@ -6,7 +6,6 @@ using TalviVel.UI.Shared.Business.Agents;
 using TalviVel.UI.Shared.Resources;
 using TalviVel.WinCC.Workflows.Code;
 using System.Collections.ObjectModel;
-using TalviVel.Shared.Entities;
 
 namespace TalviVel.WinCC.Workflows.Code
 {
@@ -150,6 +149,20 @@ namespace TalviVel.WinCC.Workflows.Code
         }
 
         /// <summary>
+        /// The summary lines in page order; a page resetting from its key clears the lines of the
+        /// pages after it.
+        /// </summary>
+        public override List<string> GetSummaryKeys()
+        {
+            return new List<string> { SharedResource.RestoreSummary_SafesetLocation, SharedResource.RestoreSummary_RestoreFromSafeset,
+                SharedResource.RestoreSummary_ShareIdleTime, SharedResource.RestoreSummary_NumberOfItemsIncluded,
+                SharedResource.RestoreSummary_RestoreDestination, SharedResource.RestoreSummary_TargetDatabaseName,
+                SharedResource.RestoreSummary_OverwriteOption, SharedResource.RestoreSummary_RecoveryOption,
+                SharedResource.RestoreSummary_FileFallBackLocation, SharedResource.RestoreSummary_LogDetailLevel,
+                SharedResource.RestoreSummary_BandwidthSetting };
+        }
+
+        /// <summary>
         /// Worked out on first read and cached; the empty string is cached too, so a plugin with no
         /// mount mode is not checked again.
         /// </summary>
@@ -207,7 +220,7 @@ namespace TalviVel.WinCC.Workflows.Code
                 case MountCapabilityStatus.NotInstalled:
                     result = SharedResource.CBFSNotInstalled;
                     break;
-                case MountCapabilityStatus.Unsupport:
+                case MountCapabilityStatus.NotSupported:
                     result = SharedResource.CBFSNotSupported;
                     break;
                 case MountCapabilityStatus.Undefined:

@@ -487,13 +487,13 @@ namespace TalviVel.WinCC.Workflows.Code
 
             String inputValue = null;
 
-            // OnSite needs the vault name in the second value. Local ignores it, and every other
+            // Vault needs the vault name in the second value. An alternate location ignores it, and every other
             // location type gives null.
-            if ((safesetLocation == SafesetLocationType.OnSite) && value[1] != DependencyProperty.UnsetValue)
+            if ((safesetLocation == SafesetLocationType.Vault) && value[1] != DependencyProperty.UnsetValue)
             {
                 inputValue = String.Format(SharedResource.SafesetLocation_Vault, value[1]);
             }
-            if (safesetLocation == SafesetLocationType.Local)
+            if (safesetLocation == SafesetLocationType.AlternateSafesetLocation)
             {
                 inputValue = SharedResource.SafesetLocation_Alternate;
             }
@@ -567,7 +567,7 @@ namespace TalviVel.WinCC.Workflows.Code
         /// </summary>
         /// <param name="original">Dictionary</param>
         /// <param name="startFromKey">pass null value to clear the entire list</param>
-        public static void Reset<T>(this Dictionary<String, T> original, String startFromKey)
+        public static void Reset<T>(this Dictionary<String, T> original, String startFromKey = null)
         {
             // The entry with startFromKey keeps its value, and only the keys after it, in
             // enumeration order, are reset to default. A key that is not found leaves everything

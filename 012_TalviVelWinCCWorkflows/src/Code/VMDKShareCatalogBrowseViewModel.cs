@@ -141,7 +141,7 @@ namespace TalviVel.WinCC.Workflows.Code
 
         public void ConstructRestoreSelectionItems()
         {
-            RestoreSelectionItemFactory restoreSelectionItemFactory = new RestoreSelectionItemFactory(SelectionItemType.SelectivsablePath);
+            RestoreSelectionItemFactory restoreSelectionItemFactory = new RestoreSelectionItemFactory(SelectionItemType.Included);
 
             // Disks are matched by display name, so with duplicate names the first one wins. If
             // nothing matches, the factory gets null.

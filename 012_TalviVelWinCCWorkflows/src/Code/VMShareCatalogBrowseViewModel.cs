@@ -127,7 +127,7 @@ namespace TalviVel.WinCC.Workflows.Code
                         this.selectedVM = value;
                         // Keeps exactly one restore item, the one for the selected VM.
                         this.restoreSelectedItems.Clear();
-                        this.restoreSelectedItems.Add(new RestoreVMSelectionItem(selectedVMNode, SelectionItemType.SelectivsablePath));
+                        this.restoreSelectedItems.Add(new RestoreVMSelectionItem(selectedVMNode, SelectionItemType.Included));
                         OnPropertyChanged("SelectedVM");
                     }
                 }
@@ -171,10 +171,10 @@ namespace TalviVel.WinCC.Workflows.Code
                 case RecoveryApplianceType.Unknown:
                     this.recoveryAgentType = TalviVel.UI.Shared.Resources.SharedResource.vSphereUnknownRecoveryAgentDescription;
                     break;
-                case RecoveryApplianceType.VraRecovery:
+                case RecoveryApplianceType.VRA:
                     this.recoveryAgentType = TalviVel.UI.Shared.Resources.SharedResource.vSphereVRARecoveryAgentDescription;
                     break;
-                case RecoveryApplianceType.WraRecovery:
+                case RecoveryApplianceType.WRA:
                     this.recoveryAgentType = TalviVel.UI.Shared.Resources.SharedResource.vSphereWRARecoveryAgentDescription;
                     break;
                 // Any other appliance type leaves RecoveryAgentType null.

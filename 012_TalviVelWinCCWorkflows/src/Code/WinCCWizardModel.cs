@@ -94,7 +94,7 @@ namespace TalviVel.WinCC.Workflows.Code
         public void InitWizardSession()
         {
             // Only the parts the wizard type needs are loaded. Restore and Backup need Job to be
-            // set, and SelectJobToRestore creates the agent from AgentUri.
+            // set, and SelectJobToRestore and a mount without a job create the agent from AgentUri.
             switch (this.WizType)
             {
                 case WizardType.Restore:
@@ -105,10 +105,14 @@ namespace TalviVel.WinCC.Workflows.Code
                 case WizardType.Backup:
                     this.BackupOptions = this.Job.GetDefaultBackupOptions();
                     break;
+                case WizardType.WinCCMount:
+                    // The console's mount wizard is the mount of a job picked from a vault.
+                    this.WizType = WizardType.Mount;
+                    goto case WizardType.Mount;
                 case WizardType.Mount:
                     if (this.Plugin == JobTypeName.None)
                     {
-                        this.AgentInfos = LoadAgentList();
+                        this.Agent = this.AgentFactory.GetDirectAgent(this.AgentUri);
                     }
                     break;
                 case WizardType.SelectJobToRestore:
@@ -172,35 +176,5 @@ namespace TalviVel.WinCC.Workflows.Code
                 }
             }
         }
-
-        #region Temporary method
-        private IEnumerable<AgentConnectionInfo> LoadAgentList()
-        {
-            // Blocks the calling thread for 2 seconds. The list returns the entered agent first,
-            // followed by 20 generated entries.
-            Thread.Sleep(2000);
-            List<AgentConnectionInfo> list = new List<AgentConnectionInfo>();
-            AgentConnectionInfo info = new AgentConnectionInfo
-            {
-                Description = "Entered Agent",
-                IPAddress = this.AgentUri.Host,
-                AgentPort = this.AgentUri.Port,
-                DirectConsoleMode = "SSL_LOCAL"
-            };
-            list.Add(info);
-            for(int i = 0; i<20; i++)
-            {
-                info = new AgentConnectionInfo()
-                {
-                    Description = "FakeAgent"+i,
-                    IPAddress = "192.168.2.128",
-                    AgentPort = this.AgentUri.Port,
-                    DirectConsoleMode = "SSL_LOCAL"
-                };
-                list.Add(info);
-            }
-            return list;
-        }
-        #endregion
     }
 }

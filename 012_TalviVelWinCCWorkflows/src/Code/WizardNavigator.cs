@@ -259,16 +259,16 @@ namespace TalviVel.WinCC.Workflows.Code
                                 {
                                     // Excluded pages are not added, and their messages are logged
                                     // with ignore set, so they never reach the failure report.
-                                    case WizardPageState.NotApplicable:
+                                    case WizardPageState.Exclude:
                                         this.LogWizardStepMessages(string.Format("{0} - The {1} page was excluded from the path.", this.GetType().Name, page.GetType().Name), preloadMessages, true);
                                         break;
-                                    case WizardPageState.PreLoadSuccessful:
+                                    case WizardPageState.Include:
                                         page.CanNavigateChanged += OnCanNavigateChanged;
                                         page.Navigate += OnNavigate;
                                         wizardPages.Add(page);
                                         LogWizardStepMessages(string.Format("{0} - The {1} page has been included in the {2} path.", this.GetType().Name, page.GetType().Name, this.wizardPathName), preloadMessages, false);
                                         break;
-                                    case WizardPageState.PreLoadFailed:
+                                    case WizardPageState.Unavailable:
                                         this.LogWizardStepMessages(string.Format("{0} - The {1} page has failed the pre-load phase.", this.GetType().Name, page.GetType().Name), preloadMessages, false);
                                         success = false;
                                         break;
@@ -282,7 +282,7 @@ namespace TalviVel.WinCC.Workflows.Code
                                 // message, so one message stands for any number of broken pages.
                                 if (firstPage)
                                 {
-                                    this.initMessages.Add(new WizardStepMessage("The wizard has failed to initialize one or more of its steps and cannot continue. Please contact support.", WizardStepMessageType.Critical));
+                                    this.initMessages.Add(new WizardStepMessage("The wizard has failed to initialize one or more of its steps and cannot continue. Please contact support.", WizardStepMessageType.Error));
                                     firstPage = false;
                                 }
                                 success = false;
@@ -297,14 +297,14 @@ namespace TalviVel.WinCC.Workflows.Code
                 else
                 {
                     LogManager.Logger.Error(string.Format("{0} - The wizard step manager was unable to locate any wizard page definitions, resulting in an empty wizard path. The wizard cannot continue.", this.GetType().Name));
-                    this.initMessages.Add(new WizardStepMessage("The wizard path has not been properly configured. Please contact support.", WizardStepMessageType.Critical));
+                    this.initMessages.Add(new WizardStepMessage("The wizard path has not been properly configured. Please contact support.", WizardStepMessageType.Error));
                     success = false;
                 }
             }
             else
             {
                 LogManager.Logger.Error(string.Format("{0} - The wizard step manager was unable to locate an IWizardBillboard control. Wizard pages cannot be displayed without this control. The wizard cannot continue.", this.GetType().Name));
-                this.initMessages.Add(new WizardStepMessage("The wizard has not been properly configured. Please contact support.", WizardStepMessageType.Critical));
+                this.initMessages.Add(new WizardStepMessage("The wizard has not been properly configured. Please contact support.", WizardStepMessageType.Error));
                 success = false;
             }
 
@@ -328,7 +328,7 @@ namespace TalviVel.WinCC.Workflows.Code
                 {
                     switch (msg.MessageType)
                     {
-                        case WizardStepMessageType.Critical:
+                        case WizardStepMessageType.Error:
                             LogManager.Logger.Error(header);
                             LogManager.Logger.Error(string.Format("        {0}", msg.Text));
                             break;
@@ -427,7 +427,7 @@ namespace TalviVel.WinCC.Workflows.Code
                 catch (Exception exc)
                 {
                     LogManager.Logger.Error(exc, string.Format("{0} - Wizard step manager initialization has failed. {1}", this.GetType().Name, exc.Message));
-                    this.initMessages.Add(new WizardStepMessage("The wizard has failed to initialize one or more of its steps and cannot continue. Please contact support.", WizardStepMessageType.Critical));
+                    this.initMessages.Add(new WizardStepMessage("The wizard has failed to initialize one or more of its steps and cannot continue. Please contact support.", WizardStepMessageType.Error));
 
                     //Notify interested parties that initialization was not successful
                     if (InitializationFailed != null)
@@ -461,7 +461,7 @@ namespace TalviVel.WinCC.Workflows.Code
 
                 switch (command)
                 {
-                    case ActionCommand.Backward:
+                    case ActionCommand.Back:
                         wizardActionBar.SetEnabledState(new TalviVel.UI.Shared.WizardFramework.Components.NavigationInfo(command, page.CanReturn, page.ShowReturn));
                         break;
                     case ActionCommand.Exit:
@@ -470,7 +470,7 @@ namespace TalviVel.WinCC.Workflows.Code
                     case ActionCommand.Finish:
                         wizardActionBar.SetEnabledState(new TalviVel.UI.Shared.WizardFramework.Components.NavigationInfo(command, page.CanFinish, page.ShowFinish));
                         break;
-                    case ActionCommand.Forward:
+                    case ActionCommand.Next:
                         wizardActionBar.SetEnabledState(new TalviVel.UI.Shared.WizardFramework.Components.NavigationInfo(command, page.CanProceed, page.ShowProceed));
                         break;
                     case ActionCommand.Print:
@@ -484,7 +484,7 @@ namespace TalviVel.WinCC.Workflows.Code
         {
             switch (action)
             {
-                case ActionCommand.Backward:
+                case ActionCommand.Back:
                     Navigate(Direction.Backward);
                     break;
                 // The page may veto Exit; listeners are raised only when it does not.
@@ -510,10 +510,10 @@ namespace TalviVel.WinCC.Workflows.Code
                         }
                     }
                     break;
-                case ActionCommand.GetLogs:
+                case ActionCommand.Logs:
                     ShowLogs();
                     break;
-                case ActionCommand.Forward:
+                case ActionCommand.Next:
                     Navigate(Direction.Forward);
                     break;
             }

@@ -12,7 +12,6 @@ using TalviVel.WinCC.Workflows.Code;
 using TalviVel.UI.Shared.Windows.Helpers;
 using TalviVel.UI.Shared.Business.Agents;
 using TalviVel.UI.Shared.Business.Browsing;
-using TalviVel.Shared.Agent;
 using TalviVel.UI.Shared.Resources;
 using TalviVel.UI.Shared.Utility;
 

@@ -74,7 +74,7 @@ namespace TalviVel.WinCC.Workflows.Pages
       /// <param name="direction">The direction the wizard page is navigating.</param>
       public override void OnNavigating(Direction direction, CancelEventArgs e)
       {
-          if(direction == Direction.Next)
+          if(direction == Direction.Forward)
           { 
               // Options are saved before the summary is rebuilt, so the summary matches what will
               // be sent.
@@ -85,10 +85,10 @@ namespace TalviVel.WinCC.Workflows.Pages
 
               // Name and path are trimmed for display; both must be non-null whenever their
               // alternate option is chosen.
-              Model.ParentModel.SummaryList.Add(SharedResource.RestoreSummary_TargetDatabaseName, ItemType.Category, Model.IsOriginalDatabase ? SharedResource.RestoreSummary_OriginalDatabaseName : Model.AlternateDBName.Trim());
-              Model.ParentModel.SummaryList.Add(SharedResource.RestoreSummary_OverwriteOption, ItemType.Category, Model.IsOverrideExistingDatabases ? SharedResource.RestoreSummary_OverwriteExistingDatabases : SharedResource.RestoreSummary_NotOverwriteExistingDatabases);
-              Model.ParentModel.SummaryList.Add(SharedResource.RestoreSummary_RecoveryOption, ItemType.Category, Model.IsNoRecoveryOption ? SharedResource.RestoreSummary_UseNoRecoveryOption : SharedResource.RestoreSummary_DoNotUseNoRecoveryOption);
-              Model.ParentModel.SummaryList.Add(SharedResource.RestoreSummary_FileFallBackLocation, ItemType.Category, Model.IsDefaultLocation ? SharedResource.RestoreSummary_InstanceDefaultLocation : Model.AlternatePath.Trim());
+              Model.ParentModel.SummaryList.Add(SharedResource.RestoreSummary_TargetDatabaseName, ItemType.TEXT, Model.IsOriginalDatabase ? SharedResource.RestoreSummary_OriginalDatabaseName : Model.AlternateDBName.Trim());
+              Model.ParentModel.SummaryList.Add(SharedResource.RestoreSummary_OverwriteOption, ItemType.TEXT, Model.IsOverrideExistingDatabases ? SharedResource.RestoreSummary_OverwriteExistingDatabases : SharedResource.RestoreSummary_NotOverwriteExistingDatabases);
+              Model.ParentModel.SummaryList.Add(SharedResource.RestoreSummary_RecoveryOption, ItemType.TEXT, Model.IsNoRecoveryOption ? SharedResource.RestoreSummary_UseNoRecoveryOption : SharedResource.RestoreSummary_DoNotUseNoRecoveryOption);
+              Model.ParentModel.SummaryList.Add(SharedResource.RestoreSummary_FileFallBackLocation, ItemType.TEXT, Model.IsDefaultLocation ? SharedResource.RestoreSummary_InstanceDefaultLocation : Model.AlternatePath.Trim());
           }
       }
 

@@ -33,7 +33,7 @@ namespace TalviVel.WinCC.Workflows.Pages
         /// </summary>
         public override void OnNavigating(Direction direction, CancelEventArgs e)
         {
-            if (direction == Direction.Back)
+            if (direction == Direction.Backward)
             {
                 UnsubscribeAndAbortProcess();
             }
@@ -63,9 +63,9 @@ namespace TalviVel.WinCC.Workflows.Pages
         /// </summary>
         public override void OnActivated(Direction direction)
         {
-            if (direction == Direction.Back)
+            if (direction == Direction.Backward)
             {
-                NavigateDirection(this, Direction.Back);
+                NavigateDirection(this, Direction.Backward);
             }
             else
             {
@@ -99,7 +99,7 @@ namespace TalviVel.WinCC.Workflows.Pages
         {
             MessageBox.Show(message, title, MessageBoxButton.OK, MessageBoxImage.Exclamation);
 
-            NavigateDirection(this, Direction.Back);
+            NavigateDirection(this, Direction.Backward);
         }
 
         /// <summary>
@@ -107,7 +107,7 @@ namespace TalviVel.WinCC.Workflows.Pages
         /// </summary>
         private void SelectedSafesetViewModel_DownloadCatalogsFromVaultCompleted()
         {
-            Dispatcher.BeginInvoke(DispatcherPriority.Normal, new WizardPageNavigateRequestHandler(NavigateDirection), this, Direction.Next);
+            Dispatcher.BeginInvoke(DispatcherPriority.Normal, new WizardPageNavigateRequestHandler(NavigateDirection), this, Direction.Forward);
         }
         /// <summary>
         /// Hidden once the catalog is downloaded; if the view model is absent, the page is also

@@ -31,7 +31,7 @@ namespace TalviVel.WinCC.Workflows.Pages
 
         public override void OnNavigating(Direction direction, CancelEventArgs e)
         {
-            if (direction == Direction.Previous)
+            if (direction == Direction.Backward)
             {
                 Model.AbortLoadingJobInfoAsync();
             }
@@ -50,9 +50,9 @@ namespace TalviVel.WinCC.Workflows.Pages
         /// </summary>
         public override void OnActivated(Direction direction)
         {
-            if (direction == Direction.Previous)
+            if (direction == Direction.Backward)
             {
-                NavigateDirection(this, Direction.Previous);
+                NavigateDirection(this, Direction.Backward);
             }
             else 
             {
@@ -187,7 +187,7 @@ namespace TalviVel.WinCC.Workflows.Pages
         private void ShowErrorMessageAndGoBack(string message, string title)
         {
             System.Windows.MessageBox.Show(message, title, MessageBoxButton.OK, MessageBoxImage.Warning);
-            NavigateDirection(this, Direction.Previous);
+            NavigateDirection(this, Direction.Backward);
         }
 
         #endregion

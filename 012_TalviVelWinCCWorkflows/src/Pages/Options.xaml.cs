@@ -19,15 +19,15 @@ namespace TalviVel.WinCC.Workflows.Pages
         }
         public override void OnNavigating(Direction direction, CancelEventArgs e)
         {
-            if (direction == Direction.NEXT)
+            if (direction == Direction.Forward)
             {
                 ValidateSaveData.SaveOptions(Model.ParentModel.RestoreOptions, Model);
                 // Summary entries are added only when moving forward, once per forward pass
                 // through this page.
-                Model.ParentModel.SummaryList.Add(SharedResource.RestoreSummary_LogDetailLevel, ItemType.OTHER, Model.ParentModel.RestoreOptions.LogDetailLevel.LocalizedText);
+                Model.ParentModel.SummaryList.Add(SharedResource.RestoreSummary_LogDetailLevel, ItemType.TEXT, Model.ParentModel.RestoreOptions.LogDetailLevel.LocalizedText);
                 // The argument is negated: throttling enabled is passed as false, disabled as
                 // true.
-                Model.ParentModel.SummaryList.Add(SharedResource.RestoreSummary_BandwidthSetting, ItemType.OTHER, BandwidthConverter.BaseFormat(!Model.ParentModel.RestoreOptions.EnableBandwidthThrottling));
+                Model.ParentModel.SummaryList.Add(SharedResource.RestoreSummary_BandwidthSetting, ItemType.TEXT, BandwidthConverter.BaseFormat(!Model.ParentModel.RestoreOptions.EnableBandwidthThrottling));
             }
         }
 

@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.ComponentModel;
+using System.Linq;
 
 using TalviVel.WinCC.Workflows.Controls;
 using TalviVel.WinCC.Workflows.Code;
@@ -37,6 +38,8 @@ namespace TalviVel.WinCC.Workflows.Pages
         public override void OnActivated(WizardFramework.UI.Pages.Direction direction)
         {
             WinCCWizard wizard = (WinCCWizard)ParentContainer;
+            // The lines the earlier pages filled, in page order.
+            RestoreSummaryView.ItemsSource = Model.ParentModel.SummaryList.Values.Where(item => item != null).ToList();
 
             SetFootNoteText(wizard);
             SetFinishButtonText(wizard);

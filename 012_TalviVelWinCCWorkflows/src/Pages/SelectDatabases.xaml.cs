@@ -72,10 +72,10 @@ namespace TalviVel.WinCC.Workflows.Pages
             // The selection items are cleared and rebuilt from the tree on every navigation, in
             // either direction, so they never hold entries for nodes that are now unchecked.
             Model.ResetRestoreSelectionItems();
-            Model.ConstructRestoreSelectionItems(MyTreeViewControl.CheckedNodes, SelectionItemType.DATABASE);
+            Model.ConstructRestoreSelectionItems(MyTreeViewControl.CheckedNodes, SelectionItemType.Included);
             Model.CheckedNodes = MyTreeViewControl.CheckedNodes;
 
-            if (direction == Direction.NEXT)/*moving forward*/
+            if (direction == Direction.Forward)/*moving forward*/
             {
                 // Only a forward move writes the selection into the restore options and adds the
                 // item count to the summary; going back leaves the options as they were.
@@ -83,9 +83,9 @@ namespace TalviVel.WinCC.Workflows.Pages
 
 				// The count is taken from the saved options after SaveRestoreSelectionItems, so
 				// the summary shows what was written rather than the raw count of tree checks.
-				Model.ParentModel.SummaryList.Add(SharedResource.RestoreSummary_NumberOfItemsIncluded, ItemType.ITEM, ((RestoreSelectionItemCollection)Model.ParentModel.RestoreOptions.SelectionItems).Count.ToString(), null, SharedResource.Selection_list, null);
+				Model.ParentModel.SummaryList.Add(SharedResource.RestoreSummary_NumberOfItemsIncluded, ItemType.TEXT_IMAGE, ((RestoreSelectionItemCollection)Model.ParentModel.RestoreOptions.SelectionItems).Count.ToString(), null, SharedResource.Selection_list, null);
             }
-            else if (direction == Direction.BACK) /*moving back*/
+            else if (direction == Direction.Backward) /*moving back*/
             {
                 MyTreeViewControl.SetCheckedNodes(Model.CheckedNodes);
             }
@@ -136,7 +136,7 @@ namespace TalviVel.WinCC.Workflows.Pages
             // Next is enabled only while at least one node is checked; zero checked nodes blocks
             // moving on.
             canProceed = (MyTreeViewControl.CheckedNodes.Count > 0);
-            CanNavigationChanged(this, ActionCommand.NEXT);
+            CanNavigationChanged(this, ActionCommand.Next);
         }
     }
 }

@@ -29,7 +29,7 @@ namespace TalviVel.WinCC.Workflows.Pages
         {
             this.Model.SelectedJobMountMode = JobMountMode.RemoteMount;
             ParentContainer.Title = Messages.RestoreFromAnotherComputerTitle;
-            CanNavigationChanged(this, ActionCommand.NormalRestoreOrange);
+            CanNavigationChanged(this, ActionCommand.Next);
             this.Model.ExceptionCaught += (sender, e) =>
                 {
                     MessageBox.Show(e.Message + ",\n" + Messages.CheckLogForDetails + ".", SharedResource.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -57,7 +57,7 @@ namespace TalviVel.WinCC.Workflows.Pages
             if (e.PropertyName == "SelectedJob")
             {
                 this.canProceed = this.Model.SelectedJob != null;
-                this.CanNavigationChanged(this, ActionCommand.NormalRestoreOrange);
+                this.CanNavigationChanged(this, ActionCommand.Next);
             }
         }
 

@@ -16,7 +16,6 @@ using TalviVel.WinCC.Workflows.Controls;
 using TalviVel.UI.Shared.Utility;
 using TalviVel.UI.Shared.Resources;
 using TalviVel.UI.Shared.Logging;
-using TalviVel.Shared.Utils;
 using System.Windows.Interop;
 using System.Windows.Media.Imaging;
 using System.Drawing;
@@ -44,7 +43,7 @@ namespace TalviVel.WinCC.Workflows.Pages
 				|| e.PropertyName == "Password"
 				|| e.PropertyName == "PasswordVerify")
 			{
-				this.CanNavigationChanged(this, ActionCommand.Refresh);
+				this.CanNavigationChanged(this, ActionCommand.Next);
 			}
 			
 			if (e.PropertyName == "SelectedSafeset" || 
@@ -66,7 +65,7 @@ namespace TalviVel.WinCC.Workflows.Pages
 					(Model.AlternateSafesetLocationPath != null && Model.AlternateSafesetLocationPath.Trim() != string.Empty)) &&
 					Model.IsSafesetComboboxEmpty == false;
 				
-				this.CanNavigationChanged(this, ActionCommand.Refresh);
+				this.CanNavigationChanged(this, ActionCommand.Next);
 			}
 		}
 
@@ -113,8 +112,8 @@ namespace TalviVel.WinCC.Workflows.Pages
 						// Reset clears every summary entry, so the location and safeset lines must
 						// be added after it and in this order.
 						Model.ParentModel.SummaryList.Reset();
-						Model.ParentModel.SummaryList.Add(key, ItemType.Normal, location);
-						Model.ParentModel.SummaryList.Add(key2, ItemType.Normal,
+						Model.ParentModel.SummaryList.Add(key, ItemType.TEXT, location);
+						Model.ParentModel.SummaryList.Add(key2, ItemType.TEXT,
 							new SafesetFormatter().BaseFormat(
 								new object[] {
 									RestoreOptions.SafesetId.ToString(),
@@ -127,9 +126,9 @@ namespace TalviVel.WinCC.Workflows.Pages
 						// summary.
 						if (Model.ParentModel.WizType == WizardType.Mount)
 						{
-							Model.ParentModel.SummaryList.Add(SharedResource.RestoreSummary_ShareIdleTime, ItemType.Normal,
+							Model.ParentModel.SummaryList.Add(SharedResource.RestoreSummary_ShareIdleTime, ItemType.TEXT,
 								RestoreOptions.MountOptions.MountTimeout.ToString() + " " + SharedResource.RestoreSummary_ShareIdleTimeunit);
-							Model.ParentModel.SummaryList.Add(SharedResource.RestoreSummary_BandwidthSetting, ItemType.Normal,
+							Model.ParentModel.SummaryList.Add(SharedResource.RestoreSummary_BandwidthSetting, ItemType.TEXT,
 								BandwidthConverter.BaseFormat(!RestoreOptions.EnableBandwidthThrottling));
 						}
 					}
@@ -180,7 +179,7 @@ namespace TalviVel.WinCC.Workflows.Pages
 					restoreModeViewModel.IsChanged = false;
 					Model.SetDefaultAvailableSafesetLocationToVault();
 					canProceed = true;
-					this.CanNavigationChanged(this, ActionCommand.Refresh);
+					this.CanNavigationChanged(this, ActionCommand.Next);
 				}
 			}
 			// Mount wizards keep the chosen source location fixed.
@@ -278,6 +277,12 @@ namespace TalviVel.WinCC.Workflows.Pages
 			Process.Start(browserName, uri.ToString());
 		}
 
+
+		private void passwordBox_PasswordChanged(object sender, RoutedEventArgs e)
+		{
+			Model.Password = passwordBox1.Password;
+			Model.PasswordVerify = passwordBox2.Password;
+		}
 
 		private void SafesetsComboBox_TextChanged(object sender, TextChangedEventArgs e)
 		{

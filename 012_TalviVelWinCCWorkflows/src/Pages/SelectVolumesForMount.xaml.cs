@@ -6,7 +6,6 @@ using TalviVel.WinCC.Workflows.Code;
 using TalviVel.UI.Shared.Business.Common;
 using TalviVel.UI.Shared.Business.Jobs;
 using TalviVel.UI.Shared.Business.Jobs.Restore;
-using TalviVel.UI.Shared.Business.Jobs.Restore.Sharepoint;
 using TalviVel.UI.Shared.Windows;
 using TalviVel.UI.Shared.Business.Jobs.Restore.VIMG;
 using TalviVel.UI.Shared.Resources;
@@ -72,10 +71,10 @@ namespace TalviVel.WinCC.Workflows.Pages
             // Selection items are rebuilt from the tree on every navigation, in either direction,
             // so they always match the checked nodes.
             Model.ResetRestoreSelectionItems();
-            Model.ConstructRestoreSelectionItems(MyTreeViewControl.CheckedNodes, SelectionItemType.Volume);
+            Model.ConstructRestoreSelectionItems(MyTreeViewControl.CheckedNodes, SelectionItemType.Included);
             Model.CheckedNodes = MyTreeViewControl.CheckedNodes;
 
-            if (direction == Direction.Next)
+            if (direction == Direction.Forward)
             {
                 VIMGRestoreOptions vimgRestoreOptions = Model.ParentModel.RestoreOptions as VIMGRestoreOptions;
                 if (vimgRestoreOptions != null)
@@ -92,9 +91,9 @@ namespace TalviVel.WinCC.Workflows.Pages
                 ValidateSaveData.SaveRestoreSelectionItems(Model.ParentModel.RestoreOptions, Model);
 
                 //update summary list for restore summary page
-                Model.ParentModel.SummaryList.Add(SharedResource.RestoreSummary_NumberOfItemsIncluded, ItemType.Parrent, ((RestoreSelectionItemCollection)Model.ParentModel.RestoreOptions.SelectionItems).Count.ToString(), null, SharedResource.Selection_list, null);
+                Model.ParentModel.SummaryList.Add(SharedResource.RestoreSummary_NumberOfItemsIncluded, ItemType.TEXT_IMAGE, ((RestoreSelectionItemCollection)Model.ParentModel.RestoreOptions.SelectionItems).Count.ToString(), null, SharedResource.Selection_list, null);
             }
-            else if (direction == Direction.Back)
+            else if (direction == Direction.Backward)
             {
                 MyTreeViewControl.SetCheckedNodes(Model.CheckedNodes);
             }

@@ -24,7 +24,7 @@ namespace TalviVel.WinCC.Workflows.VRARestoreFromAnotherComputerWizardPages
 
         public override void Navigating(Direction direction, CancelEventArgs e)
         {
-            if (direction == Direction.Previous)
+            if (direction == Direction.Backward)
             {
                 UnsubscribeAndAbortProcess();
             }
@@ -54,9 +54,9 @@ namespace TalviVel.WinCC.Workflows.VRARestoreFromAnotherComputerWizardPages
         {
             base.Activating(direction);
             this.DataContext = this.restoreWizardSession.VRASelectSafesetViewModel;
-            if (direction == Direction.Previous)
+            if (direction == Direction.Backward)
             {
-                NavigateDirection(this, Direction.Previous);
+                NavigateDirection(this, Direction.Backward);
             }
             else
             {
@@ -82,7 +82,7 @@ namespace TalviVel.WinCC.Workflows.VRARestoreFromAnotherComputerWizardPages
         private void ShowErrorMessageAndGoBack(string message, string title)
         {
             System.Windows.MessageBox.Show(message, title, MessageBoxButton.OK, MessageBoxImage.Warning);
-            NavigateDirection(this, Direction.Previous);
+            NavigateDirection(this, Direction.Backward);
         }
 
         /// <summary>

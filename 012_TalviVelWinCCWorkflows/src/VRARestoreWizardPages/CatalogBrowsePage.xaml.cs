@@ -229,7 +229,7 @@ namespace TalviVel.WinCC.Workflows.VRARestoreWizardPages
         {
             // The checked nodes are moved into the include list and the tree is reset, so the same
             // nodes are not added twice by a second click.
-            this.catalogBrowseViewModel.ConstructRestoreSelectionItems(this.MyTreeViewControl.CheckedNodes, SelectionItemType.SelectedItem);
+            this.catalogBrowseViewModel.ConstructRestoreSelectionItems(this.MyTreeViewControl.CheckedNodes, SelectionItemType.Included);
             this.MyTreeViewControl.UnCheckAll();
             this.CheckAll.IsChecked = false;
         }
@@ -263,7 +263,7 @@ namespace TalviVel.WinCC.Workflows.VRARestoreWizardPages
             this.MyTreeViewControl.NodeCheck -= MyTreeViewControl_NodeCheck;
 
             //Save the selections
-            if (direction == Direction.Back)
+            if (direction == Direction.Forward)
             {
                 ValidateSaveData.SaveRestoreSelectionItems(this.restoreWizardSession.RestoreOptions, this.catalogBrowseViewModel);
             }

@@ -1,5 +1,4 @@
 using TalviVel.UI.Shared.Business.Jobs.Restore.VSphere;
-using TalviVel.UI.Shared.Helpers;
 using TalviVel.UI.Shared.Resources;
 using TalviVel.UI.Shared.WizardFramework;
 using TalviVel.UI.Shared.WizardFramework.UI.Pages;
@@ -73,7 +72,7 @@ namespace TalviVel.WinCC.Workflows.VRARestoreWizardPages
             {
                 textBlockSelectDatastore.Visibility = Visibility.Hidden;
                 canProceed = true;
-                CanNavigationChanged(this, ActionCommand.Proceed);
+                CanNavigationChanged(this, ActionCommand.Next);
             }
         }
 

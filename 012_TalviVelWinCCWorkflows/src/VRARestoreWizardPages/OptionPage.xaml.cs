@@ -30,11 +30,11 @@ namespace TalviVel.WinCC.Workflows.VRARestoreWizardPages
         }
 
         /// <summary>
-        /// Options are written back only when going Back. Going forward leaves them to other code.
+        /// Options are written back when going forward.
         /// </summary>
         public override void Navigating(Direction direction, System.ComponentModel.CancelEventArgs e)
         {
-            if (direction == Direction.Back)
+            if (direction == Direction.Forward)
             {
                 ValidateSaveData.SaveOptions(this.restoreWizardSession.RestoreOptions, this.restoreWizardSession.VRAOptionViewModel);
             }

@@ -9,13 +9,13 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using TalviVel.UI.Shared.Business.Jobs.Restore;
 using System.Linq;
-using TalviVel.UI.Shared.Business.Jobs.Execution;
 using TalviVel.UI.Shared.Business.Jobs.Restore.SQL;
 using TalviVel.WinCC.UserControls.Code;
 using TalviVel.WinCC.UserControls.Resources;
 using TalviVel.UI.Shared.Resources;
 using TalviVel.UI.Shared.Business.Jobs.Restore.VSphere;
 using TalviVel.UI.Shared.WizardFramework.UI.Sections;
+using WizardActionBar = TalviVel.UI.Shared.WizardFramework.UI.Panels.WizardActionBar;
 
 namespace TalviVel.WinCC.Workflows.VRARestoreWizardPages
 {

@@ -88,7 +88,7 @@ namespace TalviVel.WinCC.Workflows.VRARestoreWizardPages
                 // set combo is not empty. For example, an alternate location with path "   "
                 // blocks Next.
                 this.canProceed =  
-                    ((this.selectSafesetViewModel.SelectedSafesetLocation.LocationType != SafesetLocationType.AlternateLocation) ||
+                    ((this.selectSafesetViewModel.SelectedSafesetLocation.LocationType != SafesetLocationType.AlternateSafesetLocation) ||
                      ((this.selectSafesetViewModel.AlternateSafesetLocationPath != null) && (this.selectSafesetViewModel.AlternateSafesetLocationPath.Trim() != string.Empty))) &&
                     (!this.selectSafesetViewModel.IsSafesetComboboxEmpty);
                 this.CanNavigationChanged(this, ActionCommand.Next);
@@ -310,6 +310,12 @@ namespace TalviVel.WinCC.Workflows.VRARestoreWizardPages
             // Opens the console URL in the default browser. A null ApplianceManagementConsoleURL
             // throws here.
             Process.Start(UI.Shared.Utility.WebBrowser.getDefaultWebBrowser(), urlToOpen);
+        }
+
+        private void passwordBox_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            this.selectSafesetViewModel.Password = this.passwordBox1.Password;
+            this.selectSafesetViewModel.PasswordVerify = this.passwordBox2.Password;
         }
 
         private void SafesetsComboBox_TextChanged(object sender, System.Windows.Controls.TextChangedEventArgs e)

@@ -1,6 +1,5 @@
 using TalviVel.UI.Shared.Business.Jobs.Restore;
 using TalviVel.UI.Shared.Business.Jobs.Restore.VSphere;
-using TalviVel.UI.Shared.Helpers;
 using TalviVel.UI.Shared.WizardFramework;
 using TalviVel.UI.Shared.WizardFramework.UI.Windows;
 using TalviVel.WinCC.UserControls.Code;

@@ -1,5 +1,4 @@
 using TalviVel.UI.Shared.Business.Jobs.Restore.VSphere;
-using TalviVel.UI.Shared.Helpers;
 using TalviVel.UI.Shared.WizardFramework;
 using TalviVel.UI.Shared.WizardFramework.UI.Pages;
 using TalviVel.UI.Shared.WizardFramework.UI.Sections;
@@ -143,6 +142,14 @@ namespace TalviVel.WinCC.Workflows.VRARestoreWizardPages
             restoreWizardSession.VMDKDataStoreViewModel.NewFolder = string.Empty;
         }
 
+        /// <summary>
+        /// The folders are loaded on a pool thread, so the message is shown on the page's thread.
+        /// </summary>
+        private void VMDKDataStoreViewModel_ExceptionCaught(object sender, ViewModelEventArgs e)
+        {
+            Dispatcher.BeginInvoke(new Action(() => MessageBox.Show(Messages.LoadDatastoreFoldersFailed, Messages.MessageBoxErrorTitle, MessageBoxButton.OK, MessageBoxImage.Error)));
+        }
+
         private void VMDKDataStoreViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             if (e.PropertyName == "SelectedDataStoreAndFolder")
@@ -150,7 +157,7 @@ namespace TalviVel.WinCC.Workflows.VRARestoreWizardPages
                 // Once a datastore and folder are reported, Proceed stays enabled for the rest of
                 // this page's lifetime.
                 canProceed = true;
-                CanNavigationChanged(this, ActionCommand.Proceed);
+                CanNavigationChanged(this, ActionCommand.Next);
             }
         }
 

@@ -19,7 +19,6 @@ using TalviVel.UI.Shared.Business.Browsing;
 using TalviVel.UI.Shared.Business.Jobs;
 using TalviVel.UI.Shared.Business.Jobs.Restore;
 using TalviVel.UI.Shared.Business.Jobs.Restore.VSphere;
-using TalviVel.UI.Shared.Business.Common.Paths;
 using TalviVel.WinCC.UserControls.Code;
 using TalviVel.WinCC.Workflows.Code;
 

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using TalviVel.UI.Shared.Business.Jobs.Restore;
-using TalviVel.UI.Shared.Business.Jobs.Restore.VMware;
 using TalviVel.UI.Shared.Business.Jobs.Restore.VSphere;
 using TalviVel.UI.Shared.WizardFramework;
 using TalviVel.UI.Shared.WizardFramework.UI.Pages;
@@ -67,7 +66,7 @@ namespace TalviVel.WinCC.Workflows.VRARestoreWizardPages
             {
                 textBlockSelectHost.Visibility = Visibility.Hidden;
                 canProceed = true;
-                this.CanNavigationChanged(this, ActionCommand.NormalRestoreOrange);
+                this.CanNavigationChanged(this, ActionCommand.Next);
             }
         }
 

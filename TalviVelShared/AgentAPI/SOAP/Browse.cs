@@ -106,6 +106,10 @@ namespace TalviVel.Shared.AgentAPI.SOAP
     [Serializable]
     public partial class SafesetInfo
     {
+        public uint id;
+        public DateTime backupTime;
+        public bool encrypted;
+        public string status;
     }
 
     [Serializable]

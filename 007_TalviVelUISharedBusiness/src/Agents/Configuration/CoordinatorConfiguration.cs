@@ -5,7 +5,6 @@ using System.Security.Authentication;
 using TalviVel.UI.Shared.Business.Common;
 using TalviVel.UI.Shared.Business.Jobs;
 using TalviVel.UI.Shared.Business.Agents.DistributedAgents;
-using TalviVel.UI.Shared.MetaDataCache;
 using TalviVel.Utility;
 
 namespace TalviVel.UI.Shared.Business.Agents.Configuration
@@ -67,7 +66,7 @@ namespace TalviVel.UI.Shared.Business.Agents.Configuration
 
         public virtual List<EnvironmentCredentials> EnvironmentCredentials { get; private set; }
 
-        public override void Save(out MetaDataCache.AlertStatus agentResponse)
+        public override void Save(out AlertStatus agentResponse)
         {
             ValidateConfiguration();
 

@@ -1,7 +1,6 @@
 using System;
 using TalviVel.UI.Shared.Business.Common;
 using TalviVel.UI.Shared.Business.Jobs;
-using TalviVel.UI.Shared.MetaDataCache;
 using TalviVel.Utility;
 using TalviVel.Shared;
 using TalviVel.UI.Shared.Utility;

@@ -5,7 +5,7 @@ using TalviVel.UI.Shared.Business.Common;
 
 using TalviVel.Shared.AgentAPI.SOAP;
 using TalviVel.Shared;
-using TalviVel.UI.Shared.MetaDataCache;
+using Constants = TalviVel.Shared.Constants;
 
 namespace TalviVel.UI.Shared.Business.Agents.Configuration
 {

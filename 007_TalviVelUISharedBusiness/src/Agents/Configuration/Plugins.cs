@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using TalviVel.Shared.AgentAPI.SOAP;
 using TalviVel.Shared;
+using Constants = TalviVel.Shared.Constants;
 
 namespace TalviVel.UI.Shared.Business.Agents.Configuration
 {

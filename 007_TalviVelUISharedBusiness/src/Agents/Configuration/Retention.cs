@@ -1,7 +1,6 @@
 using System;
 using System.Text.RegularExpressions;
 using TalviVel.Shared;
-using TalviVel.Shared.Localization;
 using TalviVel.UI.Shared.Business.Common;
 using TalviVel.UI.Shared.DataAccess.DataTransferObjects;
 using SoapAgentApi = TalviVel.Shared.AgentAPI.SOAP;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using TalviVel.Shared.Localization;
 using TalviVel.UI.Shared.Business.Common;
 using TalviVel.UI.Shared.DataAccess.DataTransferObjects;
 using SoapAgentApi = TalviVel.Shared.AgentAPI.SOAP;

@@ -21,6 +21,15 @@ using TalviVel.UI.Shared.Business.Log.Reader;
 using TalviVel.UI.Shared.Business.Processes;
 using TalviVel.UI.Shared.Business.Utils;
 using TalviVel.UI.Shared.Business.Vaults;
+using AgentConfiguration = TalviVel.UI.Shared.Business.Agents.Configuration.AgentConfiguration;
+using Credentials = TalviVel.UI.Shared.Business.Common.Credentials;
+using JobType = TalviVel.UI.Shared.Business.Jobs.JobType;
+using LiveFeatures = TalviVel.Shared.AgentAPI.SOAP.LiveFeatures;
+using LogFilterType = TalviVel.UI.Shared.Business.Log.LogFilterType;
+using OperatorAction = TalviVel.UI.Shared.Business.Processes.OperatorAction;
+using Process = TalviVel.UI.Shared.Business.Processes.Process;
+using Progress = TalviVel.UI.Shared.Business.Processes.Progress;
+using BackupOptions = TalviVel.UI.Shared.Business.Jobs.BackupOptions;
 
 namespace TalviVel.UI.Shared.Business.Agents.Decorators
 {

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using TalviVel.Shared;
 using TalviVel.UI.Shared.Business.Agents;
-using TalviVel.UI.Shared.Business.BusinessExceptions;
 using TalviVel.UI.Shared.Business.Common;
 using TalviVel.UI.Shared.Business.Jobs.Include;
-using TalviVel.UI.Shared.Utility.Persistence;
 
 namespace TalviVel.UI.Shared.Business.Browsing.FileSystem
 {

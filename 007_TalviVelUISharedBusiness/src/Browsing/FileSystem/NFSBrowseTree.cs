@@ -3,16 +3,13 @@ using System.Collections.Generic;
 using TalviVel.UI.Shared.Business.Agents;
 using TalviVel.UI.Shared.Business.Browsing.FileSystem;
 using TalviVel.UI.Shared.Business.Common;
-using TalviVel.UI.Shared.Utility.Persistence;
 
 namespace TalviVel.UI.Shared.Business.Browsing.FileSystem
 {
     using System.Collections.Generic;
     using TalviVel.UI.Shared.Business.Agents;
     using TalviVel.UI.Shared.Business.Browsing.FileSystem;
-    using TalviVel.UI.Shared.Business.BusinessExceptions;
     using TalviVel.UI.Shared.Business.Common;
-    using TalviVel.UI.Shared.Utility.Persistence;
 
     /// <summary>
     /// Browse tree for network file system paths. Every level, including the root, comes from the

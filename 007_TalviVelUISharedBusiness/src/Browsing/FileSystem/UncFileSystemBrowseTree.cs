@@ -11,10 +11,7 @@ namespace TalviVel.UI.Shared.Business.Browsing.FileSystem
     using TalviVel.Shared.Constants;
     using TalviVel.UI.Shared.Business.Agents;
     using TalviVel.UI.Shared.Business.Browsing.FileSystem;
-    using TalviVel.UI.Shared.Business.BusinessExceptions;
-    using TalviVel.UI.Shared.Business.BusinessExceptions.Messages;
     using TalviVel.UI.Shared.Business.Common;
-    using TalviVel.UI.Shared.Utility.Persistence;
 
     /// <summary>
     /// Tree rooted at one UNC path. Browses pass this tree's job id and the caller's credentials.

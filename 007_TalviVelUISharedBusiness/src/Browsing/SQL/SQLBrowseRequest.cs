@@ -2,6 +2,7 @@ using System;
 using TalviVel.UI.Shared.Business.Common;
 using TalviVel.Shared.AgentAPI.SOAP;
 using TalviVel.Shared.Constants;
+using Credentials = TalviVel.UI.Shared.Business.Common.Credentials;
 
 namespace TalviVel.UI.Shared.Business.Browsing.SQL
 {

@@ -5,7 +5,6 @@ using TalviVel.Shared.AgentAPI.SOAP;
 using TalviVel.UI.Shared.Utility;
 using TalviVel.UI.Shared.Business.Common;
 using TalviVel.UI.Shared.Logging;
-using EvLog = TalviVel.UI.Shared.Logging.Log;
 
 namespace TalviVel.UI.Shared.Business.Browsing.SQL
 {

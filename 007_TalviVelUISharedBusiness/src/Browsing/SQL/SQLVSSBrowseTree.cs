@@ -2,12 +2,11 @@ using System;
 using System.Collections.Generic;
 using TalviVel.UI.Shared.Business.Agents;
 using TalviVel.UI.Shared.Business.Common;
-using TalviVel.UI.Shared.Business.TransactionRecords;
 using TalviVel.UI.Shared.Logging;
-using EvLog = TalviVel.UI.Shared.Logging.Log;
-using TalviVel.Shared.AgentAPI.Service;
+using TalviVel.Shared;
 using TalviVel.Shared.AgentAPI.SOAP;
-using TalviVel.UI.Shared.Business.Common.Exceptions;
+using TalviVel.Shared.Constants;
+using Credentials = TalviVel.UI.Shared.Business.Common.Credentials;
 
 namespace TalviVel.UI.Shared.Business.Browsing.SQL
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using TalviVel.UI.Shared.Business.Agents;
 using TalviVel.Shared.AgentAPI.SOAP;
 using TalviVel.UI.Shared.Business.Common;
+using Credentials = TalviVel.UI.Shared.Business.Common.Credentials;
 
 namespace TalviVel.UI.Shared.Business.Browsing.Vsphere
 {

@@ -1,7 +1,6 @@
 using TalviVel.Shared.AgentAPI.SOAP;
 using TalviVel.UI.Shared.Business.Common;
 using TalviVel.UI.Shared.Business.Jobs.Processing;
-using TalviVel.UI.Shared.Infrastructure;
 using TalviVel.UI.Shared.Resources;
 using Constants = TalviVel.Shared.Constants;
 using SOAP = TalviVel.Shared.AgentAPI.SOAP;

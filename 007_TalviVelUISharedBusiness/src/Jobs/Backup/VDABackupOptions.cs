@@ -1,6 +1,5 @@
 using TalviVel.Shared.AgentAPI.SOAP;
 using TalviVel.UI.Shared.Business.Common;
-using TalviVel.UI.Shared.Infrastructure;
 using SOAP = TalviVel.Shared.AgentAPI.SOAP;
 using Constants = TalviVel.Shared.Constants;
 using TalviVel.UI.Shared.Resources;

@@ -1,7 +1,6 @@
 using System;
 using TalviVel.Shared.AgentAPI.SOAP;
 using TalviVel.UI.Shared.Business.Common;
-using TalviVel.UI.Shared.Infrastructure;
 using Constants = TalviVel.Shared.Constants;
 using TalviVel.UI.Shared.Resources;
 using SOAP = TalviVel.Shared.AgentAPI.SOAP;

@@ -18,7 +18,7 @@ namespace TalviVel.UI.Shared.Business.Jobs.Include
     private List<BackupSelectionItem> includeItemList;
     private bool includeAll;
 
-    internal BackupSelectionItemCollection(JobSource source, IJob job, bool include)
+    internal BackupSelectionItemCollection(JobSource source, IJob job, bool isInclude = true)
     {
       includeItemList = new List<BackupSelectionItem>();
 
@@ -26,7 +26,7 @@ namespace TalviVel.UI.Shared.Business.Jobs.Include
       if (source != null)
       {
         // The same class serves both lists; the flag picks which side of the source is read.
-        osArray = include ? source.include : source.exclude;
+        osArray = isInclude ? source.include : source.exclude;
       }
 
       if(osArray == null)

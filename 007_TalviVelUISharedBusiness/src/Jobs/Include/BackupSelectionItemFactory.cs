@@ -148,8 +148,8 @@ namespace TalviVel.UI.Shared.Business.Jobs.Include
 			NormalBackupSelectionItem normalBackupSelectionItem = null;
 			switch (source.DataSource)
 			{
-				case DataSourceType.MICROSOFT_SQL_SERVER_2005_2008_ODBC:
-				case DataSourceType.MICROSOFT_SQL_SERVER_2012_ODBC:
+				case TalviVel.Shared.Constants.DataSourceType.MICROSOFT_SQL_SERVER_2005_2008_ODBC:
+				case TalviVel.Shared.Constants.DataSourceType.MICROSOFT_SQL_SERVER_2012_ODBC:
 					// A wildcard in the first spec's display name means a whole instance filtered
 					// by database name; otherwise it is a single database.
 					if(SqlInstanceBackupSelectionItem.StringContainsWildcardCharacters(objectSelector.specs[0].displayName))
@@ -162,9 +162,9 @@ namespace TalviVel.UI.Shared.Business.Jobs.Include
 					}
 					break;
 					
-				case DataSourceType.MICROSOFT_EXCHANGE_SERVER_2003_ODBC:
-				case DataSourceType.MICROSOFT_EXHCANGE_SERVER_2007_ODBC:
-				case DataSourceType.MICROSOFT_EXCHANGE_SERVER_2010_ODBC:	
+				case TalviVel.Shared.Constants.DataSourceType.MICROSOFT_EXCHANGE_SERVER_2003_ODBC:
+				case TalviVel.Shared.Constants.DataSourceType.MICROSOFT_EXHCANGE_SERVER_2007_ODBC:
+				case TalviVel.Shared.Constants.DataSourceType.MICROSOFT_EXCHANGE_SERVER_2010_ODBC:	
 					// Only the first spec decides the Exchange item type; other specs are not
 					// examined.
 					if (objectSelector.specs[0].Type == ObjectType.MicrosoftExchange2010Server)
@@ -181,7 +181,7 @@ namespace TalviVel.UI.Shared.Business.Jobs.Include
 					}
 					
 					break;
-				case DataSourceType.VMWARE_VCENTER_ODBC:
+				case TalviVel.Shared.Constants.DataSourceType.VMWARE_VCENTER_ODBC:
 					if(objectSelector.specs[0].Type == ObjectType.VM_SERVER)
 					{
 						normalBackupSelectionItem = new VirtualMachineServerBackupSelectionItem(objectSelector);
@@ -192,12 +192,12 @@ namespace TalviVel.UI.Shared.Business.Jobs.Include
 					}
 
 				break;
-				case DataSourceType.BACKUPPLAN_ODBC:
-				case DataSourceType.ONBOX_BACKUPPLAN_ODBC:
+				case TalviVel.Shared.Constants.DataSourceType.BACKUPPLAN_ODBC:
+				case TalviVel.Shared.Constants.DataSourceType.ONBOX_BACKUPPLAN_ODBC:
 					normalBackupSelectionItem = new BackupPlanBackupSelectionItem(objectSelector);
 					break;
 
-				case DataSourceType.VOLUME_IMAGE_ODBC:
+				case TalviVel.Shared.Constants.DataSourceType.VOLUME_IMAGE_ODBC:
 					// Exact, case sensitive comparison with the whole machine volume name; any
 					// other name is a single volume.
 					if (objectSelector.specs[0].name == volumeImageName)
@@ -235,24 +235,24 @@ namespace TalviVel.UI.Shared.Business.Jobs.Include
 			NormalBackupSelectionItem normalBackupSelectionItem = null;
 			switch (source.DataSource)
 			{
-				case DataSourceType.BMR_SYSTEMSTATE_ODBC:
+				case TalviVel.Shared.Constants.DataSourceType.BMR_SYSTEMSTATE_ODBC:
 					// Saved jobs hold only included items, so these never hit the exclusion
 					// checks.
 					normalBackupSelectionItem = new BareMetalRestoreBackupSelectionItem(SelectionItemType.Included);
 					break;
-				case DataSourceType.SYSTEMSTATE_ODBC:
+				case TalviVel.Shared.Constants.DataSourceType.SYSTEMSTATE_ODBC:
 					normalBackupSelectionItem = new SystemStateBackupSelectionItem(SelectionItemType.Included);
 					break;
-				case DataSourceType.SYSTEMSTATE_RSM_ODBC:
+				case TalviVel.Shared.Constants.DataSourceType.SYSTEMSTATE_RSM_ODBC:
 					normalBackupSelectionItem = new SystemStateRemovableStorageManagerBackupSelectionItem(SelectionItemType.Included);
 					break;
-				case DataSourceType.SYSTEMSTATE_TERMINALSERVER_ODBC:
+				case TalviVel.Shared.Constants.DataSourceType.SYSTEMSTATE_TERMINALSERVER_ODBC:
 					normalBackupSelectionItem = new SystemStateTerminalServicesBackupSelectionItem(SelectionItemType.Included);
 					break;
-				case DataSourceType.SYSTEMSTATE_EVENTLOGS_ODBC:
+				case TalviVel.Shared.Constants.DataSourceType.SYSTEMSTATE_EVENTLOGS_ODBC:
 					normalBackupSelectionItem = new SystemStateEventLogsBackupSelectionItem(SelectionItemType.Included);
 					break;
-				case DataSourceType.VOLUME_IMAGE_SELECTED_SQL_VOLUMES_ODBC:
+				case TalviVel.Shared.Constants.DataSourceType.VOLUME_IMAGE_SELECTED_SQL_VOLUMES_ODBC:
 					normalBackupSelectionItem = new VolumeImageSqlVolumesBackupSelectionItem(SelectionItemType.Included, details);
 					break;
 				default:

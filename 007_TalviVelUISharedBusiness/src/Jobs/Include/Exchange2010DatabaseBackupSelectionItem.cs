@@ -2,7 +2,6 @@ using System;
 using TalviVel.Shared.AgentAPI.SOAP;
 using TalviVel.UI.Shared.Business.Browsing;
 using TalviVel.UI.Shared.Business.Common;
-using TalviVel.UI.Shared.Business.Jobs.Exclude;
 
 namespace TalviVel.UI.Shared.Business.Jobs.Include
 {

@@ -57,7 +57,7 @@ namespace TalviVel.UI.Shared.Business.Jobs.Include
 			Type = BackupSelectionObjectType.SqlInstance;
 			// The filter is restored only for SQL 2012 sources and names longer than one
 			// character, so a lone "*" leaves the filter empty.
-			if(source.DataSource != DataSourceType.MICROSOFT_SQL_SERVER_2005_2008_ODBC 
+			if(source.DataSource != TalviVel.Shared.Constants.DataSourceType.MICROSOFT_SQL_SERVER_2005_2008_ODBC 
 					&& objectSelector.specs[0].displayName.Length > 1 
 					&& StringContainsWildcardCharacters(objectSelector.specs[0].displayName))
 			{

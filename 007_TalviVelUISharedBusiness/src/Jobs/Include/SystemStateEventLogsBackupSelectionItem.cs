@@ -17,7 +17,7 @@ namespace TalviVel.UI.Shared.Business.Jobs.Include
 		{
 			// The data source name serves as the internal name, matching the data source used when
 			// rebuilding.
-			InternalName = DataSourceType.SYSTEMSTATE_EVENTLOGS_ODBC.ToString();
+			InternalName = TalviVel.Shared.Constants.DataSourceType.SYSTEMSTATE_EVENTLOGS_ODBC.ToString();
 		}
 	}
 }

@@ -11,6 +11,8 @@ using System.Diagnostics.CodeAnalysis;
 
 namespace TalviVel.UI.Shared.Business.Jobs.Restore
 {
+	using RestoreOptions = TalviVel.Shared.AgentAPI.SOAP.RestoreOptions;
+
 	/// <summary>
 	/// Holds what to restore, from which safeset and how, and builds the agent's RestoreOptions
 	/// request; subclasses must create restoreSelectionItems in their constructor, since every

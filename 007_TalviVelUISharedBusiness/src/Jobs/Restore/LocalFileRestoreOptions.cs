@@ -8,6 +8,8 @@ using TalviVel.Shared.Constants;
 
 namespace TalviVel.UI.Shared.Business.Jobs.Restore
 {
+	using RestoreOptions = TalviVel.Shared.AgentAPI.SOAP.RestoreOptions;
+
 	/// <summary>
 	/// File restore: collision handling, original or alternate target, locked-file replacement, and
 	/// system-state sources split from normal file items.
@@ -240,7 +242,7 @@ namespace TalviVel.UI.Shared.Business.Jobs.Restore
 					throw new RestoreOptionsBusinessException(RestoreOptionsBusinessException.ReasonType.CannotRestoreSystemStateToAlternateLocation);
 				}
 
-				if (RenameOverwrite != RestoreCollisionAction.Overwrite)
+				if (RenameOverwrite != RestoreCollisionAction.OVERWRITE_EXISTING)
 				{
 					throw new RestoreOptionsBusinessException(RestoreOptionsBusinessException.ReasonType.SystemStateCanBeRestoredWithOverwriteCollisionActionOnly);
 				}

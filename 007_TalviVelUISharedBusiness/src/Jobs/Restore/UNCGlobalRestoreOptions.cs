@@ -5,6 +5,8 @@ using TalviVel.UI.Shared.Business.Jobs.Log;
 using System;
 
 namespace TalviVel.UI.Shared.Business.Jobs.Restore {
+    using RestoreOptions = TalviVel.Shared.AgentAPI.SOAP.RestoreOptions;
+
     public class UNCGlobalRestoreOptions {
         public string Destination { get; set; }
 

@@ -5,6 +5,8 @@ using TalviVel.Shared.Constants;
 
 namespace TalviVel.UI.Shared.Business.Jobs.Restore
 {
+	using RestoreOptions = TalviVel.Shared.AgentAPI.SOAP.RestoreOptions;
+
 	[System.Serializable]
 	public class UNCRestoreOptions : LocalFileRestoreOptions
 	{

@@ -3,7 +3,6 @@ using TalviVel.Shared;
 using TalviVel.UI.Shared.Business.Common;
 using TalviVel.UI.Shared.Business.Jobs.Processing;
 using TalviVel.UI.Shared.Business.Jobs.Schedule;
-using TalviVel.UI.Shared.DataAccess.DataContracts;
 using Constants = TalviVel.Shared.Constants;
 using SOAP = TalviVel.Shared.AgentAPI.SOAP;
 

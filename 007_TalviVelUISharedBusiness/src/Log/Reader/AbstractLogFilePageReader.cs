@@ -300,7 +300,7 @@ namespace TalviVel.UI.Shared.Business.Log.Reader
         /// </summary>
         private void ValidateFilterLevel()
         {
-            if (!agent.AgentFeatures.SupportsLogFiltering && FilterLevel != LogFilterType.EVERYTHING)
+            if (!agent.AgentFeatures.SupportsLogFiltering && FilterLevel != LogFilterType.None)
             {
                 throw new LogBusinessException(LogBusinessException.ReasonType.FilteringNotSupported);
             }

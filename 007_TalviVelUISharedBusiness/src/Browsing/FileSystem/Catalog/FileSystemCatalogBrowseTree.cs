@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using TalviVel.Shared.AgentAPI.SOAP;
 using TalviVel.Shared.BusinessLogicLayer;
 using TalviVel.UI.Shared.Business.Agents;
-using TalviVel.UI.Shared.Business.Browsing.SystemState;
 using TalviVel.UI.Shared.Business.Jobs;
 using TalviVel.UI.Shared.Business.Jobs.Include;
 using TalviVel.UI.Shared.Utility;

@@ -1,6 +1,7 @@
 using System;
 using TalviVel.UI.Shared.Business.Agents;
 using TalviVel.UI.Shared.Business.Common;
+using TalviVel.UI.Shared.Business.Jobs;
 
 namespace TalviVel.UI.Shared.Business.Browsing.SQL.Catalog
 {

@@ -3,6 +3,7 @@ using TalviVel.Shared.AgentAPI.SOAP;
 using TalviVel.Shared.Constants;
 using TalviVel.UI.Shared.Business.Common;
 using TalviVel.UI.Shared.Business.Jobs;
+using JobType = TalviVel.UI.Shared.Business.Jobs.JobType;
 
 namespace TalviVel.UI.Shared.Business.Browsing.SQL.Catalog
 {

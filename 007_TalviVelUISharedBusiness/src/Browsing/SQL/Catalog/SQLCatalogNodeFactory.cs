@@ -5,6 +5,7 @@ using TalviVel.UI.Shared.Business.Agents;
 using TalviVel.UI.Shared.Business.Jobs;
 using TalviVel.UI.Shared.DataAccess;
 using TalviVel.UI.Shared.Utility;
+using JobType = TalviVel.UI.Shared.Business.Jobs.JobType;
 
 namespace TalviVel.UI.Shared.Business.Browsing.SQL.Catalog
 {

@@ -4,11 +4,8 @@ using TalviVel.UI.Shared.Business.Agents;
 using TalviVel.UI.Shared.Business.Jobs;
 using TalviVel.UI.Shared.Business.Utils;
 using TalviVel.UI.Shared.Utility;
-using TalviVel.UI.Shared.Business.Common.Exceptions;
 using TalviVel.UI.Shared.Logging;
-using EvLog = TalviVel.UI.Shared.Logging.Log;
 using TalviVel.Shared.AgentAPI.SOAP;
-using TalviVel.Shared.AgentAPI.Service;
 using TalviVel.Shared;
 using TalviVel.Shared.Constants;
 

@@ -6,8 +6,8 @@ using TalviVel.UI.Shared.Utility;
 using TalviVel.UI.Shared.Business.Jobs;
 using TalviVel.UI.Shared.DataAccess;
 using TalviVel.UI.Shared.Logging;
-using EvLog = TalviVel.UI.Shared.Logging.Log;
 using TalviVel.UI.Shared.Business.Browsing.SQL.Catalog;
+using JobType = TalviVel.UI.Shared.Business.Jobs.JobType;
 
 namespace TalviVel.UI.Shared.Business.Browsing.VIMG.Catalog
 {

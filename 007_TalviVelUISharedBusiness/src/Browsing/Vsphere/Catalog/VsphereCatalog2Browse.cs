@@ -6,14 +6,12 @@ using TalviVel.UI.Shared.Business.Browsing.Vsphere;
 using TalviVel.UI.Shared.Business.Common;
 using TalviVel.UI.Shared.Business.Jobs;
 using TalviVel.UI.Shared.Business.Jobs.Restore.VSphere;
-using TalviVel.UI.Shared.Business.Registry;
-using TalviVel.UI.Shared.Business.Registry.Repositories;
 using TalviVel.UI.Shared.Business.Resources;
 using TalviVel.UI.Shared.Resources;
-using TalviVel.UI.Shared.Resources.Icons;
 using TalviVel.UI.Shared.Utility;
 using System;
 using System.Collections.Generic;
+using Credentials = TalviVel.UI.Shared.Business.Common.Credentials;
 
 namespace TalviVel.UI.Shared.Business.Browsing.Vsphere.Catalog
 {

@@ -1,0 +1,148 @@
+namespace TalviVel.WinCC.Bridge.Tests
+{
+    using System;
+    using System.Linq;
+    using Autofac;
+    using NUnit.Framework;
+    using TalviVel.Shared.Constants;
+    using TalviVel.Tests;
+    using TalviVel.UI.Shared.Business;
+    using TalviVel.UI.Shared.Business.Agents;
+    using TalviVel.UI.Shared.Business.Agents.Configuration;
+    using TalviVel.UI.Shared.Business.Common;
+    using TalviVel.UI.Shared.Business.Jobs;
+    using TalviVel.UI.Shared.Business.Jobs.Restore;
+    using TalviVel.UI.Shared.Business.Processes;
+    using TalviVel.UI.Shared.Business.Utils;
+
+    /// <summary>
+    /// The ComBridge jobs one step below ComBridge (which needs WPF): the same joins, from the container through
+    /// UtilityHelper.BuildAgentUri and the agent factory down to the SOAP proxy, against the agent stand-in.
+    /// </summary>
+    [TestFixture]
+    public class JobTests
+    {
+        private const string Seed = @"<AgentStandIn>
+  <apiVersion>7</apiVersion>
+  <systemInfo><systemName>AGENT1</systemName><type>Server</type><osType>Windows2019</osType><OperatingMode>Normal</OperatingMode><agentMajorVersion>8</agentMajorVersion><agentMinorVersion>90</agentMinorVersion></systemInfo>
+  <agentConfiguration><plugins><PluginSettings><id>MsSqlServerDB</id></PluginSettings><PluginSettings><id>VMwareVM</id></PluginSettings></plugins></agentConfiguration>
+  <liveFeatures><feature><field>CBFS_AVAILABILITY</field><value>Available</value></feature></liveFeatures>
+  <credentials dataSource='MsSqlServerDB'><username>sa</username><password>sql-secret</password></credentials>
+  <credentials dataSource='VMwareVM'><username>administrator</username><password>vc-secret</password><domain>vsphere.local</domain></credentials>
+  <job><config><jobId>Docs:1</jobId><name>Docs</name><type>LocalFile</type><vaultComputerId>vault-1</vaultComputerId></config><safeset id='1' /></job>
+  <vault><settings><vaultComputerId>vault-1</vaultComputerId></settings><features><feature><field>SupportRandomRestore</field><value>1</value></feature></features></vault>
+</AgentStandIn>";
+
+        private AgentStandInProcess standIn;
+
+        private IAgentFactory agentFactory;
+
+        [OneTimeSetUp]
+        public void StartAgent()
+        {
+            this.standIn = new AgentStandInProcess(Seed);
+            this.agentFactory = ContainerRegistration.InitializeContainer(null).Resolve<IAgentFactory>();
+        }
+
+        [OneTimeTearDown]
+        public void StopAgent()
+        {
+            this.standIn.Dispose();
+        }
+
+        private IAgent GetAgent(int port)
+        {
+            return this.agentFactory.GetDirectAgent(UtilityHelper.BuildAgentUri("127.0.0.1", port, "SOAP"));
+        }
+
+        private static int FreePort()
+        {
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        private static AbstractRestoreOptions ShareOptions()
+        {
+            // As ComBridge.StartShare builds them.
+            AbstractRestoreOptions options = new UI.Shared.Business.Jobs.Restore.Exchange.Exchange2010RestoreOptions();
+            options.IsMount = true;
+            options.MountOptions.MountTimeout = 30;
+            options.SafesetLocation = new SafesetLocation(SafesetLocationType.Vault, null);
+            options.SafesetId = 1;
+            options.Password = "pw";
+            return options;
+        }
+
+        [Test]
+        public void AgentIsAvailableOnlyWhenItAnswers()
+        {
+            Assert.That(this.GetAgent(this.standIn.Port).Available, Is.True);
+            Assert.That(() => this.GetAgent(FreePort()).Available, Throws.Exception);
+        }
+
+        [Test]
+        public void SqlCredentialsAreAcceptedAndAWrongPasswordIsRefused()
+        {
+            IAgent agent = this.GetAgent(this.standIn.Port);
+            Assert.That(agent.LoadAgentConfiguration().Plugins.HasPlugin(DataSourceType.MsSqlServerDB), Is.True);
+            agent.VerifyCredentials(DataSourceType.MsSqlServerDB, new SQLCredentials("sa", "sql-secret", string.Empty, CredentialConsumer.Unknown) { Instance = "SQL1" });
+            var refused = Assert.Throws<PluginOptionsBusinessException>(() => agent.VerifyCredentials(DataSourceType.MsSqlServerDB, new SQLCredentials("sa", "wrong", string.Empty, CredentialConsumer.Unknown)));
+            Assert.That(refused.Reason, Is.EqualTo(PluginOptionsBusinessException.ReasonType.InvalidCredentials));
+        }
+
+        [Test]
+        public void DownloadedCatalogProcessRunsToCompletion()
+        {
+            IAgent agent = this.GetAgent(this.standIn.Port);
+            int processId = agent.DownloadCatalogForJobFromVault("Docs:1", new uint[] { 1 }, "pw");
+            var progress = agent.LoadProgress(processId);
+            for (int poll = 0; progress.IsAlive && poll < 10; poll++)
+            {
+                progress = agent.LoadProgress(processId);
+            }
+
+            Assert.That(progress.IsAlive, Is.False);
+        }
+
+        [Test]
+        public void StartedShareIsListedWithItsProgress()
+        {
+            IAgent agent = this.GetAgent(this.standIn.Port);
+            int processId = agent.StartShare(new JobReference("Docs:1"), ShareOptions());
+            Assert.That(processId, Is.GreaterThan(0));
+            Assert.That(agent.LoadProcessCollection().Select(p => p.ProcessId), Contains.Item(processId));
+
+            var process = new Process(processId, agent);
+            process.LoadProgress();
+            Assert.That(process.Progress.StatusMessage, Is.Not.Empty);
+        }
+
+        [Test]
+        public void CapabilitiesComeFromTheAgent()
+        {
+            IAgent agent = this.GetAgent(this.standIn.Port);
+            Assert.That(agent.GetVaultFeatures("vault-1").SupportRandomRestore, Is.True);
+            Assert.That(agent.GetMountCapabilityStatus(MountType.CBFS), Is.EqualTo(MountCapabilityStatus.Available));
+            Assert.That(agent.SystemInfo.AgentType.EnumerationValue, Is.EqualTo(TalviVel.Shared.Constants.AgentType.Server));
+        }
+
+        [Test]
+        public void Windows1252StringTakesOnlyWindows1252Text()
+        {
+            Assert.That(new Windows1252String("Café €").ToString(), Is.EqualTo("Café €"));
+            Assert.Throws<NotSupportedException>(() => new Windows1252String("日本"));
+        }
+
+        [Test]
+        public void JobInfoLoadsByIdAndAnUnknownIdFails()
+        {
+            IAgent agent = this.GetAgent(this.standIn.Port);
+            JobInfo info = agent.LoadJobInfoById("Docs:1");
+            Assert.That(agent.LoadJob(info.JobReference).Name, Is.EqualTo("Docs"));
+            Assert.That(() => agent.LoadJobInfoById("Missing:9"), Throws.Exception);
+        }
+    }
+}
