@@ -16,6 +16,18 @@ namespace TalviVel.UI.Shared.Windows
         /// <summary>
         /// Indicates that a user has the ability to select nodes in a tree structure.
         /// </summary>
-        SelectionTree
+        SelectionTree,
+        /// <summary>
+        /// Indicates that a user selects items (leaf nodes) only.
+        /// </summary>
+        SelectItemsOnly,
+        /// <summary>
+        /// Indicates that a user selects folders (container nodes) only.
+        /// </summary>
+        SelectFoldersOnly,
+        /// <summary>
+        /// Indicates that a user selects files.
+        /// </summary>
+        Files
     }
 }

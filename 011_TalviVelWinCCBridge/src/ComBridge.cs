@@ -318,7 +318,7 @@ namespace TalviVel.WinCC.Bridge
             wizardModel.JobId = jobId;
             wizardModel.Plugin = (JobTypeName)info.JobType.EnumerationValue;
 
-            if (wizardModel.Plugin.Equals(JobTypeName.vsphere))
+            if (wizardModel.Plugin.Equals(JobTypeName.VSphere))
             {
                 var options = wizardModel.Agent.LoadAgentConfiguration().Plugins.VSphereOptions;
 
@@ -469,7 +469,7 @@ namespace TalviVel.WinCC.Bridge
             try
             {
                 if (!this.GetJobInfo(agentAddress, port, directConsoleMode, jobId, ref wizmodel)
-                    || (plugin.Length > 0 && !((JobTypeName)Enum.Parse(typeof(JobTypeName), plugin)).Equals(wizmodel.Plugin)))
+                    || (plugin.Length > 0 && !((JobTypeName)Enum.Parse(typeof(JobTypeName), plugin, true)).Equals(wizmodel.Plugin)))
                 {
                     MessageBox.Show(SharedResource.NotSupportedPluginForRestore, "ERROR");
                     return false;
@@ -492,7 +492,7 @@ namespace TalviVel.WinCC.Bridge
                 return false;
             }
 
-            if (wizmodel.Plugin == JobTypeName.vsphere)
+            if (wizmodel.Plugin == JobTypeName.VSphere)
             {
                 isSuccessful = this.OpenVRARestoreWizard(wizmodel.AgentFactory, wizmodel.AgentUri, wizmodel.JobId, out processId, out mode1);
                 mode = (int)mode1;

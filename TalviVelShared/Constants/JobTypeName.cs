@@ -47,7 +47,6 @@ namespace TalviVel.Shared.Constants
         VMwareVssBackup,
         VSphere,
         Vault,
-        VolumeImage,
-        vsphere
+        VolumeImage
     }
 }

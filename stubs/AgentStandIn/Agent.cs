@@ -26,6 +26,12 @@ namespace TalviVel.AgentStandIn
         [XmlArrayItem("feature")]
         public List<Pair> liveFeatures = new List<Pair>();
 
+        /// <summary>
+        /// Feature option (field) and one of its values (value); a feature may stand more than once.
+        /// </summary>
+        [XmlArrayItem("feature")]
+        public List<Pair> featureOptions = new List<Pair>();
+
         [XmlElement("credentials")]
         public List<SeedCredentials> credentials = new List<SeedCredentials>();
 
@@ -191,6 +197,12 @@ namespace TalviVel.AgentStandIn
         /// <summary>
         /// Accepts the credentials seeded for the data source with the same user and domain (in any case) and password.
         /// </summary>
+        public Result getFeatureOptions(string featureName, out string[] featureOptions)
+        {
+            featureOptions = this.seed.featureOptions.Where(f => f.field == featureName).Select(f => f.value).ToArray();
+            return featureOptions.Length == 0 ? Error(ErrorType.ERR_FEATURE_NOT_FOUND) : Ok();
+        }
+
         public Result VerifyDataSourceCredentials(string dataSource, Credentials credentials, Pair[] parameters)
         {
             List<SeedCredentials> known = this.seed.credentials.Where(c => c.dataSource == dataSource).ToList();

@@ -25,12 +25,19 @@ namespace TalviVel.WinCC.Bridge.Tests
         private const string Seed = @"<AgentStandIn>
   <apiVersion>7</apiVersion>
   <systemInfo><systemName>AGENT1</systemName><type>Server</type><osType>Windows2019</osType><OperatingMode>Normal</OperatingMode><agentMajorVersion>8</agentMajorVersion><agentMinorVersion>90</agentMinorVersion></systemInfo>
-  <agentConfiguration><plugins><PluginSettings><id>MsSqlServerDB</id></PluginSettings><PluginSettings><id>VMwareVM</id></PluginSettings></plugins></agentConfiguration>
+  <agentConfiguration>
+    <agentBehavior><networkDetectionInterval>60</networkDetectionInterval></agentBehavior>
+    <bandwidthThrottling><disabled>true</disabled><maxBandwidth>0</maxBandwidth><daysOfWeek>0000000</daysOfWeek><startTime></startTime><endTime></endTime></bandwidthThrottling>
+    <notification />
+    <plugins><PluginSettings><id>MsSqlServerDB</id></PluginSettings><PluginSettings><id>VMwareVM</id></PluginSettings></plugins>
+    <retentions><RetentionSettings><id>R1</id><name>Default</name><onlineDays>30</onlineDays><onlineCopies>7</onlineCopies></RetentionSettings></retentions>
+  </agentConfiguration>
+  <featureOptions><feature><field>CATALOG_PASSWORD_SUPPORT</field><value>true</value></feature></featureOptions>
   <liveFeatures><feature><field>CBFS_AVAILABILITY</field><value>Available</value></feature></liveFeatures>
   <credentials dataSource='MsSqlServerDB'><username>sa</username><password>sql-secret</password></credentials>
   <credentials dataSource='VMwareVM'><username>administrator</username><password>vc-secret</password><domain>vsphere.local</domain></credentials>
-  <job><config><jobId>Docs:1</jobId><name>Docs</name><type>LocalFile</type><vaultComputerId>vault-1</vaultComputerId></config><safeset id='1' /></job>
-  <vault><settings><vaultComputerId>vault-1</vaultComputerId></settings><features><feature><field>SupportRandomRestore</field><value>1</value></feature></features></vault>
+  <job><config><jobId>Docs:6f1c2a4e-0b1d-4c55-9a3e-1d2f3a4b5c6d</jobId><name>Docs</name><type>LocalFS</type><sources><JobSource><dataSource>LocalFile</dataSource></JobSource></sources><vaultComputerId>0a6b8d1e-2f3c-4d5e-8f90-a1b2c3d4e5f6</vaultComputerId></config><safeset id='1' /></job>
+  <vault><settings><vaultComputerId>0a6b8d1e-2f3c-4d5e-8f90-a1b2c3d4e5f6</vaultComputerId></settings><features><feature><field>SupportRandomRestore</field><value>1</value></feature></features></vault>
 </AgentStandIn>";
 
         private AgentStandInProcess standIn;
@@ -88,8 +95,8 @@ namespace TalviVel.WinCC.Bridge.Tests
         {
             IAgent agent = this.GetAgent(this.standIn.Port);
             Assert.That(agent.LoadAgentConfiguration().Plugins.HasPlugin(DataSourceType.MsSqlServerDB), Is.True);
-            agent.VerifyCredentials(DataSourceType.MsSqlServerDB, new SQLCredentials("sa", "sql-secret", string.Empty, CredentialConsumer.Unknown) { Instance = "SQL1" });
-            var refused = Assert.Throws<PluginOptionsBusinessException>(() => agent.VerifyCredentials(DataSourceType.MsSqlServerDB, new SQLCredentials("sa", "wrong", string.Empty, CredentialConsumer.Unknown)));
+            agent.VerifyCredentials(DataSourceType.MsSqlServerDB, new SQLCredentials("sa", "sql-secret", string.Empty, CredentialConsumer.MSSQL) { Instance = "SQL1" });
+            var refused = Assert.Throws<PluginOptionsBusinessException>(() => agent.VerifyCredentials(DataSourceType.MsSqlServerDB, new SQLCredentials("sa", "wrong", string.Empty, CredentialConsumer.MSSQL)));
             Assert.That(refused.Reason, Is.EqualTo(PluginOptionsBusinessException.ReasonType.InvalidCredentials));
         }
 
@@ -97,7 +104,7 @@ namespace TalviVel.WinCC.Bridge.Tests
         public void DownloadedCatalogProcessRunsToCompletion()
         {
             IAgent agent = this.GetAgent(this.standIn.Port);
-            int processId = agent.DownloadCatalogForJobFromVault("Docs:1", new uint[] { 1 }, "pw");
+            int processId = agent.DownloadCatalogForJobFromVault("Docs:6f1c2a4e-0b1d-4c55-9a3e-1d2f3a4b5c6d", new uint[] { 1 }, "pw");
             var progress = agent.LoadProgress(processId);
             for (int poll = 0; progress.IsAlive && poll < 10; poll++)
             {
@@ -111,7 +118,7 @@ namespace TalviVel.WinCC.Bridge.Tests
         public void StartedShareIsListedWithItsProgress()
         {
             IAgent agent = this.GetAgent(this.standIn.Port);
-            int processId = agent.StartShare(new JobReference("Docs:1"), ShareOptions());
+            int processId = agent.StartShare(new JobReference("Docs:6f1c2a4e-0b1d-4c55-9a3e-1d2f3a4b5c6d"), ShareOptions());
             Assert.That(processId, Is.GreaterThan(0));
             Assert.That(agent.LoadProcessCollection().Select(p => p.ProcessId), Contains.Item(processId));
 
@@ -124,7 +131,7 @@ namespace TalviVel.WinCC.Bridge.Tests
         public void CapabilitiesComeFromTheAgent()
         {
             IAgent agent = this.GetAgent(this.standIn.Port);
-            Assert.That(agent.GetVaultFeatures("vault-1").SupportRandomRestore, Is.True);
+            Assert.That(agent.GetVaultFeatures("0a6b8d1e-2f3c-4d5e-8f90-a1b2c3d4e5f6").SupportRandomRestore, Is.True);
             Assert.That(agent.GetMountCapabilityStatus(MountType.CBFS), Is.EqualTo(MountCapabilityStatus.Available));
             Assert.That(agent.SystemInfo.AgentType.EnumerationValue, Is.EqualTo(TalviVel.Shared.Constants.AgentType.Server));
         }
@@ -140,9 +147,9 @@ namespace TalviVel.WinCC.Bridge.Tests
         public void JobInfoLoadsByIdAndAnUnknownIdFails()
         {
             IAgent agent = this.GetAgent(this.standIn.Port);
-            JobInfo info = agent.LoadJobInfoById("Docs:1");
+            JobInfo info = agent.LoadJobInfoById("Docs:6f1c2a4e-0b1d-4c55-9a3e-1d2f3a4b5c6d");
             Assert.That(agent.LoadJob(info.JobReference).Name, Is.EqualTo("Docs"));
-            Assert.That(() => agent.LoadJobInfoById("Missing:9"), Throws.Exception);
+            Assert.That(() => agent.LoadJobInfoById("Missing:00000000-0000-0000-0000-000000000009"), Throws.Exception);
         }
     }
 }

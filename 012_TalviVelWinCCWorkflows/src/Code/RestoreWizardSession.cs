@@ -40,8 +40,8 @@ namespace TalviVel.WinCC.Workflows.Code
         }
 
         /// <summary>
-        /// The kind of process the chosen restore mode starts: files and folders are shared,
-        /// virtual disk files restored alone, and virtual machines restored whole.
+        /// The kind of process the chosen restore mode starts: files and folders are shared, every
+        /// other mode is restored.
         /// </summary>
         public ProcessCommandType ProcessCommandType
         {
@@ -52,10 +52,6 @@ namespace TalviVel.WinCC.Workflows.Code
                 {
                     return ProcessCommandType.Mount;
                 }
-                if (options != null && options.RestoreMode == VSphereRestoreMode.VirtualDiskFiles)
-                {
-                    return ProcessCommandType.Restore;
-                }
                 return ProcessCommandType.Restore;
             }
         }
@@ -63,7 +59,7 @@ namespace TalviVel.WinCC.Workflows.Code
         /// <summary>
         /// The job pick of a wizard opened from a restore from another computer; null otherwise.
         /// </summary>
-        public MountSelectJobViewModel SelectJobViewModel { get; set; }
+        public MountSelectJobViewModel SelectJobViewModel { get; private set; }
 
         public RestoreTypeViewModel RestoreTypeViewModel { get; private set; }
 

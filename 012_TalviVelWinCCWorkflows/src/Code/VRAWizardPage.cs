@@ -21,6 +21,13 @@ namespace TalviVel.WinCC.Workflows.Code
 
         public event WizardPageNavigateRequestHandler Navigate;
 
+        /// <summary>
+        /// For the XAML of the pages; the step manager builds them with the session.
+        /// </summary>
+        public VRAWizardPage()
+        {
+        }
+
         public VRAWizardPage(IWizardSession wizardSession)
         {
             this.restoreWizardSession = (RestoreWizardSession)wizardSession;

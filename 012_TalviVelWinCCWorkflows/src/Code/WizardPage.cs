@@ -37,8 +37,13 @@ namespace TalviVel.WinCC.Workflows.Code
         {
             get
             {
-                ViewModelBase model;
-                (this.ParentContainer as WinCCWizard).Model.ViewModels.TryGetValue(this.ModelName, out model);
+                // Null until the page is placed in its wizard.
+                WinCCWizard wizard = this.ParentContainer as WinCCWizard;
+                ViewModelBase model = null;
+                if (wizard != null)
+                {
+                    wizard.Model.ViewModels.TryGetValue(this.ModelName, out model);
+                }
                 return (TViewModel)model;
             }
         }

@@ -7,6 +7,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Diagnostics;
 using TalviVel.WinCC.UserControls.Code;
+using TalviVel.WinCC.UserControls.Resources;
 using TalviVel.UI.Shared.Windows;
 using TalviVel.WinCC.Workflows.Code;
 using TalviVel.UI.Shared.Windows.Helpers;
