@@ -25,8 +25,18 @@ namespace TalviVel.CentralMonitor
                 return 2;
             }
 
-            Type bridgeType = Assembly.Load("WinCC.Bridge").GetTypes()
-                .First(t => t.GetCustomAttribute<ProgIdAttribute>()?.Value == BridgeProgId);
+            Type[] types;
+            try
+            {
+                types = Assembly.Load("WinCC.Bridge").GetTypes();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                // Without WPF (under Mono) the types that derive from WPF classes do not load.
+                types = e.Types;
+            }
+
+            Type bridgeType = types.First(t => t != null && t.GetCustomAttribute<ProgIdAttribute>()?.Value == BridgeProgId);
             object bridge = Activator.CreateInstance(bridgeType);
             bridgeType.GetMethod("Initialize").Invoke(bridge, new object[] { Process.GetCurrentProcess().MainWindowHandle });
 
