@@ -4,6 +4,7 @@ namespace TalviVel.WinCC.Bridge.Tests
     using System.Linq;
     using Autofac;
     using NUnit.Framework;
+    using TalviVel.Shared;
     using TalviVel.Shared.Constants;
     using TalviVel.Tests;
     using TalviVel.UI.Shared.Business;
@@ -101,6 +102,28 @@ namespace TalviVel.WinCC.Bridge.Tests
         }
 
         [Test]
+        public void VSphereCredentialsAreAcceptedAndAWrongPasswordIsRefused()
+        {
+            var agentUri = UtilityHelper.BuildAgentUri("127.0.0.1", this.standIn.Port, "SOAP");
+            Assert.That(this.agentFactory.GetDirectAgent(agentUri), Is.InstanceOf<IVsphereAgent>());
+            var validator = new TalviVel.WinCC.Workflows.Code.TestvSphereCredentials();
+            Assert.That(validator.Validate(IntPtr.Zero, this.agentFactory, agentUri, "vsphere.local", "administrator", "vc-secret", false), Is.True);
+            Assert.That(validator.Validate(IntPtr.Zero, this.agentFactory, agentUri, "vsphere.local", "administrator", "wrong", false), Is.False);
+        }
+
+        [Test]
+        public void AnAgentBelowTheApiVersionOfACallRefusesIt()
+        {
+            using (var olderAgent = new AgentStandInProcess(Seed.Replace("<apiVersion>7</apiVersion>", "<apiVersion>5</apiVersion>")))
+            {
+                IAgent agent = this.GetAgent(olderAgent.Port);
+                Assert.That(() => agent.VerifyCredentials(DataSourceType.MsSqlServerDB, new SQLCredentials("sa", "sql-secret", string.Empty, CredentialConsumer.MSSQL)), Throws.Exception);
+                var refused = Assert.Throws<AgentFeaturesBusinessException>(() => agent.GetMountCapabilityStatus(MountType.CBFS));
+                Assert.That(((BamsException)refused.InnerException).RootCause.ErrorCode, Is.EqualTo(ErrorType.ERR_NOT_SUPPORTED));
+            }
+        }
+
+        [Test]
         public void DownloadedCatalogProcessRunsToCompletion()
         {
             IAgent agent = this.GetAgent(this.standIn.Port);
@@ -149,7 +172,8 @@ namespace TalviVel.WinCC.Bridge.Tests
             IAgent agent = this.GetAgent(this.standIn.Port);
             JobInfo info = agent.LoadJobInfoById("Docs:6f1c2a4e-0b1d-4c55-9a3e-1d2f3a4b5c6d");
             Assert.That(agent.LoadJob(info.JobReference).Name, Is.EqualTo("Docs"));
-            Assert.That(() => agent.LoadJobInfoById("Missing:00000000-0000-0000-0000-000000000009"), Throws.Exception);
+            var unknown = Assert.Throws<JobBusinessException>(() => agent.LoadJobInfoById("Missing:00000000-0000-0000-0000-000000000009"));
+            Assert.That(unknown.Reason, Is.EqualTo(JobBusinessException.ReasonType.JobDoesNotExist));
         }
     }
 }
