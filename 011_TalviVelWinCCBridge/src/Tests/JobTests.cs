@@ -34,7 +34,7 @@ namespace TalviVel.WinCC.Bridge.Tests
     <retentions><RetentionSettings><id>R1</id><name>Default</name><onlineDays>30</onlineDays><onlineCopies>7</onlineCopies></RetentionSettings></retentions>
   </agentConfiguration>
   <featureOptions><feature><field>CATALOG_PASSWORD_SUPPORT</field><value>true</value></feature></featureOptions>
-  <liveFeatures><feature><field>CBFS_AVAILABILITY</field><value>Available</value></feature></liveFeatures>
+  <liveFeatures><feature><field>CBFS_AVAILABILITY</field><value>Available</value></feature><feature><field>EXCHANGE_SERVER_MAPI_AVAILABILITY</field><value>Available</value></feature><feature><field>EXCHANGE_FILE_ANSI_MAPI_AVAILABILITY</field><value>Available</value></feature></liveFeatures>
   <credentials dataSource='MsSqlServerDB'><username>sa</username><password>sql-secret</password></credentials>
   <credentials dataSource='VMwareVM'><username>administrator</username><password>vc-secret</password><domain>vsphere.local</domain></credentials>
   <job><config><jobId>Docs:6f1c2a4e-0b1d-4c55-9a3e-1d2f3a4b5c6d</jobId><name>Docs</name><type>LocalFS</type><sources><JobSource><dataSource>LocalFile</dataSource></JobSource></sources><vaultComputerId>0a6b8d1e-2f3c-4d5e-8f90-a1b2c3d4e5f6</vaultComputerId></config><safeset id='1' /></job>
@@ -156,6 +156,7 @@ namespace TalviVel.WinCC.Bridge.Tests
             IAgent agent = this.GetAgent(this.standIn.Port);
             Assert.That(agent.GetVaultFeatures("0a6b8d1e-2f3c-4d5e-8f90-a1b2c3d4e5f6").SupportRandomRestore, Is.True);
             Assert.That(agent.GetMountCapabilityStatus(MountType.CBFS), Is.EqualTo(MountCapabilityStatus.Available));
+            Assert.That(agent.GetExchangeMapiCapabilityStatus(), Is.EqualTo(ExchangeMapiCapabilityStatus.RestoreToServerAvailable | ExchangeMapiCapabilityStatus.RestoreToFileAnsiAvailable));
             Assert.That(agent.SystemInfo.AgentType.EnumerationValue, Is.EqualTo(TalviVel.Shared.Constants.AgentType.Server));
         }
 
