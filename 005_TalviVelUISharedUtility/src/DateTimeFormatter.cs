@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace TalviVel.UI.Shared.Utility
 {
@@ -16,20 +17,22 @@ namespace TalviVel.UI.Shared.Utility
   }
 
   /// <summary>
-  /// The time converted to the given zone, in the short date and time pattern of the current
-  /// culture, followed by the zone's name, e.g. "5/1/2020 2:30 PM (Pacific Daylight Time)". A time
-  /// whose kind is unspecified is taken as UTC.
+  /// The time in the given zone (the agent's rather than the console's), in the general pattern of
+  /// the current culture, followed by the zone's name. A time that is not local is taken as UTC.
+  /// Without a time zone the time is shown as given.
   /// </summary>
   public string ToSpecificTimeZonePresentationFormatIncludingTimeZone(DateTime dateTime, TimeZoneInfo timeZone)
   {
-   if (dateTime.Kind == DateTimeKind.Unspecified)
+   if (timeZone == null)
    {
-    dateTime = DateTime.SpecifyKind(dateTime, DateTimeKind.Utc);
+    return dateTime.ToString("G", CultureInfo.CurrentCulture);
    }
 
-   DateTime zoneTime = TimeZoneInfo.ConvertTime(dateTime, timeZone);
-   string zoneName = timeZone.IsDaylightSavingTime(zoneTime) ? timeZone.DaylightName : timeZone.StandardName;
-   return string.Format("{0:g} ({1})", zoneTime, zoneName);
+   DateTime zoneTime = dateTime.Kind == DateTimeKind.Local ?
+    TimeZoneInfo.ConvertTime(dateTime, timeZone) :
+    TimeZoneInfo.ConvertTimeFromUtc(DateTime.SpecifyKind(dateTime, DateTimeKind.Utc), timeZone);
+   return zoneTime.ToString("G", CultureInfo.CurrentCulture) + " " +
+    (timeZone.IsDaylightSavingTime(zoneTime) ? timeZone.DaylightName : timeZone.StandardName);
   }
  }
 }
