@@ -93,7 +93,19 @@ namespace TalviVel.AgentStandIn
         [XmlAttribute]
         public bool catalog;
 
+        /// <summary>
+        /// The safeset's backup time, status and encryption; its id is the attribute's.
+        /// </summary>
         public SafesetInfo info;
+
+        public SafesetInfo Info
+        {
+            get
+            {
+                SafesetInfo info = this.info ?? new SafesetInfo();
+                return new SafesetInfo { id = this.id, backupTime = info.backupTime, encrypted = info.encrypted, status = info.status };
+            }
+        }
     }
 
     public class SeedFolder<T>
@@ -233,7 +245,7 @@ namespace TalviVel.AgentStandIn
         public Result loadSafesetList(string jobId, out SafesetInfo[] safesets)
         {
             SeedJob job = this.FindJob(jobId);
-            safesets = job == null ? null : job.safesets.Select(s => s.info ?? new SafesetInfo()).ToArray();
+            safesets = job == null ? null : job.safesets.Select(s => s.Info).ToArray();
             return job == null ? JobNotFound() : Ok();
         }
 
@@ -344,6 +356,7 @@ namespace TalviVel.AgentStandIn
             if (folder != null)
             {
                 response.Entries = Page(folder.entries, browseInfo, out response.BrowsePosition);
+                response.BrowsePosition.separator = this.Separator;
             }
 
             return response;
@@ -374,6 +387,7 @@ namespace TalviVel.AgentStandIn
 
             var response = new BrowseSafesetCatalogResponse { Result = Ok() };
             response.Entries = Page(folder.entries.Where(e => safesets.Any(s => s.id == e.safesetId)), browseInfo, out response.BrowsePosition);
+            response.BrowsePosition.separator = this.Separator;
             return response;
         }
 
@@ -473,6 +487,14 @@ namespace TalviVel.AgentStandIn
             int skip = ((int)Math.Max(browseInfo.page, 1) - 1) * size;
             position = new BrowsePosition { more = skip + size < all.Count };
             return all.Skip(skip).Take(size).ToArray();
+        }
+
+        /// <summary>
+        /// The separator of the agent's paths: a backslash on Windows, else a slash.
+        /// </summary>
+        private string Separator
+        {
+            get { return (this.seed.systemInfo.osType ?? string.Empty).StartsWith("Windows", StringComparison.OrdinalIgnoreCase) ? "\\" : "/"; }
         }
 
         private SeedJob FindJob(string jobId)
