@@ -46,6 +46,14 @@ namespace TalviVel.UI.Shared.Business.Vaults
         /// </summary>
         public VaultReference VaultReference { get; private set; }
 
+        /// <summary>
+        /// The computer's host name, as the vault holds it.
+        /// </summary>
+        public string HostName
+        {
+            get { return this.hostName; }
+        }
+
         public ReadOnlyCollection<JobInfo> LoadJobInfoListFromVault()
         {
             return this.agent.LoadJobInfoListForComputerFromVault(this);

@@ -59,7 +59,7 @@ namespace TalviVel.WinCC.Workflows.Code
             {
                 if (this.vaults == null)
                 {
-                    this.vaults = this.Load(() => this.Agent.LoadVaultCollection().ToList(), SharedResource.LoadVaultListFailed);
+                    this.vaults = this.Load(() => this.Agent.LoadVaultCollection(), SharedResource.LoadVaultListFailed);
                 }
                 return this.vaults;
             }
@@ -147,7 +147,8 @@ namespace TalviVel.WinCC.Workflows.Code
         /// <summary>
         /// Downloads the selected job from the vault to the agent, then, unless the wizard only
         /// picks the job, loads it with its vault, safesets and default restore options. Runs on
-        /// its own thread; the events are raised there.
+        /// its own thread; the events are raised there, a failure through DownloadJobFromVaultFailed
+        /// or LoadJobInfoFailed.
         /// </summary>
         public void LoadJobInformation()
         {
@@ -157,11 +158,6 @@ namespace TalviVel.WinCC.Workflows.Code
             {
                 try
                 {
-                    if (!this.Agent.LoadSupportedJobTypesForRestoreFromAnotherComputer().Contains(jobInfo.JobType))
-                    {
-                        this.RaiseDownloadJobFromVaultFailed(DownloadJobFromVaultError.InvalidJobTypeForAgent, null);
-                        return;
-                    }
                     try
                     {
                         computer.DownloadJobFromVault(jobInfo);
@@ -183,6 +179,10 @@ namespace TalviVel.WinCC.Workflows.Code
                 catch (ThreadAbortException)
                 {
                 }
+                catch (Exception exception)
+                {
+                    this.RaiseLoadJobInfoFailed(jobInfo, LoadJobInfoError.LoadJobFailed, exception);
+                }
             });
             this.loadJobInfoThread.IsBackground = true;
             this.loadJobInfoThread.Start();
@@ -203,11 +203,7 @@ namespace TalviVel.WinCC.Workflows.Code
             }
             catch (Exception exception)
             {
-                LogManager.Logger.Error(exception, "Loading job {0} failed.", jobInfo.Name);
-                if (this.LoadJobInfoFailed != null)
-                {
-                    this.LoadJobInfoFailed(error);
-                }
+                this.RaiseLoadJobInfoFailed(jobInfo, error, exception);
                 return;
             }
             // The pages after this one were built for the job loaded before, if any.
@@ -215,6 +211,15 @@ namespace TalviVel.WinCC.Workflows.Code
             if (this.GetJobInfoCompleted != null)
             {
                 this.GetJobInfoCompleted(this, EventArgs.Empty);
+            }
+        }
+
+        private void RaiseLoadJobInfoFailed(JobInfo jobInfo, LoadJobInfoError error, Exception exception)
+        {
+            LogManager.Logger.Error(exception, "Loading job {0} failed.", jobInfo.Name);
+            if (this.LoadJobInfoFailed != null)
+            {
+                this.LoadJobInfoFailed(error);
             }
         }
 
