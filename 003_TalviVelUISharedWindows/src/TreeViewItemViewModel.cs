@@ -57,8 +57,8 @@ namespace TalviVel.UI.Shared.Windows
       children = new List<ITreeViewItemViewModel>();
       browseImageSource = new BrowseImageSource();
 
-      // Nodes of type txt skip the state-keyed lookup, which leaves IconImage null for them.
-      if(node.IconType != IconType.txt)
+      // Nodes of type Wait skip the state-keyed lookup, which leaves IconImage null for them.
+      if(node.IconType != IconType.Wait)
        iconImage = browseImageSource.GetImageForNode(node);
 
       // The indexer throws KeyNotFoundException when no resource matches this IconType, so every
@@ -104,14 +104,14 @@ namespace TalviVel.UI.Shared.Windows
     public string NodeName { get { return this.displayName; } }
 
     /// <summary>
-    /// Any first child of type txt counts as the placeholder.
+    /// Any first child of type Wait counts as the placeholder.
     /// </summary>
     public Boolean HasDummyChild
     {
       get 
       {
 
-        return this.Children.Count > 0 && ((TreeViewItemViewModel)this.Children[0]).ItemType == IconType.txt; 
+        return this.Children.Count > 0 && ((TreeViewItemViewModel)this.Children[0]).ItemType == IconType.Wait; 
       }
     }
 
