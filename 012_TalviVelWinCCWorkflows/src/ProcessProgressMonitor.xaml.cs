@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Windows;
 using TalviVel.UI.Shared.Business;
 using TalviVel.WinCC.Workflows.Code;
@@ -47,6 +48,17 @@ namespace TalviVel.WinCC.Workflows
         private void buttonClose_Click(object sender, RoutedEventArgs e)
         {
             this.Close();
+        }
+
+        /// <summary>
+        /// However the monitor is closed, it was opened: ShowDialog answers true.
+        /// </summary>
+        private void Window_Closing(object sender, CancelEventArgs e)
+        {
+            if (this.model != null)
+            {
+                this.DialogResult = true;
+            }
         }
 
         private void Window_Closed(object sender, EventArgs e)

@@ -55,7 +55,7 @@ namespace TalviVel.WinCC.Workflows.Code
                 {
                     LogManager.Logger.Error(exception, "Loading the progress of process {0} failed.", this.processId);
                     this.IsAlive = false;
-                    this.StatusMessage = SharedResource.LoadProcess_GeneralFailure;
+                    this.StatusMessage = Messages.ShareNotAvailable_NoStatus;
                     this.OnPropertyChanged("StatusMessage");
                     this.OnPropertyChanged("IsAlive");
                 }
