@@ -26,7 +26,7 @@ namespace TalviVel.UI.Shared.Business.Common
       {
         switch (this.dataType)
         {
-          case DataSourceType.Vmware:
+          case DataSourceType.VMwareVM:
             returnValue = new VMwareVCenterCredentials(credentials);
             break;
           case DataSourceType.SqlServer:

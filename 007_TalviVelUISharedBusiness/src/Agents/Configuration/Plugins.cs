@@ -51,7 +51,7 @@ namespace TalviVel.UI.Shared.Business.Agents.Configuration
 				{
 					// If several vSphere entries exist, the last one wins; with none,
 					// VSphereOptions stays null.
-					if (pluginSettings.Id == TalviVel.Shared.Constants.DataSourceType.VSPHERE)
+					if (pluginSettings.Id == TalviVel.Shared.Constants.DataSourceType.VMwareVM)
 					{
 						vSpherePluginOptions = new VSpherePluginOptions(pluginSettings, agent, verifyBackupEnabled);
 					}

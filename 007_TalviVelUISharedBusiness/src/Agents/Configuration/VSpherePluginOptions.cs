@@ -37,7 +37,7 @@ namespace TalviVel.UI.Shared.Business.Agents.Configuration
         internal VSpherePluginOptions(SoapAgentApi.PluginSettings pluginSettings, IAgentInternal agent, bool? agentBackupVerifyEnabled = null)
             : base(pluginSettings, agent)
         {
-            if (pluginSettings.Id != TalviVel.Shared.Constants.DataSourceType.VSPHERE)
+            if (pluginSettings.Id != TalviVel.Shared.Constants.DataSourceType.VMwareVM)
             {
                 throw new System.ArgumentException("Invalid plugin source type", nameof(pluginSettings));
             }
