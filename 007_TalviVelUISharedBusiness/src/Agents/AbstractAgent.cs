@@ -286,7 +286,10 @@ namespace TalviVel.UI.Shared.Business.Agents
             try
             {
                 var jobInfo = agentAccess.LoadJob(jobReference.JobId);
-                return JobFactory.Load(jobInfo, agentConfiguration, this);
+                // A vSphere agent restores vSphere jobs only; its other jobs are held by a normal
+                // agent on the same access.
+                IAgentInternal holder = this is VsphereAgent && jobInfo.Type != JobTypeName.VSphere ? new NormalAgent(agentAccess, systemInfo) : this;
+                return JobFactory.Load(jobInfo, agentConfiguration, holder);
             }
             catch (BamsException ex)
             {
