@@ -48,10 +48,7 @@ namespace TalviVel.UI.Shared.Business.Browsing
         {
             BrowseCatalogFailed,
             CatalogNotFound,
-            CatalogMissing,
-            CatalogUnavailable,
             CatalogBrowsingException,
-            CatalogMissingException,
             RemoteFileMissing,
             RequestFailed,
             SocketError

@@ -160,9 +160,9 @@ namespace TalviVel.WinCC.Workflows.Pages
 			}
 			catch (CatalogBrowsingBusinessException ex)
 			{
-				// If a CatalogBrowsingBusinessException exception has been caught with the Reason property set to CatalogUnavailable,
+				// If a CatalogBrowsingBusinessException exception has been caught with the Reason property set to CatalogNotFound,
 				// we know we have not yet downloaded Catalog data for this safeset.
-				Model.IsCatalogDownloaded = !(ex.Reason == CatalogBrowsingBusinessException.ReasonType.CatalogUnavailable);
+				Model.IsCatalogDownloaded = !(ex.Reason == CatalogBrowsingBusinessException.ReasonType.CatalogNotFound);
 			}
 		}
 

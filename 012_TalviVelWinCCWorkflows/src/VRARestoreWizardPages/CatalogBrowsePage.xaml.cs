@@ -150,7 +150,7 @@ namespace TalviVel.WinCC.Workflows.VRARestoreWizardPages
                         break;
                     }
 
-                    case CatalogBrowsingBusinessException.ReasonType.CatalogMissingException:
+                    case CatalogBrowsingBusinessException.ReasonType.CatalogNotFound:
                     {
                         ErrorMessage = Messages.CatalogFileMissing;
                         break;

@@ -143,7 +143,7 @@ namespace TalviVel.WinCC.Workflows.VRARestoreWizardPages
 
         /// <summary>
         /// Loads the catalog tree once to learn whether the catalog is present locally. Only a
-        /// CatalogMissing reason marks it as not downloaded; other catalog errors count as
+        /// CatalogNotFound reason marks it as not downloaded; other catalog errors count as
         /// downloaded, and any other exception escapes.
         /// </summary>
         private void DetectIfCatalogsDownloaded()
@@ -157,7 +157,7 @@ namespace TalviVel.WinCC.Workflows.VRARestoreWizardPages
             }
             catch (UI.Shared.Business.Browsing.CatalogBrowsingBusinessException exception)
             {
-                if (exception.Reason == UI.Shared.Business.Browsing.CatalogBrowsingBusinessException.ReasonType.CatalogMissing)
+                if (exception.Reason == UI.Shared.Business.Browsing.CatalogBrowsingBusinessException.ReasonType.CatalogNotFound)
                 {
                     this.restoreWizardSession.VRASelectSafesetViewModel.IsCatalogDownloaded = false;
                 }

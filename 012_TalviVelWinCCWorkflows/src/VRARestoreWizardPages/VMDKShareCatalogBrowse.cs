@@ -129,7 +129,7 @@ namespace TalviVel.WinCC.Workflows.VRARestoreWizardPages
                     case UI.Shared.Business.Browsing.CatalogBrowsingBusinessException.ReasonType.SocketError:
                         message = Messages.BrowseCatalogFailed;
                         break;
-                    case UI.Shared.Business.Browsing.CatalogBrowsingBusinessException.ReasonType.CatalogMissing:
+                    case UI.Shared.Business.Browsing.CatalogBrowsingBusinessException.ReasonType.CatalogNotFound:
                         message = Messages.CatalogFileMissing;
                         break;
                 }
