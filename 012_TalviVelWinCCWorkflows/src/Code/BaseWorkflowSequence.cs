@@ -214,7 +214,7 @@ namespace TalviVel.WinCC.Workflows.Code
             string result = "";
             switch (status)
             {
-                case MountCapabilityStatus.Available:
+                case MountCapabilityStatus.NotAvailable:
                     result = SharedResource.CBFSNotAvailable;
                     break;
                 case MountCapabilityStatus.NotInstalled:
