@@ -73,6 +73,12 @@ namespace TalviVel.AgentStandIn
         [XmlElement("catalog")]
         public List<SeedFolder<SafesetEntryInfo>> catalog = new List<SeedFolder<SafesetEntryInfo>>();
 
+        /// <summary>
+        /// The system state subsystems the job's catalogs list.
+        /// </summary>
+        [XmlElement("systemState")]
+        public List<string> systemState = new List<string>();
+
         public JobInfo Info
         {
             get
@@ -389,6 +395,17 @@ namespace TalviVel.AgentStandIn
             response.Entries = Page(folder.entries.Where(e => safesets.Any(s => s.id == e.safesetId)), browseInfo, out response.BrowsePosition);
             response.BrowsePosition.separator = this.Separator;
             return response;
+        }
+
+        /// <summary>
+        /// The system state subsystems in the catalog of a safeset of the job, which must have been downloaded.
+        /// </summary>
+        public Result getCatalogSystemStateInfo(string jobId, uint safesetId, out string[] entries)
+        {
+            SeedJob job = this.FindJob(jobId);
+            SeedSafeset safeset = job == null ? null : FindSafeset(job, safesetId);
+            entries = safeset != null && safeset.catalog ? job.systemState.ToArray() : null;
+            return job == null ? JobNotFound() : safeset == null ? Error(AgentStatusCodes.Errors.GENERAL_RECORD_NOT_FOUND) : entries == null ? Error(AgentStatusCodes.Errors.CatalogNotFound) : Ok();
         }
 
         public Result getDataSourceLiveObjects(string dataSource, string query, Pair[] queryOptions, Credentials credentials, out DataSourceLiveObject[] liveObjects)
