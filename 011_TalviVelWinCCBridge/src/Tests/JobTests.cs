@@ -72,7 +72,7 @@ namespace TalviVel.WinCC.Bridge.Tests
             return port;
         }
 
-        private static AbstractRestoreOptions ShareOptions()
+        internal static AbstractRestoreOptions ShareOptions()
         {
             // As ComBridge.StartShare builds them.
             AbstractRestoreOptions options = new UI.Shared.Business.Jobs.Restore.Exchange.Exchange2010RestoreOptions();
