@@ -361,8 +361,7 @@ namespace TalviVel.AgentStandIn
             var response = new BrowseObjectsResponse { Result = folder == null ? Error(AgentStatusCodes.Errors.GENERAL_RECORD_NOT_FOUND) : Ok() };
             if (folder != null)
             {
-                response.Entries = Page(folder.entries, browseInfo, out response.BrowsePosition);
-                response.BrowsePosition.separator = this.Separator;
+                response.Entries = this.Page(folder.entries, browseInfo, out response.BrowsePosition);
             }
 
             return response;
@@ -392,8 +391,7 @@ namespace TalviVel.AgentStandIn
             }
 
             var response = new BrowseSafesetCatalogResponse { Result = Ok() };
-            response.Entries = Page(folder.entries.Where(e => safesets.Any(s => s.id == e.safesetId)), browseInfo, out response.BrowsePosition);
-            response.BrowsePosition.separator = this.Separator;
+            response.Entries = this.Page(folder.entries.Where(e => safesets.Any(s => s.id == e.safesetId)), browseInfo, out response.BrowsePosition);
             return response;
         }
 
@@ -495,14 +493,15 @@ namespace TalviVel.AgentStandIn
         }
 
         /// <summary>
-        /// The page (from 1) of pageSize entries that the request asks for; a page size of 0 gives all.
+        /// The page (from 1) of pageSize entries that the request asks for, with the agent's separator; a page size of 0
+        /// gives all.
         /// </summary>
-        private static T[] Page<T>(IEnumerable<T> entries, ObjectBrowseInfo browseInfo, out BrowsePosition position)
+        private T[] Page<T>(IEnumerable<T> entries, ObjectBrowseInfo browseInfo, out BrowsePosition position)
         {
             List<T> all = entries.ToList();
             int size = browseInfo.pageSize == 0 ? all.Count : (int)browseInfo.pageSize;
             int skip = ((int)Math.Max(browseInfo.page, 1) - 1) * size;
-            position = new BrowsePosition { more = skip + size < all.Count };
+            position = new BrowsePosition { more = skip + size < all.Count, separator = this.Separator };
             return all.Skip(skip).Take(size).ToArray();
         }
 
