@@ -45,6 +45,14 @@ namespace TalviVel.Tests
             get { return "http://127.0.0.1:" + this.Port + "/"; }
         }
 
+        /// <summary>
+        /// Stops the stand-in's process (true), so that requests wait for their answers, or lets it go on (false).
+        /// </summary>
+        public void Pause(bool paused)
+        {
+            Process.Start("kill", (paused ? "-STOP " : "-CONT ") + this.process.Id).WaitForExit();
+        }
+
         public void Dispose()
         {
             if (!this.process.HasExited)

@@ -122,6 +122,12 @@ namespace TalviVel.AgentStandIn
         [XmlAttribute]
         public string location = string.Empty;
 
+        /// <summary>
+        /// The vSphere restore mode (VM, VMDK) the folder is browsed in; none for every mode.
+        /// </summary>
+        [XmlAttribute]
+        public string mode;
+
         [XmlElement("entry")]
         public List<T> entries = new List<T>();
     }
@@ -379,15 +385,17 @@ namespace TalviVel.AgentStandIn
             }
 
             List<SeedSafeset> safesets = (safesetIds ?? new uint[0]).Select(id => FindSafeset(job, id)).ToList();
-            SeedFolder<SafesetEntryInfo> folder = job.catalog.FirstOrDefault(f => f.location == Location(browseInfo));
+            if (!safesets.Contains(null) && safesets.Any(s => !s.catalog))
+            {
+                return new BrowseSafesetCatalogResponse { Result = Error(AgentStatusCodes.Errors.CatalogNotFound) };
+            }
+
+            // A folder given for the request's vSphere restore mode comes before one for every mode.
+            SeedFolder<SafesetEntryInfo> folder = job.catalog.Where(f => f.location == Location(browseInfo) && (f.mode == null || f.mode == browseInfo.VSphereJobRestoreMode))
+                .OrderBy(f => f.mode == null).FirstOrDefault();
             if (safesets.Contains(null) || folder == null)
             {
                 return new BrowseSafesetCatalogResponse { Result = Error(AgentStatusCodes.Errors.GENERAL_RECORD_NOT_FOUND) };
-            }
-
-            if (safesets.Any(s => !s.catalog))
-            {
-                return new BrowseSafesetCatalogResponse { Result = Error(AgentStatusCodes.Errors.CatalogNotFound) };
             }
 
             var response = new BrowseSafesetCatalogResponse { Result = Ok() };

@@ -10,6 +10,7 @@ namespace TalviVel.WinCC.Bridge.Tests
     using TalviVel.Shared.Constants;
     using TalviVel.Tests;
     using TalviVel.UI.Shared.Business;
+    using TalviVel.UI.Shared.Business.Browsing;
     using TalviVel.UI.Shared.Business.Utils;
     using TalviVel.WinCC.Workflows.Code;
 
@@ -105,10 +106,30 @@ namespace TalviVel.WinCC.Bridge.Tests
             var safesetPage = new SelectSafesetViewModel(model);
             Assert.That(safesetPage.SelectedSafesetId, Is.EqualTo("5"));
             Assert.That(ValidateSaveData.ValidateSafeset(model.RestoreOptions, safesetPage), Is.True);
+            var missing = Assert.Throws<CatalogBrowsingBusinessException>(() => model.Job.GetCatalogBrowseTree(5).RootNodes.ToList());
+            Assert.That(missing.Reason, Is.EqualTo(CatalogBrowsingBusinessException.ReasonType.CatalogNotFound));
 
             int processId = model.Job.StartShare(model.RestoreOptions);
             Assert.That(processId, Is.GreaterThan(0));
             Assert.That(model.Agent.LoadProcessCollection().Select(process => process.ProcessId), Contains.Item(processId));
+        }
+
+        /// <summary>
+        /// Back or Exit on the DownloadJob page while the agent has not answered the download yet.
+        /// </summary>
+        [Test]
+        public void AbortedJobDownloadReportsNoFailure()
+        {
+            MountSelectJobViewModel page = this.PickFinance(WizardType.Mount);
+            var failed = new ManualResetEvent(false);
+            page.DownloadJobFromVaultFailed += error => failed.Set();
+            page.LoadJobInfoFailed += error => failed.Set();
+            this.standIn.Pause(true);
+            page.LoadJobInformation();
+            Thread.Sleep(1000);
+            page.AbortLoadingJobInfoAsync();
+            this.standIn.Pause(false);
+            Assert.That(failed.WaitOne(3000), Is.False);
         }
     }
 }

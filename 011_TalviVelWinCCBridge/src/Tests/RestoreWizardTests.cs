@@ -90,7 +90,7 @@ namespace TalviVel.WinCC.Bridge.Tests
             var safeset = new SelectSafesetViewModel(model);
             model.ViewModels[typeof(SelectSafesetViewModel).Name] = safeset;
             Assert.That(ValidateSaveData.ValidateSafeset(model.RestoreOptions, safeset), Is.True);
-            var missing = Assert.Throws<CatalogBrowsingBusinessException>(() => model.Job.GetCatalogBrowseTree(model.RestoreOptions.SafesetId).RootNodes.ToList());
+            var missing = Assert.Throws<CatalogBrowsingBusinessException>(() => model.Job.GetCatalogBrowseTree(uint.Parse(safeset.SelectedSafesetId)).RootNodes.ToList());
             Assert.That(missing.Reason, Is.EqualTo(CatalogBrowsingBusinessException.ReasonType.CatalogNotFound));
 
             var downloaded = new ManualResetEvent(false);
@@ -100,7 +100,7 @@ namespace TalviVel.WinCC.Bridge.Tests
 
             // SelectDatabases, DestinationDatabase, Options, then Finish.
             var databases = new SelectDatabasesViewModel(model);
-            databases.LoadRootNodes(model.Job, model.RestoreOptions.SafesetId, model.RestoreOptions);
+            databases.LoadRootNodes(model.Job, uint.Parse(safeset.SelectedSafesetId), model.RestoreOptions);
             databases.SqlInstance.Open();
             databases.ConstructRestoreSelectionItems(databases.SqlInstance.Children, SelectionItemType.Included);
             ValidateSaveData.SaveRestoreSelectionItems(model.RestoreOptions, databases);
@@ -121,7 +121,7 @@ namespace TalviVel.WinCC.Bridge.Tests
             // VMwareOptions, Options, then Finish.
             Assert.That(ValidateSaveData.ValidateSafeset(session.RestoreOptions, session.VRASelectSafesetViewModel), Is.True);
             CatalogBrowseViewModel machines = session.CatalogBrowseViewModel;
-            machines.ConstructRestoreSelectionItems(machines.LoadRootNodes(session.Job, session.RestoreOptions.SafesetId, session.RestoreOptions), SelectionItemType.Included);
+            machines.ConstructRestoreSelectionItems(machines.LoadRootNodes(session.Job, uint.Parse(session.VRASelectSafesetViewModel.SelectedSafesetId), session.RestoreOptions), SelectionItemType.Included);
             ValidateSaveData.SaveRestoreSelectionItems(session.RestoreOptions, machines);
 
             DestinationDatastoreViewModel datastores = session.DestinationDatastoreViewModel;

@@ -148,7 +148,7 @@ namespace TalviVel.WinCC.Workflows.Code
         /// Downloads the selected job from the vault to the agent, then, unless the wizard only
         /// picks the job, loads it with its vault, safesets and default restore options. Runs on
         /// its own thread; the events are raised there, a failure through DownloadJobFromVaultFailed
-        /// or LoadJobInfoFailed.
+        /// or LoadJobInfoFailed; an abort (AbortLoadingJobInfoAsync) ends it quietly.
         /// </summary>
         public void LoadJobInformation()
         {
@@ -162,7 +162,7 @@ namespace TalviVel.WinCC.Workflows.Code
                     {
                         computer.DownloadJobFromVault(jobInfo);
                     }
-                    catch (Exception exception)
+                    catch (Exception exception) when (!Aborting)
                     {
                         this.RaiseDownloadJobFromVaultFailed(DownloadJobFromVaultError.DownloadJobFailed, exception);
                         return;
@@ -176,7 +176,7 @@ namespace TalviVel.WinCC.Workflows.Code
                         this.LoadJob(jobInfo);
                     }
                 }
-                catch (ThreadAbortException)
+                catch (Exception) when (Aborting)
                 {
                 }
                 catch (Exception exception)
@@ -186,6 +186,14 @@ namespace TalviVel.WinCC.Workflows.Code
             });
             this.loadJobInfoThread.IsBackground = true;
             this.loadJobInfoThread.Start();
+        }
+
+        /// <summary>
+        /// Whether AbortLoadingJobInfoAsync aborts this thread; the agent's proxy may wrap the abort in another exception.
+        /// </summary>
+        private static bool Aborting
+        {
+            get { return (Thread.CurrentThread.ThreadState & ThreadState.AbortRequested) != 0; }
         }
 
         private void LoadJob(JobInfo jobInfo)
@@ -201,7 +209,7 @@ namespace TalviVel.WinCC.Workflows.Code
                 error = LoadJobInfoError.LoadJobFailed;
                 this.RestoreOptions = this.Job.GetDefaultRestoreOptions();
             }
-            catch (Exception exception)
+            catch (Exception exception) when (!Aborting)
             {
                 this.RaiseLoadJobInfoFailed(jobInfo, error, exception);
                 return;

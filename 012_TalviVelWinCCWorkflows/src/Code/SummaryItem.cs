@@ -33,7 +33,7 @@ namespace TalviVel.WinCC.Workflows.Code
 
         public ItemType ItemType { get; private set; }
 
-        public string Value { get; private set; }
+        public string Value { get; set; }
 
         public Bitmap Image { get; private set; }
     }

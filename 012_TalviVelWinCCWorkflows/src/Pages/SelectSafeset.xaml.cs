@@ -116,7 +116,7 @@ namespace TalviVel.WinCC.Workflows.Pages
 						Model.ParentModel.SummaryList.Add(key2, ItemType.TEXT,
 							new SafesetFormatter().BaseFormat(
 								new object[] {
-									RestoreOptions.SafesetId.ToString(),
+									tmp.Id.ToString(),
 									dummyTimezone ? tmp.Id : safesetId,
 									dummyTimezone ? tmp.BackupTime : DateTime.UtcNow,
 									Model.ParentModel.Agent.AgentFeatures.TimeZoneInfo },
