@@ -218,15 +218,15 @@ namespace TalviVel.AgentStandIn
             return Ok();
         }
 
-        /// <summary>
-        /// Accepts the credentials seeded for the data source with the same user and domain (in any case) and password.
-        /// </summary>
         public Result getFeatureOptions(string featureName, out string[] featureOptions)
         {
             featureOptions = this.seed.featureOptions.Where(f => f.field == featureName).Select(f => f.value).ToArray();
             return featureOptions.Length == 0 ? Error(ErrorType.ERR_FEATURE_NOT_FOUND) : Ok();
         }
 
+        /// <summary>
+        /// Accepts the credentials seeded for the data source with the same user and domain (in any case) and password.
+        /// </summary>
         public Result VerifyDataSourceCredentials(string dataSource, Credentials credentials, Pair[] parameters)
         {
             List<SeedCredentials> known = this.seed.credentials.Where(c => c.dataSource == dataSource).ToList();
@@ -262,7 +262,8 @@ namespace TalviVel.AgentStandIn
         }
 
         /// <summary>
-        /// Starts the operation on the job as a new process; every safeset the restore options name must be the job's.
+        /// Starts the operation on the job as a new process; every safeset the restore options name must be the job's,
+        /// every object they include must have a type, and a share's idle time is 2 to 180 minutes.
         /// </summary>
         public StartJobResponse StartJob(string jobId, string operation, JobStartParameters parameters)
         {
@@ -283,6 +284,12 @@ namespace TalviVel.AgentStandIn
             if (safesets.Contains(null))
             {
                 return new StartJobResponse { Result = Error(AgentStatusCodes.Errors.GENERAL_RECORD_NOT_FOUND) };
+            }
+
+            IEnumerable<ObjectSpec> specs = restores.SelectMany(r => r.dataSources ?? new JobSource[0]).SelectMany(d => d.include ?? new ObjectSelector[0]).SelectMany(i => i.specs ?? new ObjectSpec[0]);
+            if (specs.Any(spec => spec.type == ObjectType.Undefined.ToString()) || (type == JobOperationTypes.Share && restores.Any(r => r.MountTimeout < 2 || r.MountTimeout > 180)))
+            {
+                return new StartJobResponse { Result = Error(AgentStatusCodes.Errors.InvalidParameters) };
             }
 
             string command = type == JobOperationTypes.Share ? "MOUNT" : type == JobOperationTypes.Synch ? "SYNC" : type.ToString().ToUpperInvariant() == "BACKUP" ? "BACKUP" : "RESTORE";

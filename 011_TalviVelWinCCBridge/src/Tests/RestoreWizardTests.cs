@@ -71,14 +71,26 @@ namespace TalviVel.WinCC.Bridge.Tests
             return model;
         }
 
-        private static void WaitFor(ViewModelBase model, string property, Func<object> read)
+        private static void WaitFor(ViewModelBase model, string property, Func<bool> ready)
         {
             var changed = new ManualResetEvent(false);
-            model.PropertyChanged += (sender, e) => { if (e.PropertyName == property) changed.Set(); };
-            if (read() == null)
+            model.PropertyChanged += (sender, e) => { if (e.PropertyName == property && ready()) changed.Set(); };
+            if (!ready())
             {
                 Assert.That(changed.WaitOne(10000), Is.True, property);
             }
+        }
+
+        /// <summary>
+        /// The RestoreType page going forward with the mode chosen.
+        /// </summary>
+        private static RestoreWizardSession ChooseRestoreMode(WinCCWizardModel model, RestoreMode mode)
+        {
+            var session = new RestoreWizardSession(model);
+            session.RestoreTypeViewModel.SelectedRestoreMode = mode;
+            ValidateSaveData.SaveRestoreModeSelectionOption(session.RestoreOptions, session.RestoreTypeViewModel);
+            Assert.That(ValidateSaveData.ValidateSafeset(session.RestoreOptions, session.VRASelectSafesetViewModel), Is.True);
+            return session;
         }
 
         [Test]
@@ -125,18 +137,62 @@ namespace TalviVel.WinCC.Bridge.Tests
             ValidateSaveData.SaveRestoreSelectionItems(session.RestoreOptions, machines);
 
             DestinationDatastoreViewModel datastores = session.DestinationDatastoreViewModel;
-            WaitFor(datastores, "VsphereDatastores", () => datastores.VsphereDatastores);
+            WaitFor(datastores, "VsphereDatastores", () => datastores.VsphereDatastores != null);
             datastores.SelectedVsphereDatastore = datastores.VsphereDatastores.Single();
             ValidateSaveData.SaveDestinationDatastore(session.RestoreOptions, datastores);
             VMwareOptionsViewModel hosts = session.VMwareOptionsViewModel;
             hosts.SelectedDatastore = datastores.SelectedVsphereDatastore;
-            WaitFor(hosts, "FilteredVsphereHosts", () => hosts.FilteredVsphereHosts);
+            WaitFor(hosts, "FilteredVsphereHosts", () => hosts.FilteredVsphereHosts != null);
             hosts.SelectedVsphereHost = hosts.FilteredVsphereHosts.Single();
             ValidateSaveData.SaveVMWareOptions(session.RestoreOptions, hosts);
             ValidateSaveData.SaveOptions(session.RestoreOptions, session.VRAOptionViewModel);
 
             Assert.That(session.Job.StartRestore(session.RestoreOptions), Is.GreaterThan(0));
             Assert.That(session.ProcessCommandType, Is.EqualTo(ProcessCommandType.Restore));
+        }
+
+        [Test]
+        public void VSphereRestoreOfADiskAndAWholeVirtualMachineStartsInADatastoreFolder()
+        {
+            // RestoreType VMDK, SelectSafeset, CatalogBrowse (a disk of web01 and all of db01), VMDKDataStore, Options,
+            // then Finish.
+            RestoreWizardSession session = ChooseRestoreMode(this.OpenSession(VSphereJobId), RestoreMode.VMDK);
+            CatalogBrowseViewModel disks = session.CatalogBrowseViewModel;
+            List<INode> machines = disks.LoadRootNodes(session.Job, uint.Parse(session.VRASelectSafesetViewModel.SelectedSafesetId), session.RestoreOptions).ToList();
+            var web01 = (IContainerNode)machines.Single(node => node.DisplayName == "web01");
+            web01.Open();
+            disks.ConstructRestoreSelectionItems(web01.Children.Concat(machines.Where(node => node.DisplayName == "db01")), SelectionItemType.Included);
+            ValidateSaveData.SaveRestoreSelectionItems(session.RestoreOptions, disks);
+
+            VMDKDataStoreViewModel datastores = session.VMDKDataStoreViewModel;
+            WaitFor(datastores, "VsphereDatastores", () => datastores.VsphereDatastores != null);
+            datastores.SelectedVsphereDatastore = datastores.VsphereDatastores.Single();
+            WaitFor(datastores, "SelectedDataStoreFolderes", () => datastores.SelectedDataStoreFolderes.Count > 0);
+            datastores.SelectedFolder = datastores.SelectedDataStoreFolderes.Single();
+            ValidateSaveData.SaveVMDKDatastoreAndFolder(session.RestoreOptions, datastores);
+            ValidateSaveData.SaveOptions(session.RestoreOptions, session.VRAOptionViewModel);
+
+            Assert.That(session.RestoreOptions.SelectionItems.Count(), Is.EqualTo(2));
+            Assert.That(session.Job.StartRestore(session.RestoreOptions), Is.GreaterThan(0));
+        }
+
+        [Test]
+        public void VSphereShareOfAVirtualMachineKeepsItsIdleTime()
+        {
+            // RestoreType FILE, SelectSafeset, VMShareCatalogBrowse, the summary's share options, then Finish.
+            WinCCWizardModel model = this.OpenSession(VSphereJobId);
+            Assert.That(new RestoreTypeViewModel(model.Job).AllowFileFolderRestore, Is.True);
+            RestoreWizardSession session = ChooseRestoreMode(model, RestoreMode.FILE);
+            Assert.That(((IVSphereJob)session.Job).SupportSingleVMMount(), Is.True);
+            VMShareCatalogBrowseViewModel machines = session.VMShareCatalogBrowseViewModel;
+            machines.LoadRootNodes(session.Job, uint.Parse(session.VRASelectSafesetViewModel.SelectedSafesetId), session.RestoreOptions);
+            machines.SelectedVM = machines.AvailableVMs.Single(vm => vm.VMName == "db01");
+            ValidateSaveData.SaveRestoreSelectionItems(session.RestoreOptions, machines);
+            session.VRAOptionViewModel.MountTimeout = "30";
+            ValidateSaveData.SaveOptions(session.RestoreOptions, session.VRAOptionViewModel);
+
+            Assert.That(session.ProcessCommandType, Is.EqualTo(ProcessCommandType.Mount));
+            Assert.That(session.Job.StartShare(session.RestoreOptions), Is.GreaterThan(0));
         }
 
         [Test]

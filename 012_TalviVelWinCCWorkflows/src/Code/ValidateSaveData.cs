@@ -88,6 +88,7 @@ namespace TalviVel.WinCC.Workflows.Code
         public static void SaveRestoreModeSelectionOption(AbstractRestoreOptions restoreOptions, RestoreTypeViewModel model)
         {
             ((VSphereRestoreOptions)restoreOptions).RestoreMode = ToVSphereRestoreMode(model.SelectedRestoreMode);
+            restoreOptions.IsMount = model.SelectedRestoreMode == RestoreMode.FILE;
         }
 
         internal static VSphereRestoreMode ToVSphereRestoreMode(RestoreMode restoreMode)

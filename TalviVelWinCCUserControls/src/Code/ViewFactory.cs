@@ -14,12 +14,9 @@ namespace TalviVel.WinCC.UserControls.Code
     {
         public static IEnumerable<GridViewColumn> GetCatalogBrowseViewColumns(VSphereRestoreMode restoreMode)
         {
-            if (restoreMode == VSphereRestoreMode.VirtualMachines)
+            if (restoreMode == VSphereRestoreMode.FileFolders)
             {
-                PriorityBinding name = new PriorityBinding();
-                name.Bindings.Add(new Binding("VMName"));
-                name.Bindings.Add(new Binding("DisplayItem"));
-                return new[] { Column("Name", name), Column("Guest OS", new Binding("VMOSType")), Column("Recovery agent", new Binding("RecoveryAgentType")) };
+                return new[] { Column("Name", new Binding("VMName")), Column("Guest OS", new Binding("VMOSType")), Column("Recovery agent", new Binding("RecoveryAgentType")) };
             }
             return GetSelectionListViewColumns(restoreMode);
         }

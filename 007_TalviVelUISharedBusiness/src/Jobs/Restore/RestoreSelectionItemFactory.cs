@@ -59,6 +59,8 @@ namespace TalviVel.UI.Shared.Business.Jobs.Restore
 					return ObjectType.SQLDatabase;
 				case NodeType.VMDK:
 					return ObjectType.VMDK;
+				case NodeType.VMDKContainer:
+					return ObjectType.VM;
 				case NodeType.VolumeImage:
 					return ObjectType.VolumeImageVolume;
 				case NodeType.Exchange2007Server:
