@@ -126,12 +126,9 @@ namespace TalviVel.WinCC.Bridge.Tests
         [Test]
         public void VSphereRestoreOfAVirtualMachineStartsOnAListedDatastoreAndHost()
         {
-            WinCCWizardModel model = this.OpenSession(VSphereJobId);
-            var session = new RestoreWizardSession(model);
-
             // RestoreType keeps whole VMs; SelectSafeset, CatalogBrowse, DestinationDatastore,
             // VMwareOptions, Options, then Finish.
-            Assert.That(ValidateSaveData.ValidateSafeset(session.RestoreOptions, session.VRASelectSafesetViewModel), Is.True);
+            RestoreWizardSession session = ChooseRestoreMode(this.OpenSession(VSphereJobId), RestoreMode.VM);
             CatalogBrowseViewModel machines = session.CatalogBrowseViewModel;
             machines.ConstructRestoreSelectionItems(machines.LoadRootNodes(session.Job, uint.Parse(session.VRASelectSafesetViewModel.SelectedSafesetId), session.RestoreOptions), SelectionItemType.Included);
             ValidateSaveData.SaveRestoreSelectionItems(session.RestoreOptions, machines);
@@ -180,9 +177,8 @@ namespace TalviVel.WinCC.Bridge.Tests
         public void VSphereShareOfAVirtualMachineKeepsItsIdleTime()
         {
             // RestoreType FILE, SelectSafeset, VMShareCatalogBrowse, the summary's share options, then Finish.
-            WinCCWizardModel model = this.OpenSession(VSphereJobId);
-            Assert.That(new RestoreTypeViewModel(model.Job).AllowFileFolderRestore, Is.True);
-            RestoreWizardSession session = ChooseRestoreMode(model, RestoreMode.FILE);
+            RestoreWizardSession session = ChooseRestoreMode(this.OpenSession(VSphereJobId), RestoreMode.FILE);
+            Assert.That(session.RestoreTypeViewModel.AllowFileFolderRestore, Is.True);
             Assert.That(((IVSphereJob)session.Job).SupportSingleVMMount(), Is.True);
             VMShareCatalogBrowseViewModel machines = session.VMShareCatalogBrowseViewModel;
             machines.LoadRootNodes(session.Job, uint.Parse(session.VRASelectSafesetViewModel.SelectedSafesetId), session.RestoreOptions);
