@@ -45,7 +45,7 @@ namespace TalviVel.Utility
 				Stream compressStream = new DeflaterOutputStream(memStream);
 
 				StreamWriter sw = new StreamWriter(compressStream);
-				sw.WriteLine(sString);
+				sw.Write(sString);
 				sw.Flush();
 				compressStream.Close();
 
