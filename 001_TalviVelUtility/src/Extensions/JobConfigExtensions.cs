@@ -19,7 +19,7 @@ namespace TalviVel.Utility.Extensions
             }
 
             return jobConfig.sources.Any(j => j.include != null && j.include.Any(i => string.CompareOrdinal(i.startLocation?.ToUpper(), BackupEntireServerLocalStartLocation) == 0
-                                                                                      || string.CompareOrdinal(i.specs?[0].name?.ToUpper(), BackupEntireServerVolumeImageName) == 0));
+                                                                                      || string.CompareOrdinal(i.specs?.FirstOrDefault()?.name?.ToUpper(), BackupEntireServerVolumeImageName) == 0));
         }
     }
 }
