@@ -109,6 +109,7 @@ namespace TalviVel.Utility.OutputFilter
 
         public override void Close()
         {
+            Flush();
             localResources.Dispose();
             innerStream.Close();
         }
@@ -135,6 +136,8 @@ namespace TalviVel.Utility.OutputFilter
                 innerStream.Write(patternBuffer.ToArray(), 0, patternBuffer.Count);
                 patternBuffer.Clear();
             }
+
+            innerStream.Flush();
         }
 
         public override long Position
