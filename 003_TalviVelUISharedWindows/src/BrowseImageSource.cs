@@ -95,6 +95,7 @@ namespace TalviVel.UI.Shared.Windows
       {
         throw new OperationCanceledException("Could not save Image to stream.", ex);
       }
+      stream.Position = 0L;
       return stream;
     }
 
@@ -114,7 +115,7 @@ namespace TalviVel.UI.Shared.Windows
       // number and used for both height and width.
       image.Height = (double) (iconSize == IconSizeEnum.size_none ? bitmapDecoder.Frames[0].Height : (long) iconSize);
       image.Width = (double) (iconSize == IconSizeEnum.size_none ? bitmapDecoder.Frames[0].Width : (long) iconSize);
-      image.Source = (ImageSource) bitmapDecoder.Frames[0];
+      image.Source = iconSize == IconSizeEnum.size_none ? (ImageSource) bitmapDecoder.Frames[0] : (ImageSource) new TransformedBitmap(bitmapDecoder.Frames[0], new ScaleTransform(image.Width / bitmapDecoder.Frames[0].PixelWidth, image.Height / bitmapDecoder.Frames[0].PixelHeight));
       image.EndInit();
       return image.Source;
     }
