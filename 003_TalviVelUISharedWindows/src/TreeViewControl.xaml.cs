@@ -185,6 +185,9 @@ namespace TalviVel.UI.Shared.Windows
     /// </summary>
     public void SetCheckedNodes(ReadOnlyCollection<INode> checkedNodes)
     {
+      if (viewModel == null)
+        return;
+
       foreach (INode node in checkedNodes)
       {
         foreach (TreeViewItemViewModel item in viewModel.Nodes)
@@ -260,7 +263,8 @@ namespace TalviVel.UI.Shared.Windows
     {
       // The node is stored before NodeSelection fires, so handlers that read SelectedNode see the
       // new value.
-      selectedNode = ((TreeViewItemViewModel)(sender as System.Windows.Controls.TreeView).SelectedItem).Node;
+      TreeViewItemViewModel selectedItem = (TreeViewItemViewModel)(sender as System.Windows.Controls.TreeView).SelectedItem;
+      selectedNode = selectedItem != null ? selectedItem.Node : null;
       NodeSelectionHandling(sender, e);
     }
 
