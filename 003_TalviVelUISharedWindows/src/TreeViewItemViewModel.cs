@@ -94,7 +94,10 @@ namespace TalviVel.UI.Shared.Windows
     {
       get
       {
-        return new ReadOnlyCollection<ITreeViewItemViewModel>(this.children);
+        lock (this.children)
+        {
+          return new ReadOnlyCollection<ITreeViewItemViewModel>(new List<ITreeViewItemViewModel>(this.children));
+        }
       }
     }
 
@@ -172,7 +175,7 @@ namespace TalviVel.UI.Shared.Windows
     private void LoadChildrenAsync(INode oNode)
     {
       // A load still running for this item is aborted before a new thread starts.
-      if (loadChildrenThread != null && loadChildrenThread.ThreadState == System.Threading.ThreadState.Running)
+      if (loadChildrenThread != null && loadChildrenThread.IsAlive)
       {
         loadChildrenThread.Abort();
       }
@@ -206,15 +209,22 @@ namespace TalviVel.UI.Shared.Windows
         {
           LogManager.Logger.Error(webException);
 
-          if (this.Children.Count == 0)
+          lock (this.children)
           {
-            this.children.Add(new TreeViewItemViewModel(this.treeViewModel, new WaitNode(), this));
+            if (this.Children.Count == 0)
+            {
+              this.children.Add(new TreeViewItemViewModel(this.treeViewModel, new WaitNode(), this));
+            }
           }
 
           this.IsExpanded = false;
 
           this.treeViewModel.FireOnLoadingChildrenFailed(this, webException);
         }
+      }
+      catch (System.Threading.ThreadAbortException)
+      {
+        // A newer load for this item aborted this one; that is not a failure to relay.
       }
       catch (Exception ex)
       {
@@ -228,14 +238,20 @@ namespace TalviVel.UI.Shared.Windows
       // Children are appended after the placeholder, then the placeholder at index 0 is removed.
       // One Children notification refreshes the bound list, since Children returns a new wrapper
       // each time.
+      List<ITreeViewItemViewModel> loadedChildren = new List<ITreeViewItemViewModel>();
       foreach (INode childNode in ((IContainerNode)node).Children)
       {
-        this.children.Add(new TreeViewItemViewModel(this.treeViewModel, childNode, this) { IsToolTipEnabled = IsToolTipEnabled });
+        loadedChildren.Add(new TreeViewItemViewModel(this.treeViewModel, childNode, this) { IsToolTipEnabled = IsToolTipEnabled });
       }
 
-      if (this.HasDummyChild)
+      lock (this.children)
       {
-        this.children.RemoveAt(0);
+        this.children.AddRange(loadedChildren);
+
+        if (this.HasDummyChild)
+        {
+          this.children.RemoveAt(0);
+        }
       }
 
       this.OnPropertyChanged(property);
@@ -260,7 +276,7 @@ namespace TalviVel.UI.Shared.Windows
       {
         List<ITreeViewItemViewModel> selectedChildren = new List<ITreeViewItemViewModel>();
 
-        foreach (ITreeViewItemViewModel child in this.children)
+        foreach (ITreeViewItemViewModel child in this.Children)
         {
           if (!child.IsChecked.HasValue)
           {
