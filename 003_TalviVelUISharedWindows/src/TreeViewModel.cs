@@ -62,10 +62,11 @@ namespace TalviVel.UI.Shared.Windows
     /// </summary>
     public void FireOnLoadingChildrenFailed(TreeViewItemViewModel itemViewModel, Exception exception)
     {
-      if (LoadingChildrenFailed != null)
+      var handler = LoadingChildrenFailed;
+      if (handler != null)
       {
         var args = new TreeViewItemEventArgs(itemViewModel, exception);
-        LoadingChildrenFailed(this, args);
+        handler(this, args);
       }
     }
 
