@@ -144,10 +144,10 @@ namespace TalviVel.UI.Shared.Utility.HardwareManagement.MassStorage
                             driveIndex = Convert.ToUInt32(baseProperty.Value);
                             break;
                         case "InstallDate":
-                            // Convert.ToDateTime only parses formats that .NET understands. A
-                            // value it cannot parse throws, is caught below, and InstallDate stays
-                            // at default(DateTime).
-                            driveInstallDate = Convert.ToDateTime(baseProperty.Value);
+                            // The value uses the management date format and is parsed with
+                            // ManagementDateTimeConverter. A value it cannot parse throws, is
+                            // caught below, and InstallDate stays at default(DateTime).
+                            driveInstallDate = ManagementDateTimeConverter.ToDateTime(Convert.ToString(baseProperty.Value));
                             break;
                         case "InterfaceType":
                             // The value "1394" gets its own check because it cannot be parsed
@@ -267,15 +267,22 @@ namespace TalviVel.UI.Shared.Utility.HardwareManagement.MassStorage
 
             // GetRelated queries each associated Win32_DiskPartition, and each one builds its own
             // DiskPartition from that object.
-            foreach (var item in baseDiskDrive.GetRelated("Win32_DiskPartition"))
+            using (ManagementObjectCollection relatedPartitions = baseDiskDrive.GetRelated("Win32_DiskPartition"))
             {
-                DiskPartition tempDriveLetter = new DiskPartition((ManagementObject)item);
-                diskPartitions.Add(tempDriveLetter);
-
-                if (tempDriveLetter.DriveLetters.Count > 0)
+                foreach (var item in relatedPartitions)
                 {
-                    // Letters are added in partition order and are not de-duplicated.
-                    driveLetters.AddRange(tempDriveLetter.DriveLetters);
+                    DiskPartition tempDriveLetter;
+                    using (item)
+                    {
+                        tempDriveLetter = new DiskPartition((ManagementObject)item);
+                    }
+                    diskPartitions.Add(tempDriveLetter);
+
+                    if (tempDriveLetter.DriveLetters.Count > 0)
+                    {
+                        // Letters are added in partition order and are not de-duplicated.
+                        driveLetters.AddRange(tempDriveLetter.DriveLetters);
+                    }
                 }
             }
         }
