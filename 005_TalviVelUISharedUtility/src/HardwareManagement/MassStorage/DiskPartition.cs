@@ -113,9 +113,9 @@ namespace TalviVel.UI.Shared.Utility.HardwareManagement.MassStorage
       case "ErrorMethodology": partitionErrorMethodology = Convert.ToString(property.Value); break;
       case "HiddenSectors": partitionHiddenSectors = Convert.ToUInt32(property.Value); break;
       case "Index": partitionIndex = Convert.ToUInt32(property.Value); break;
-      // Convert.ToDateTime of null yields DateTime.MinValue. A string it cannot parse throws, and
-      // the try leaves the field at its default.
-      case "InstallDate": partitionInstallDate = Convert.ToDateTime(property.Value); break;
+      // A null value yields DateTime.MinValue. A string that is not a valid management datetime
+      // throws, and the try leaves the field at its default.
+      case "InstallDate": partitionInstallDate = property.Value == null ? DateTime.MinValue : ManagementDateTimeConverter.ToDateTime(Convert.ToString(property.Value)); break;
       case "LastErrorCode": partitionLastErrorCode = Convert.ToUInt32(property.Value); break;
       case "Name": partitionName = Convert.ToString(property.Value); break;
       case "NumberOfBlocks": partitionNumberOfBlocks = Convert.ToUInt64(property.Value); break;
@@ -149,17 +149,22 @@ namespace TalviVel.UI.Shared.Utility.HardwareManagement.MassStorage
    logicalDisks = new List<LogicalDisk>();
    driveLetters = new List<string>();
 
-   ManagementObjectCollection collection = baseDiskPartition.GetRelated("Win32_LogicalDisk");
-
-   foreach (ManagementBaseObject logicalDiskBase in collection)
+   using (ManagementObjectCollection collection = baseDiskPartition.GetRelated("Win32_LogicalDisk"))
    {
-    LogicalDisk logicalDisk = new LogicalDisk((ManagementObject)logicalDiskBase);
-    logicalDisks.Add(logicalDisk);
-    // Each caption, such as "C:", is added once. Empty and repeated captions are skipped, so
-    // DriveLetters can be shorter than LogicalDisks.
-    if (!string.IsNullOrEmpty(logicalDisk.Caption) && !driveLetters.Contains(logicalDisk.Caption))
+    foreach (ManagementBaseObject logicalDiskBase in collection)
     {
-     driveLetters.Add(logicalDisk.Caption);
+     LogicalDisk logicalDisk;
+     using (logicalDiskBase)
+     {
+      logicalDisk = new LogicalDisk((ManagementObject)logicalDiskBase);
+     }
+     logicalDisks.Add(logicalDisk);
+     // Each caption, such as "C:", is added once. Empty and repeated captions are skipped, so
+     // DriveLetters can be shorter than LogicalDisks.
+     if (!string.IsNullOrEmpty(logicalDisk.Caption) && !driveLetters.Contains(logicalDisk.Caption))
+     {
+      driveLetters.Add(logicalDisk.Caption);
+     }
     }
    }
   }
