@@ -112,7 +112,7 @@ namespace TalviVel.UI.Shared.Utility.HardwareManagement.MassStorage
       case "FreeSpace": diskFreeSpace = Convert.ToUInt64(property.Value); break;
       // A null InstallDate becomes DateTime.MinValue, and an unparseable one is dropped by the
       // catch.
-      case "InstallDate": diskInstallDate = Convert.ToDateTime(property.Value); break;
+      case "InstallDate": diskInstallDate = property.Value == null ? DateTime.MinValue : ManagementDateTimeConverter.ToDateTime(property.Value.ToString()); break;
       case "LastErrorCode": diskLastErrorCode = Convert.ToUInt32(property.Value); break;
       case "MaximumComponentLength": diskMaximumComponentLength = Convert.ToUInt32(property.Value); break;
       case "MediaType": diskMediaType = Convert.ToUInt32(property.Value); break;
