@@ -18,11 +18,13 @@ namespace TalviVel.UI.Shared.Utility.HardwareManagement.MassStorage
     {
       diskDrives = new List<DiskDrive>();
 
-      ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * FROM Win32_DiskDrive");
-
-      foreach (ManagementObject diskDrive in searcher.Get())
+      using (ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * FROM Win32_DiskDrive"))
+      using (ManagementObjectCollection results = searcher.Get())
       {
-        diskDrives.Add(new DiskDrive(diskDrive));
+        foreach (ManagementObject diskDrive in results)
+        {
+          diskDrives.Add(new DiskDrive(diskDrive));
+        }
       }
     }
 
