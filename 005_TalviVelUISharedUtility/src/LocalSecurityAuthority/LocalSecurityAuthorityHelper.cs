@@ -21,6 +21,9 @@ namespace TalviVel.UI.Shared.Utility.LocalSecurityAuthority
         private const uint STATUS_ACCESS_DENIED = 0xc0000022;
         private const uint STATUS_INSUFFICIENT_RESOURCES = 0xc000009a;
         private const uint STATUS_NO_MEMORY = 0xc0000017;
+        // These statuses are not failures for the enumeration and lookup below.
+        private const uint STATUS_SOME_NOT_MAPPED = 0x00000107;
+        private const uint STATUS_NO_MORE_ENTRIES = 0x8000001A;
         #endregion
 
         #region Fields
@@ -155,6 +158,7 @@ namespace TalviVel.UI.Shared.Utility.LocalSecurityAuthority
                     // The rights buffer is freed in finally so it is released even when reading an
                     // entry throws.
                     LocalSecurityAuthorityAPI.LsaFreeMemory(userRights);
+                    Marshal.FreeHGlobal(sid);
                 }
             }
 
@@ -182,9 +186,9 @@ namespace TalviVel.UI.Shared.Utility.LocalSecurityAuthority
                 // same buffer as its array of SIDs.
                 LocalSecurityAuthorityAPI.LSA_ENUMERATION_INFORMATION[] lsaEnumInfo = new LocalSecurityAuthorityAPI.LSA_ENUMERATION_INFORMATION[countReturned];
 
-                // ToInt32 truncates the address to 32 bits, so this walk only gives correct
-                // addresses in a 32-bit process.
-                int offsetBuffer = buffer.ToInt32();
+                // ToInt64 keeps the full address, so this walk gives correct addresses in 32-bit
+                // and 64-bit processes.
+                long offsetBuffer = buffer.ToInt64();
                 for (int i = 0; i < countReturned; i++)
                 {
                     lsaEnumInfo[i] = (LocalSecurityAuthorityAPI.LSA_ENUMERATION_INFORMATION)Marshal.PtrToStructure(new IntPtr(offsetBuffer), typeof(LocalSecurityAuthorityAPI.LSA_ENUMERATION_INFORMATION));
@@ -196,11 +200,11 @@ namespace TalviVel.UI.Shared.Utility.LocalSecurityAuthority
                 // The count passed here must match countReturned, because the names buffer is read
                 // back with that same count.
                 resultConstant = LocalSecurityAuthorityAPI.LsaLookupSids(lsaHandle, lsaEnumInfo.Length, buffer, out domainList, out namesBuffer);
-                if (resultConstant == 0)
+                if (resultConstant == 0 || resultConstant == STATUS_SOME_NOT_MAPPED)
                 {
                     LocalSecurityAuthorityAPI.LSA_TRANSLATED_NAME[] lsaNames = new LocalSecurityAuthorityAPI.LSA_TRANSLATED_NAME[countReturned];
 
-                    int offsetNames = namesBuffer.ToInt32();
+                    long offsetNames = namesBuffer.ToInt64();
                     for (int i = 0; i < countReturned; i++)
                     {
                         lsaNames[i] = (LocalSecurityAuthorityAPI.LSA_TRANSLATED_NAME)Marshal.PtrToStructure(new IntPtr(offsetNames), typeof(LocalSecurityAuthorityAPI.LSA_TRANSLATED_NAME));
@@ -208,21 +212,26 @@ namespace TalviVel.UI.Shared.Utility.LocalSecurityAuthority
 
                         LocalSecurityAuthorityAPI.LSA_UNICODE_STRING useInfo = lsaNames[i].Name;
                         // Length is in bytes and each UTF-16 character takes two, so a Length of
-                        // 14 keeps the first 7 characters.
-                        result.Add(useInfo.Buffer.Substring(0, (int)useInfo.Length / 2));
+                        // 14 keeps the first 7 characters. An entry that could not be mapped
+                        // may carry no name and is skipped.
+                        if (useInfo.Buffer != null)
+                        {
+                            result.Add(useInfo.Buffer.Substring(0, (int)useInfo.Length / 2));
+                        }
                     }
 
-                    // These buffers are freed only on the success path.
+                    // These buffers are freed once the names have been read.
                     LocalSecurityAuthorityAPI.LsaFreeMemory(buffer);
                     LocalSecurityAuthorityAPI.LsaFreeMemory(domainList);
                     LocalSecurityAuthorityAPI.LsaFreeMemory(namesBuffer);
                 }
                 else
                 {
+                    LocalSecurityAuthorityAPI.LsaFreeMemory(buffer);
                     ThrowException(resultConstant);
                 }
             }
-            else
+            else if (resultConstant != STATUS_NO_MORE_ENTRIES)
             {
                 ThrowException(resultConstant);
             }
@@ -273,18 +282,35 @@ namespace TalviVel.UI.Shared.Utility.LocalSecurityAuthority
             int resultConstant = LocalSecurityAuthorityAPI.LsaLookupNames2(lsaHandle, 0, 1, accountName, ref domainInfo, ref sids);
             if (resultConstant != 0)
             {
+                if (sids != IntPtr.Zero)
+                {
+                    LocalSecurityAuthorityAPI.LsaFreeMemory(sids);
+                }
+                if (domainInfo != IntPtr.Zero)
+                {
+                    LocalSecurityAuthorityAPI.LsaFreeMemory(domainInfo);
+                }
                 throw new Win32Exception(LocalSecurityAuthorityAPI.LsaNtStatusToWinError(resultConstant));
             }
 
             // Only the first translated entry is read, because exactly one name was submitted.
             trans = (LocalSecurityAuthorityAPI.LSA_TRANSLATED_SID2)Marshal.PtrToStructure(sids, typeof(LocalSecurityAuthorityAPI.LSA_TRANSLATED_SID2));
 
-            // The returned Sid points into the sids buffer, so it is read before this buffer is
+            // The returned Sid points into the sids buffer, so it is copied before this buffer is
             // freed.
+            IntPtr sidCopy = IntPtr.Zero;
+            if (trans.Sid != IntPtr.Zero)
+            {
+                SecurityIdentifier sidValue = new SecurityIdentifier(trans.Sid);
+                byte[] sidBytes = new byte[sidValue.BinaryLength];
+                sidValue.GetBinaryForm(sidBytes, 0);
+                sidCopy = Marshal.AllocHGlobal(sidBytes.Length);
+                Marshal.Copy(sidBytes, 0, sidCopy, sidBytes.Length);
+            }
             LocalSecurityAuthorityAPI.LsaFreeMemory(sids);
             LocalSecurityAuthorityAPI.LsaFreeMemory(domainInfo);
 
-            return trans.Sid;
+            return sidCopy;
         }
 
         /// <summary>
