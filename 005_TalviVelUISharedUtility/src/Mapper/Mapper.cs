@@ -73,7 +73,7 @@ namespace TalviVel.UI.Shared.Utility.Mapper
   /// <param name="to">Output type</param>
   public void Map(TFrom from, ref TTo to)
   {
-   mapper.Map(from, to);
+   to = mapper.Map(from, to);
   }
  }
 }
