@@ -296,6 +296,7 @@ namespace TalviVel.UI.Shared.Business.Agents
             dto.BackupsWithWarnings = BackupsWithWarnings;
             dto.BuildDate = BuildDate;
             dto.CanCrossUncSearch = CanCrossUncSearch;
+            dto.CanAutoUpgrade = CanAutoUpgrade;
             dto.CancelledBackups = CancelledBackups;
             dto.CompanyId = CompanyId;
             dto.CompanyName = CompanyName;
@@ -322,6 +323,7 @@ namespace TalviVel.UI.Shared.Business.Agents
             dto.OsSuperType = OsSuperType.ToString();
             dto.OsVersion = OsVersion;
             dto.PatchVersion = PatchVersion;
+            dto.BuildVersion = BuildVersion;
             dto.ProcessID = ProcessID;
             dto.RunningAsSystem = RunningAsSystem;
             dto.SingleJobOnly = SingleJobOnly;
