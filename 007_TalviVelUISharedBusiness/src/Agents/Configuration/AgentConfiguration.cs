@@ -256,7 +256,6 @@ namespace TalviVel.UI.Shared.Business.Agents.Configuration
                 }
 
                 result.autoUpgradeSettings = this.AutoUpgradeSettings.ToSoapObject();
-                result.autoUpgradeSettings.autoUpgrade = true;
             }
             else
             {
