@@ -1,6 +1,7 @@
 namespace TalviVel.UI.Shared.Business.Agents.Configuration
 {
     using System;
+    using System.Globalization;
     using TalviVel.Shared;
     using TalviVel.Shared.AgentAPI.SOAP;
     using TalviVel.UI.Shared.Business.Common;
@@ -226,16 +227,16 @@ namespace TalviVel.UI.Shared.Business.Agents.Configuration
         /// <returns>The soap object</returns>
         internal BandwidthThrottlingSettings ToSoapObject()
         {
-            BandwidthThrottlingSettings result = Cloner.Clone(this.soapObject);
+            BandwidthThrottlingSettings result = this.soapObject != null ? Cloner.Clone(this.soapObject) : new BandwidthThrottlingSettings();
 
             result.daysOfWeek = this.daysOfWeek.ToSoapObject();
             result.disabled = this.disabled;
             // The TimeSpan is placed on day one of a DateTime so it can be formatted as 24-hour
             // "HH:mm". Seconds are dropped, so 22:30:45 is sent as "22:30".
-            result.endTime = new DateTime(this.endTime.Ticks).ToString("HH:mm");
+            result.endTime = new DateTime(this.endTime.Ticks).ToString("HH:mm", CultureInfo.InvariantCulture);
             // The integer cast truncates fractional kilobits.
             result.maxBandwidth = (int)this.maxBitRate.ConvertToUnit(BitRate.Unit.KilobitsPerSecond);
-            result.startTime = new DateTime(this.startTime.Ticks).ToString("HH:mm");
+            result.startTime = new DateTime(this.startTime.Ticks).ToString("HH:mm", CultureInfo.InvariantCulture);
 
             return result;
         }
