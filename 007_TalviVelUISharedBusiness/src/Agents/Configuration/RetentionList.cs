@@ -172,7 +172,7 @@ namespace TalviVel.UI.Shared.Business.Agents.Configuration
                 }
                 catch
                 {
-                    newRetentionId = 0;  //do nothing and reset the newRetentionId to zero
+                    newRetentionId = MaxRetentionCount;  //search below for the lowest id not yet used
                 }
             }
 
