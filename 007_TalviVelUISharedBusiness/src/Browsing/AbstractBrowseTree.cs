@@ -37,6 +37,7 @@ namespace TalviVel.UI.Shared.Business.Browsing
         /// <summary>
         /// The explicit add and remove let NotifyOnChanged raise the private delegate directly.
         /// </summary>
+        [field: System.NonSerialized]
         private event BrowseTreeChangedEventHandler onChangedEvent;
         public event BrowseTreeChangedEventHandler OnChanged
         {
