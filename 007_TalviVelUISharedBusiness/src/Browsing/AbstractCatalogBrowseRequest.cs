@@ -40,7 +40,7 @@ namespace TalviVel.UI.Shared.Business.Browsing
             // The emptiness check runs after the copy so that the enumerable is read only once.
             if (this.safesetIds.Count == 0)
             {
-                throw new System.ArgumentException("safesetIds", "At least one safeset Id is required.");
+                throw new System.ArgumentException("At least one safeset Id is required.", "safesetIds");
             }
             this.recursive = recursive;            
         }
