@@ -61,13 +61,14 @@ namespace TalviVel.UI.Shared.Business.Browsing.Exchange
             set
             {
                 // Children are unselected on every set, even when the value does not change.
-                // UnselectAll also clears this.selected without a notification, so selecting a
-                // node that was already selected raises a notification again.
+                // UnselectAll also clears this.selected without a notification, so the value from
+                // before that call decides whether a notification is raised.
+                bool previous = this.selected;
                 UnselectAll();
 
-                if (this.selected != value)
+                this.selected = value;
+                if (previous != value)
                 {
-                    this.selected = value;
                     NotifyPropertyChanged("Selected");
                 }
             }
