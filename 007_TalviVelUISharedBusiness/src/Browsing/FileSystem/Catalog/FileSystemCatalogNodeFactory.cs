@@ -229,7 +229,7 @@ namespace TalviVel.UI.Shared.Business.Browsing.FileSystem.Catalog
                 displayName = internalName;
                 
                 List<string> pathParts = new List<string>();
-                for(int i = 0; i < entry.locationParts.Length; i++)
+                for(int i = 0; i < entry.locationParts.Length - 1; i++)
                 {
                     // UNC jobs build the path from server-side names; other jobs use display
                     // names.
