@@ -202,6 +202,7 @@ namespace TalviVel.UI.Shared.Business.Browsing.FileSystem.Catalog
             // Results are cleared before the pattern check, so a failed call still leaves Results
             // empty.
             this.results.Clear();
+            this.more = null;
 
             // The request constructor also rejects empty patterns, but checking here raises the
             // business exception that callers expect instead of an ArgumentException.
