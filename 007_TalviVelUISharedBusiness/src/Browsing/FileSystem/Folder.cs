@@ -59,14 +59,16 @@ namespace TalviVel.UI.Shared.Business.Browsing.FileSystem
                 if (ImplicitlySelected)
                     throw new InvalidOperationException("An implicitly selected node cannot be selected.");
 
+                bool wasSelected = selected;
+
                 // unselect everything so we get a single selection action
                 UnselectAll();
 
                 // The change is raised only when the value really changes, though descendants were
                 // cleared either way.
-                if (selected != value)
+                selected = value;
+                if (wasSelected != value)
                 {
-                    selected = value;
                     NotifyPropertyChanged("Selected");
                 }
             }
