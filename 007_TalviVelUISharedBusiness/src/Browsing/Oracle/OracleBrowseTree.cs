@@ -30,7 +30,7 @@ namespace TalviVel.UI.Shared.Business.Browsing.Oracle
             // instantiate the browse request
             IObjectBrowseRequest request = new OracleBrowseRequest(nodeId, this.PageSize, credentials);
             // the first time we need to set the page number
-            request.PageNumber = this.PageSize;
+            request.PageNumber = 1;
 
             // browse, store, and return
             IEnumerable<INode> nodes = null;
