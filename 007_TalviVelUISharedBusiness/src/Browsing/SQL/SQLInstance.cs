@@ -98,18 +98,19 @@ namespace TalviVel.UI.Shared.Business.Browsing.SQL
             // The new id is the VDI internal name with no prefix, e.g. a VDI name "X" gives the id
             // "X".
             string id = SQLNodeFactory.CreateNodeId("", "\\", this.vdiInternalName);
-            // This assignment changes this instance's own display name as well as the copy's.
-            if (this.displayName == SqlServerVssDefaultInstanceName)
-                this.displayName = SqlServerVdiDefaultInstanceName;
+            // Only the copy gets the VDI default name; this instance keeps its own display name.
+            string vdiDisplayName = this.displayName;
+            if (vdiDisplayName == SqlServerVssDefaultInstanceName)
+                vdiDisplayName = SqlServerVdiDefaultInstanceName;
 
             // The copy is built with internal name "*" and no VDI name, so its InternalName
             // returns "*". It starts with no children and is not loaded.
             return new SQLInstance(
                 id,
                 "*",
-                this.displayName,
+                vdiDisplayName,
                 id,
-                this.displayName,
+                vdiDisplayName,
                 this.agent,
                 this.parent);
         }
@@ -142,13 +143,13 @@ namespace TalviVel.UI.Shared.Business.Browsing.SQL
             }
             set
             {
-                // UnselectAll clears this.selected first, so the check below compares against
-                // false. Setting true always raises the event; setting false raises it only if
-                // another setter changed the field in between. Children are cleared either way.
+                // The previous value is kept before UnselectAll clears this.selected, so the event
+                // is raised only when the value actually changes. Children are cleared either way.
+                bool wasSelected = this.selected;
                 this.UnselectAll();
-                if (this.selected != value)
+                this.selected = value;
+                if (wasSelected != value)
                 {
-                    this.selected = value;
                     this.NotifyPropertyChanged("Selected");
                 }
             }
