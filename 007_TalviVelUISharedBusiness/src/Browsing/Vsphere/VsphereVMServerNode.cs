@@ -55,10 +55,11 @@ namespace TalviVel.UI.Shared.Business.Browsing.Vsphere
             {
                 // Clears this node and all its children first, so setting the selection also
                 // resets any child selections.
+                bool wasSelected = this.selected;
                 this.UnselectAll();
-                if (this.selected != value)
+                this.selected = value;
+                if (wasSelected != value)
                 {
-                    this.selected = value;
                     this.NotifyPropertyChanged("Selected");
                 }
             }
