@@ -213,6 +213,11 @@ namespace TalviVel.UI.Shared.Business.Datasets
 		internal SOAPDatasetSelections ToSoapObject()
 		{
 			SOAPDatasetSelections clonedSoapObject = TalviVel.Shared.Cloner.Clone<SOAPDatasetSelections>( this.soapObject );
+			if( clonedSoapObject == null )
+			{
+				clonedSoapObject = new SOAPDatasetSelections();
+				clonedSoapObject.SelectionMode = SOAPConstants.DatasetSelectionMode.Exclude;
+			}
 			List<SOAPObjectSelector> standardSelections = new List<SOAPObjectSelector>();
 			foreach( KeyValuePair<Folder, PatternCollection> kvp in excludeCriteria )
 			{
