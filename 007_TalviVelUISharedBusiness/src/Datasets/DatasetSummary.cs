@@ -156,6 +156,7 @@ namespace TalviVel.UI.Shared.Business.Datasets
 				if( name != value )
 				{
 					name = value;
+					localizeName = false;
 					NotifyPropertyChanged( "Name" );
 				}
 			}
@@ -235,21 +236,22 @@ namespace TalviVel.UI.Shared.Business.Datasets
 		#region Object: Equals, GetHashCode, ToString
 
 		/// <summary>
-		/// Summaries are equal when their references are equal. A summary with no reference throws
-		/// here when it is the left-hand side.
+		/// Summaries are equal when their references are equal. A summary with no reference is
+		/// equal only to itself.
 		/// </summary>
 		public override bool Equals( object obj )
 		{
 			DatasetSummary other = obj as DatasetSummary;
 
 			if( other == null ) return false;
+			if( this.datasetReference == null ) return ReferenceEquals( this, other );
 
 			return this.datasetReference.Equals( other.datasetReference );
 		}
 
 		public override int GetHashCode()
 		{
-			return this.datasetReference.GetHashCode();
+			return this.datasetReference != null ? this.datasetReference.GetHashCode() : base.GetHashCode();
 		}
 
 		public override string ToString()
@@ -263,7 +265,7 @@ namespace TalviVel.UI.Shared.Business.Datasets
 			sb.Append( ", Visible=[" + this.visible.ToString() + "]" );
 			sb.Append( ", ReadOnly=[" + this.readOnly.ToString() + "]" );
 			sb.Append( ", UserDefined=[" + this.userDefined.ToString() + "]" );
-			sb.Append( ", ReadOnly=[" + this.readOnly.ToString() + "]" );
+			sb.Append( ", Deleted=[" + this.deleted.ToString() + "]" );
 			sb.Append( ")" );
 			return sb.ToString();
 		}
