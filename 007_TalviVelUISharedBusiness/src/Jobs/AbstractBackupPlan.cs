@@ -104,7 +104,15 @@ namespace TalviVel.UI.Shared.Business.Jobs
                 {
                     // Create a BackupPlanReference reference                    
                     this.jobReference = new BackupPlanReference(Guid.NewGuid().ToString(), this.Name);
-                    distributedAgent.SaveJob(this, this.environmentId, true, out agentResponse);
+                    try
+                    {
+                        distributedAgent.SaveJob(this, this.environmentId, true, out agentResponse);
+                    }
+                    catch
+                    {
+                        this.jobReference = null;
+                        throw;
+                    }
                 }
                 else
                 {
