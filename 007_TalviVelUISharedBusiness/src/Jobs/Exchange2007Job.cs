@@ -29,14 +29,14 @@ namespace TalviVel.UI.Shared.Business.Jobs
     public class Exchange2007Job : AbstractExchangeVSSJob
     {
         /// <summary>
-        /// Reads ONLY_ACTIVE_INSTANCE from the first source only, so jobConfig.sources must be
-        /// non-null and non-empty here or indexing throws; when that source has no parameters the
-        /// property keeps its default of false.
+        /// Reads ONLY_ACTIVE_INSTANCE from the first source only, so a sources array, when present,
+        /// must be non-empty here or indexing throws; with no sources array, or when that source has
+        /// no parameters, the property keeps its default of false.
         /// </summary>
         internal Exchange2007Job(JobConfig jobConfig, AgentConfiguration agentConfiguration, IAgentInternal agent)
             : base(jobConfig, agentConfiguration, agent)
         {
-            if (jobConfig.sources[0].parameters != null)
+            if (jobConfig.sources != null && jobConfig.sources[0].parameters != null)
             {
                 OnlyBackupActiveInstance = jobConfig.sources[0].parameters.GetBoolParameter(FieldNames.ONLY_ACTIVE_INSTANCE);
             }
@@ -107,8 +107,8 @@ namespace TalviVel.UI.Shared.Business.Jobs
         /// <inheritdoc />
         protected override void LoadIncludeItems(JobSource[] jobSources)
         {
-            // The List constructor throws on a null array before the null check below is reached.
-            var jobSourceList = new List<JobSource>(jobSources);
+            // The list is built only when the array is present; a null array leaves it null.
+            var jobSourceList = jobSources == null ? null : new List<JobSource>(jobSources);
 
             // Uses only the first source that has an include list; if none has one, Find returns
             // null.
