@@ -131,11 +131,11 @@ namespace TalviVel.UI.Shared.Business.Jobs
 
         public override string ToString()
         {
-            // JobType.ToString() and JobReference.ToString() are called directly, so this throws
-            // when JobType is null, for example after the two-argument constructor.
+            // JobReference.ToString() is called directly. A null JobType, for example after the
+            // two-argument constructor, is formatted as empty text.
             return string.Format("Name={0}, Description={1}, JobType={2}, JobReference={3}, " +
                                       "NativeJob={4}, ComputerName={5}, VaultReference={6}",
-                        Name, Description, JobType.ToString(), JobReference.ToString(),
+                        Name, Description, JobType, JobReference.ToString(),
                         NativeJob, ComputerName, VaultReference);
         }
 
