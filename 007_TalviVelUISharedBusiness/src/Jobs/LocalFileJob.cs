@@ -35,7 +35,7 @@ namespace TalviVel.UI.Shared.Business.Jobs
 		internal LocalFileJob(JobConfig jobConfig, AgentConfiguration agentConfiguration, IAgentInternal agent) : base(jobConfig, (AbstractConfiguration) agentConfiguration, agent)
 		{
 			JobSource jobSource = jobConfig.sources.FirstOrDefault(s => s.DataSource == DataSourceType.LocalFile);
-			if(jobSource.parameters!=null)
+			if(jobSource!=null && jobSource.parameters!=null)
 				this.SuppressArchiveBitProcessing = SoapHelper.GetBoolParameter(jobSource.parameters, FieldNames.suppressarchivebit);
 
 		}
