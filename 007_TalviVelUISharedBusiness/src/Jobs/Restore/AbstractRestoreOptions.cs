@@ -87,9 +87,8 @@ namespace TalviVel.UI.Shared.Business.Jobs.Restore
 			options.LogSettings.createLog = logToFile;
 			options.LogSettings.level = logDetailLevel.OriginalValue;
 			options.Password = password;
-			// This line dereferences safesetLocation, so a mount with no location passes Validate
-			// but still fails here.
-			options.Source = safesetLocation.InternalName;
+			// A mount with no location passes Validate, so Source is left null in that case.
+			options.Source = safesetLocation == null ? null : safesetLocation.InternalName;
 			options.EnableBandwidthThrottling = enableBandwidthThrottling;
 			options.dataSources = ToSoapJobSources().ToArray();
 			// Subclass additions run after dataSources is filled, because overrides index
