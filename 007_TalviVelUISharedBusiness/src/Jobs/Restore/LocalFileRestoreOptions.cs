@@ -235,7 +235,7 @@ namespace TalviVel.UI.Shared.Business.Jobs.Restore
 			base.Validate();
 			
 			// System-state items must go to their original location with Overwrite collisions.
-			if (restoreSelectionItems.Any(n => n.NodeType.In(NodeType.SystemState_Rsm, NodeType.SystemState_TerminalServices, NodeType.SystemState_EventLogs, NodeType.SystemState)))
+			if (restoreSelectionItems.Any(n => n.NodeType.In(NodeType.SystemState_Rsm, NodeType.SystemState_TerminalServices, NodeType.SystemState_EventLogs, NodeType.SystemState, NodeType.SystemState_SystemFiles)))
 			{
 				if (!RestoreToOriginalLocation)
 				{
