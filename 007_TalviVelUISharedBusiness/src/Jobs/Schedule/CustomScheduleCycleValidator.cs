@@ -98,7 +98,7 @@ namespace TalviVel.UI.Shared.Business.Jobs.Schedule
             {
                 // A range needs exactly two parts with the start strictly lower than the end, so
                 // "5-5" fails. A value that does not fit in a short throws OverflowException,
-                // which this method does not catch.
+                // which counts as invalid.
                 string[] values = piece.Split(new char[] { '-' });
 
                 if (values.Length == 2)
@@ -134,6 +134,10 @@ namespace TalviVel.UI.Shared.Business.Jobs.Schedule
                 }
             }
             catch (FormatException)
+            {
+                return false;
+            }
+            catch (OverflowException)
             {
                 return false;
             }
