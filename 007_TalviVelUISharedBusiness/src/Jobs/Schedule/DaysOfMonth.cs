@@ -154,7 +154,8 @@ namespace TalviVel.UI.Shared.Business.Jobs.Schedule
             }
 
             // Compares the selected days only; IsLastSelected is not included.
-            return other.SelectedDays.All(s => SelectedDays.Contains(s));
+            return other.SelectedDays.All(s => SelectedDays.Contains(s))
+                && SelectedDays.All(s => other.SelectedDays.Contains(s));
         }
 
         public static bool operator ==(DaysOfMonth a, DaysOfMonth b)
@@ -178,8 +179,13 @@ namespace TalviVel.UI.Shared.Business.Jobs.Schedule
 
         public override int GetHashCode()
         {
-            // Based on the list instance, not on its contents.
-            return _selectedDays.GetHashCode();
+            // Based on the distinct selected days, independent of their order.
+            int hash = 0;
+            foreach (int day in _selectedDays.Distinct())
+            {
+                hash ^= day.GetHashCode();
+            }
+            return hash;
         }
     }
 }
