@@ -231,8 +231,13 @@ namespace TalviVel.UI.Shared.Business.Jobs.Schedule
 
         public override int GetHashCode()
         {
-            // Based on the list instance, not on which days are selected.
-            return selectedDays.GetHashCode();
+            // Based on which days are selected, not on the list instance or its order.
+            int hash = 0;
+            foreach (DayOfWeek day in selectedDays)
+            {
+                hash |= 1 << (int)day;
+            }
+            return hash;
         }
     }
 }
