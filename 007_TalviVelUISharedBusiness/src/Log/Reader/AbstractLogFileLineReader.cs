@@ -84,9 +84,8 @@ namespace TalviVel.UI.Shared.Business.Log.Reader
         public string ReadLineFiltered(LogFilterType filterlevel)
         {
             string readLine = null;
-            // Also requires PageNumber 0, so after paging has begun the first call relies on a
-            // reader already being set.
-            if (lineReaderForPage == null && pageReader.PageNumber == 0)
+            // Fetches a page whenever no reader is set yet, whatever the page number.
+            if (lineReaderForPage == null)
             {
                 pageReader.FilterLevel = filterlevel;
                 lineReaderForPage = pageReader.GetTextReaderForNextPageFiltered();
