@@ -20,11 +20,12 @@ namespace TalviVel.UI.Shared.Business
         /// <param name="displayName">New display name for selected server</param>
         internal static string FixExchange2007ServerStartLocation(string startLocation, string displayName)
         {
-            // Replace swaps every occurrence of the last section, so identical text earlier in the
-            // path changes too.
+            // Only the final occurrence of the last section is swapped, so identical text earlier in
+            // the path stays as it is.
             var last = SoapHelper.GetLastSection(startLocation);
+            var index = startLocation.LastIndexOf(last, StringComparison.Ordinal);
                 
-            return startLocation.Replace(last, displayName);
+            return startLocation.Substring(0, index) + displayName + startLocation.Substring(index + last.Length);
         }
 
         internal static string FixSQL2012InstanceName(string displayPath)
