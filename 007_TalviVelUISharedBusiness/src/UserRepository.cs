@@ -78,10 +78,11 @@ namespace TalviVel.UI.Shared.Business
             {
                 throw new UserBusinessException(UserBusinessException.ReasonType.CannotAuthenticateServiceUser);
             }
-            // The password is checked before account status, so a disabled or locked account with
-            // a wrong password still gets its failure counter raised and reports
-            // PasswordDoesNotMatch rather than the lock.
-            if (!user.PasswordMatches(password))
+            // A locked account is refused as a mismatch without checking the password, so further
+            // guesses can neither succeed nor be confirmed. Otherwise the password is checked
+            // before account status, so a disabled account with a wrong password still gets its
+            // failure counter raised and reports PasswordDoesNotMatch rather than the status.
+            if (user.IsLocked || !user.PasswordMatches(password))
             {
                 repositoryAccess.IncrementLoginFailures(user.UserId);
                 throw new UserBusinessException(UserBusinessException.ReasonType.PasswordDoesNotMatch);
