@@ -487,7 +487,7 @@ namespace TalviVel.UI.Shared.Business.Users
 
     protected void ValidateUserName()
     {
-      if(UserName == String.Empty)
+      if(String.IsNullOrEmpty(UserName))
       {
         throw new UserBusinessException(UserBusinessException.ReasonType.UserNameCannotBeEmpty);
       }
