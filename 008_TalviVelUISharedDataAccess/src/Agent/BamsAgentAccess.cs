@@ -713,9 +713,9 @@ namespace TalviVel.UI.Shared.DataAccess.Agent
         public void SaveVault(VaultSettings vaultSettings)
         {
             string signature;
-            // This overload ignores the Result of saveVault, so an agent failure is not raised
-            // here, unlike the overload that returns the signature.
-            bamsService.Reference.saveVault(vaultSettings, out signature);
+            // This overload discards the signature; an agent failure is raised as in the overload
+            // that returns it.
+            bamsService.Reference.saveVault(vaultSettings, out signature).ThrowIfError();
         }
 
         public ReadOnlyCollection<DataSourceLiveObject> LoadVsphereDatastoreCollection(string hostUuId = null)
