@@ -101,7 +101,7 @@ namespace TalviVel.UI.Shared.DataAccess
             {
                 // The value is UTC, so a fixed "+00:00" suffix replaces "zzz", which would print
                 // the server's local offset.
-                returnValue = dateTime.Value.ToString(AGENT_DATE_TIME_FORMAT_WITHOUT_TIMEZONE);
+                returnValue = dateTime.Value.ToString(AGENT_DATE_TIME_FORMAT_WITHOUT_TIMEZONE, CultureInfo.InvariantCulture);
                 returnValue += "+00:00";
             }
             return returnValue;
