@@ -124,7 +124,7 @@ namespace TalviVel.UI.Shared.DataAccess.DataTransferObjects
                 {
                     var errorMessage =
                         $"Invalid MissedSinceTime in JobEvent is for event with Id: {this.Id} for job: {this.JobId} on agent: {this.AgentId} at time: {this.jobEvent.DateTime.dateTime}";
-                    throw new ArgumentException(nameof(this.MissedSinceTime), errorMessage);
+                    throw new ArgumentException(errorMessage, nameof(this.MissedSinceTime));
                 }
             }
 
@@ -147,7 +147,7 @@ namespace TalviVel.UI.Shared.DataAccess.DataTransferObjects
             {
                 var errorMessage =
                         $"Invalid DateTime in JobEvent is for event with Id: {this.Id} for job: {this.JobId} on agent: {this.AgentId} at time: {this.jobEvent.DateTime.dateTime}";
-                throw new ArgumentException(nameof(jobEvent.DateTime), errorMessage);
+                throw new ArgumentException(errorMessage, nameof(jobEvent.DateTime));
             }
 
             // Explicit cast: a safeset id outside the int range would wrap rather than throw.
