@@ -61,7 +61,7 @@ namespace TalviVel.UI.Shared.DataAccess.DataTransferObjects
             else
             {
                 var errorMessage = $"Invalid DateTime in JobEvent : Event with Id: {this.JobEventId} at time: {jobEvent.DateTime.dateTime}";
-                throw new ArgumentException(nameof(jobEvent.DateTime), errorMessage);
+                throw new ArgumentException(errorMessage, nameof(jobEvent.DateTime));
             }
 
             // Batch events carry no per-object data, so reason code, object id, name and
@@ -80,7 +80,7 @@ namespace TalviVel.UI.Shared.DataAccess.DataTransferObjects
                 else
                 {
                     var errorMessage = $"Invalid BackupObjectId in JobEvent : Event with Id: {this.JobEventId} at backupObjectId: {jobEvent.BackupObjectId}";
-                    throw new ArgumentException(nameof(jobEvent.BackupObjectId), errorMessage);
+                    throw new ArgumentException(errorMessage, nameof(jobEvent.BackupObjectId));
                 }
 
                 this.BackupOjectName = jobEvent.BackupObjectName;
