@@ -36,25 +36,27 @@ namespace TalviVel.UI.Shared.DataAccess.Database.Commands.AgentCommands
             using (var connection = databaseFactory.GetDbConnection())
             {
                 connection.Open();
-                // The command and reader are not disposed here; they are released only when the
-                // connection is closed by the using block.
-                var command = connection.CreateCommand();
-
-                command.Connection = connection;
-                command.CommandText = GetAMPServersSQL;
-                command.CommandType = CommandType.Text;
-
-                var reader = command.ExecuteReader();
-                var ampServers = new List<AMPServerDto>();
-
-                while (reader.Read())
+                // The command and reader are released by their own using blocks.
+                using (var command = connection.CreateCommand())
                 {
-                    // The dto reads columns from the current reader row, so the column names in
-                    // the query must match what it expects.
-                    ampServers.Add(new AMPServerDto(reader));
-                }
+                    command.Connection = connection;
+                    command.CommandText = GetAMPServersSQL;
+                    command.CommandType = CommandType.Text;
 
-                return ampServers;
+                    using (var reader = command.ExecuteReader())
+                    {
+                        var ampServers = new List<AMPServerDto>();
+
+                        while (reader.Read())
+                        {
+                            // The dto reads columns from the current reader row, so the column names in
+                            // the query must match what it expects.
+                            ampServers.Add(new AMPServerDto(reader));
+                        }
+
+                        return ampServers;
+                    }
+                }
             }
         }
 
