@@ -142,8 +142,11 @@ namespace TalviVel.UI.Shared.DataAccess.Database.Commands.JobCommands
                         // with no changes.
                         if (UpdateExistingEventRow(jobEventRecord, jobEventDto))
                         {
-                            InsertOrUpdateJobCompletionStatus(
-                                dataContextAccess, jobEventDto, agentRecord.CompanyId, agentRecord.AgentName, jobRecord.Name, jobRecord.ParentJobSurrogateId);
+                            if (jobEventRecord.EventType == jobEventDto.EventType)
+                            {
+                                InsertOrUpdateJobCompletionStatus(
+                                    dataContextAccess, jobEventDto, agentRecord.CompanyId, agentRecord.AgentName, jobRecord.Name, jobRecord.ParentJobSurrogateId);
+                            }
 
                             if (toggles.Item1)
                             {
