@@ -166,9 +166,9 @@ namespace TalviVel.UI.Shared.DataAccess.Database.Commands.JobCommands
             {
                 using (MemoryStream memoryStream = new MemoryStream(Convert.FromBase64String(input)))
                 {                
-                    // The decoded image is not kept or disposed. The call only tests whether the
+                    // The decoded image is not kept and is disposed at once. The call only tests whether the
                     // bytes parse.
-                    Image.FromStream(memoryStream);
+                    using (Image.FromStream(memoryStream)) { }
                 }                
                 return true;
             }
