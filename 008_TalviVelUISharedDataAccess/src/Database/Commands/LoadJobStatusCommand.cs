@@ -26,20 +26,24 @@ namespace TalviVel.UI.Shared.DataAccess.Database.Commands
             {
                 connection.Open();
 
-                var command = connection.CreateCommand();
-                command.CommandText = "LoadJobStatusByJobId";
-                command.CommandType = CommandType.StoredProcedure;
-                command.Parameters.Add(new SqlParameter("@JobId", jobId));
-                command.Parameters.Add(new SqlParameter("@AgentId", agentId));
-                command.Parameters.Add(new SqlParameter("@Type", statusType));
-
-                var dataReader = command.ExecuteReader();
-                if (dataReader.Read())
+                using (var command = connection.CreateCommand())
                 {
-                    return CreateJobStatusFromDataReader(dataReader);
+                    command.CommandText = "LoadJobStatusByJobId";
+                    command.CommandType = CommandType.StoredProcedure;
+                    command.Parameters.Add(new SqlParameter("@JobId", jobId));
+                    command.Parameters.Add(new SqlParameter("@AgentId", agentId));
+                    command.Parameters.Add(new SqlParameter("@Type", statusType));
+
+                    using (var dataReader = command.ExecuteReader())
+                    {
+                        if (dataReader.Read())
+                        {
+                            return CreateJobStatusFromDataReader(dataReader);
+                        }
+                    }
+
+                    return null;
                 }
-                
-                return null;
             }
         }
 
