@@ -214,21 +214,22 @@ namespace TalviVel.UI.Shared.DataAccess.Database.Commands
                     pluginTableModification.InsertOnSubmit(soapAgentPluginSettings);
                 }
                 InsertOrUpdateAgentBackupVerificationSettings(pluginSettingSoap, dataContextAccess);
-                // Runs once per loop pass, so after any plugin iteration every cached row whose
-                // PluginName is absent from the incoming plugin ids is queued for deletion; the
-                // list was read before the loop, so rows inserted this pass are never in it.
-                existingPluginSettingsRows.Where(rows => rows.AgentSurrogateID == AgentSurrogateId)
-                .Select(rows => new
-                {
-                    rows,
-                    del = AgentConfiguration.plugins.Select(plugins => plugins.id)
-                })
-                .Where(a => !a.del.Contains(a.rows.PluginName))
-                .Select(a => a.rows)
-                .ToList()
-                .ForEach(pluginTableModification.DeleteOnSubmit);
                 dataContext.SubmitChanges();
             }
+            // Runs once after the loop, so every cached row whose PluginName is absent from the
+            // incoming plugin ids is queued for deletion exactly once, also for an empty list; the
+            // list was read before the loop, so rows inserted by the loop are never in it.
+            existingPluginSettingsRows.Where(rows => rows.AgentSurrogateID == AgentSurrogateId)
+            .Select(rows => new
+            {
+                rows,
+                del = AgentConfiguration.plugins.Select(plugins => plugins.id)
+            })
+            .Where(a => !a.del.Contains(a.rows.PluginName))
+            .Select(a => a.rows)
+            .ToList()
+            .ForEach(pluginTableModification.DeleteOnSubmit);
+            dataContext.SubmitChanges();
         }
 
         internal void InsertOrUpdateAgentBackupVerificationSettings(PluginSettings pluginSetting, IDataContextAccess dataContextAccess)
