@@ -33,17 +33,19 @@ namespace TalviVel.UI.Shared.DataAccess.Database.Commands
                 // Guid.Empty is the marker for a new company; the procedure name and the parameter
                 // set both depend on it.
                 bool isNewCompany = company.CompanyId == Guid.Empty;
-                var dbCommand = dbConnection.CreateCommand();
-                dbCommand.CommandText = isNewCompany ? "CreateCompany" : "SaveCompany";
-                dbCommand.CommandType = CommandType.StoredProcedure;
+                using (var dbCommand = dbConnection.CreateCommand())
+                {
+                    dbCommand.CommandText = isNewCompany ? "CreateCompany" : "SaveCompany";
+                    dbCommand.CommandType = CommandType.StoredProcedure;
 
-                AddParameters(company, isNewCompany, dbCommand);
+                    AddParameters(company, isNewCompany, dbCommand);
 
-                dbCommand.ExecuteNonQuery();
+                    dbCommand.ExecuteNonQuery();
 
-                // For a new company the id is read back from the InputOutput parameter that
-                // CreateCompany sets; an existing company's id is returned unchanged.
-                return isNewCompany ? new Guid(((SqlParameter)dbCommand.Parameters["@CompanyID"]).Value.ToString()) : company.CompanyId;
+                    // For a new company the id is read back from the InputOutput parameter that
+                    // CreateCompany sets; an existing company's id is returned unchanged.
+                    return isNewCompany ? new Guid(((SqlParameter)dbCommand.Parameters["@CompanyID"]).Value.ToString()) : company.CompanyId;
+                }
 
             }
         }
@@ -193,7 +195,7 @@ namespace TalviVel.UI.Shared.DataAccess.Database.Commands
             // procedure as DBNull.
             SqlParameter cloudStorageLimitInGbParam = new SqlParameter("@CloudStorageLimitInGb", SqlDbType.Int)
             {
-               Value = company.CloudStorageLimitInGb,
+               Value = (object)company.CloudStorageLimitInGb ?? DBNull.Value,
                IsNullable = true
             };
             dbCommand.Parameters.Add(cloudStorageLimitInGbParam);
