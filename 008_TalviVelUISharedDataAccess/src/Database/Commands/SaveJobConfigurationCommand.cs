@@ -57,7 +57,7 @@ namespace TalviVel.UI.Shared.DataAccess.Database.Commands
 					// Compared as lower-cased strings so a vault id sent in any letter case still
 					// matches; no match leaves the job without a vault registration.
 					var vaultRegId = databaseContext.GetTable<VaultRegistration>().Where(vr => vr.AgentSurrogateID == surrogateId
-						&& vr.VaultComputerId.ToString().ToLower() == jobConfig.vaultComputerId.ToLower()
+						&& vr.VaultComputerId.ToString().ToLower() == (jobConfig.vaultComputerId ?? string.Empty).ToLower()
 					).SingleOrDefault();
 					int? vaultRegistrationId;
 					if (vaultRegId == null)
@@ -369,8 +369,8 @@ namespace TalviVel.UI.Shared.DataAccess.Database.Commands
 
 			// Prepare for processing row operations...
 			var processedRowIds = new List<int>();
-			// Incremented on every source rather than per type, so the position used for a type
-			// grows across the whole incoming list.
+			// Incremented on every source; the position used for a type counts only earlier
+			// sources of that same type.
 			int loopCounter = 0;
 
 			foreach (var jobSource in jobSourcesSoap)
@@ -378,7 +378,7 @@ namespace TalviVel.UI.Shared.DataAccess.Database.Commands
 				// Prepare the current row to be worked on for UPDATE or INSERT
 				var jobSourceRow = rowsInDb
 					.Where(js => (js.DataSource == jobSource.DataSource.ToString()))
-					.ElementAtOrDefault(loopCounter++);
+					.ElementAtOrDefault(jobSourcesSoap.Take(loopCounter++).Count(js => js.DataSource.ToString() == jobSource.DataSource.ToString()));
 
 				// Inserted rows have JobSourceId 0 until submitted, so they add 0 to
 				// processedRowIds.
