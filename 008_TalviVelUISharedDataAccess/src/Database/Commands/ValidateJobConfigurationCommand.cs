@@ -64,9 +64,9 @@ namespace TalviVel.UI.Shared.DataAccess.Database.Commands
 
                 if (!isNew)
                 {
-                    // If the first match is another job that shares only the name, the update is
-                    // rejected as if the job did not exist.
-                    if (!jobList.Any() || jobList.First().JobId != jobConfig.jobId)
+                    // The update is rejected as if the job did not exist unless one of the matches
+                    // is the job itself; another job that shares only the name does not count.
+                    if (!jobList.Any(j => j.JobId == jobConfig.jobId))
                     {
                         throw new DataAccessException(DataAccessException.ReasonType.JobDoesNotExist);
                     }
@@ -74,7 +74,7 @@ namespace TalviVel.UI.Shared.DataAccess.Database.Commands
 
                 // Stays 0 for a new job, so no existing job's ParentJobSurrogateId is excluded
                 // from the protection check below.
-                int jobSurrogateId = jobList.Any() ? jobList.First().JobSurrogateID : 0;
+                int jobSurrogateId = jobList.Where(j => j.JobId == jobConfig.jobId).Select(j => j.JobSurrogateID).FirstOrDefault();
 
                 //verifying if included virtual machines are already protected.
                 if (
