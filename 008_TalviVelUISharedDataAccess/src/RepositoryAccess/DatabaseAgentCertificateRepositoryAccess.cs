@@ -31,7 +31,11 @@ namespace TalviVel.UI.Shared.DataAccess.RepositoryAccess
 
          // The X509Certificate2 constructor throws on bytes that are not a valid certificate,
          // before anything is stored.
-         var bytesIn = new X509Certificate2(agentCertificateBytes).GetCertHashBytesBasedOnCertSignatureAlgorithm();
+         byte[] bytesIn;
+         using (var certificate = new X509Certificate2(agentCertificateBytes))
+         {
+            bytesIn = certificate.GetCertHashBytesBasedOnCertSignatureAlgorithm();
+         }
          // The raw certificate and its hash are stored as Base64 strings.
          var agentCertificate = Convert.ToBase64String(agentCertificateBytes);
          var certificateHash = Convert.ToBase64String(bytesIn);
