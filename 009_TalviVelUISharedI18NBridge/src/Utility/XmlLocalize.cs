@@ -297,7 +297,7 @@ namespace TalviVel.UI.Shared.I18NBridge.Utility
 				new MessageIdMap(7072,"propagate_Warn_VaultRegistered","MSG_PROP__WARN_VAULTREGISTERED"),
 				new MessageIdMap(7667,"propagate_NumberOfRetentions_Maxed","MSG_PROP__NUMBEROFRETENTIONS_MAXED"),
 				new MessageIdMap(7668,"propagate_JobExists_But_AnotherVault","MSG_PROP__JOBEXISTS_BUT_ANOTHERVAULT"),
-				new MessageIdMap(7668,"propagate_JobExists_But_NoVault","MSG_PROP__JOBEXISTS_BUT_NOVAULT"),
+				new MessageIdMap(7669,"propagate_JobExists_But_NoVault","MSG_PROP__JOBEXISTS_BUT_NOVAULT"),
 				new MessageIdMap(7670,"propagate_Info_Started_Conf","MSG_PROP__INFO_STARTED_CONFIGURATION"),
 				new MessageIdMap(7671,"propagate_Separator","MSG_PROP__HORIZONTALSEPARATOR"),
 				new MessageIdMap(7672,"propagate_Header_VaultAccount","MSG_PROP__HEADER_VAULTACCOUNT"),
