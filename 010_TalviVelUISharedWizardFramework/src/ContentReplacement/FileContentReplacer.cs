@@ -60,10 +60,10 @@ namespace TalviVel.UI.Shared.WizardFramework.ContentReplacement {
             string fileContent = sr.ReadToEnd();
             sr.Close();
             fs.Close();
-            // Each pass assigns the whole file content from the replacer's result, so the last
-            // instruction determines what gets written.
+            // Each pass replaces occurrences of the key in the file content with the replacer's
+            // result, in the order the instructions were added.
             foreach (FileContentProcessingInstruction i in this.processingInstructions) {
-                fileContent = i.ContentReplacer.Replace(i.keyValue, i.RaiseErrorIfNotFound);
+                fileContent = fileContent.Replace(i.keyValue, i.ContentReplacer.Replace(i.keyValue, i.RaiseErrorIfNotFound));
             }
             // Truncate requires the file to still exist and empties it before the new content is
             // written.
