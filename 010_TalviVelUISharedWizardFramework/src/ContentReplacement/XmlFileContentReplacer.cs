@@ -59,8 +59,12 @@ namespace TalviVel.UI.Shared.WizardFramework.ContentReplacement {
         public void Process() {
             FileStream fileStream = new FileStream(this._fileSpec, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
             XmlDocument document = new XmlDocument();
-            document.Load(fileStream);
-            fileStream.Close();
+            try {
+                document.Load(fileStream);
+            }
+            finally {
+                fileStream.Close();
+            }
             fileStream = null;
 
             foreach (XmlContentProcessingInstruction i in this.processingInstructions) {
