@@ -311,13 +311,15 @@ namespace TalviVel.UI.Shared.WizardFramework.Controls {
                                 FlowDocument document = new FlowDocument();
 
                                 //  Get the contents of the html file specified as the help uri.
-                                StreamReader sr = new StreamReader(helpURI.LocalPath);
-                                string htmlContent = sr.ReadToEnd();
+                                string htmlContent;
+                                using (StreamReader sr = new StreamReader(helpURI.LocalPath)) {
+                                    htmlContent = sr.ReadToEnd();
+                                }
 
                                 string xamlContent = WizardFramework.ContentConversion.HtmlToXamlConverter.ConvertHtmlToXaml(htmlContent, false);
-                                // The converted XAML is encoded as ASCII, so any non-ASCII
-                                // characters in it turn into '?' in the loaded document.
-                                using (System.IO.MemoryStream ms = new System.IO.MemoryStream(new System.Text.ASCIIEncoding().GetBytes(xamlContent))) {
+                                // The converted XAML is encoded as UTF-8 so that all
+                                // characters in it are kept in the loaded document.
+                                using (System.IO.MemoryStream ms = new System.IO.MemoryStream(new System.Text.UTF8Encoding().GetBytes(xamlContent))) {
                                     TextRange range = new TextRange(document.ContentStart, document.ContentEnd);
                                     range.Load(ms, System.Windows.DataFormats.Xaml);
                                 }
