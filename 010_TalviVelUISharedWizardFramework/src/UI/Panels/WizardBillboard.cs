@@ -13,6 +13,7 @@ using TalviVel.UI.Shared.Logging;
 using TalviVel.UI.Shared.WizardFramework.UI.Pages;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
+using System.Windows.Navigation;
 
 namespace TalviVel.UI.Shared.WizardFramework.UI.Panels
 {
@@ -31,6 +32,15 @@ namespace TalviVel.UI.Shared.WizardFramework.UI.Panels
 			DefaultStyleKeyProperty.OverrideMetadata(typeof(WizardBillboard), new FrameworkPropertyMetadata(typeof(WizardBillboard)));
 		}
 
+		private void OnPageFrameNavigated(object sender, NavigationEventArgs e)
+		{
+			var page = e.Content as IWizardPage;
+			if (page != null && page.HelpTopicID != this.ActivePageHelpTopicID)
+			{
+				this.ActivePageHelpTopicID = page.HelpTopicID;
+			}
+		}
+
 		private void OnSuppressedCommand(object sender, ExecutedRoutedEventArgs args)
 		{
 			// This event handler simply prevents changes to the naviation history.
@@ -45,6 +55,7 @@ namespace TalviVel.UI.Shared.WizardFramework.UI.Panels
 				// Supress browse back and forward commands
 				pageFrame.CommandBindings.Add(new CommandBinding(NavigationCommands.BrowseBack, new ExecutedRoutedEventHandler(OnSuppressedCommand)));
 				pageFrame.CommandBindings.Add(new CommandBinding(NavigationCommands.BrowseForward, new ExecutedRoutedEventHandler(OnSuppressedCommand)));
+				pageFrame.Navigated += OnPageFrameNavigated;
 			}
 		}
 
