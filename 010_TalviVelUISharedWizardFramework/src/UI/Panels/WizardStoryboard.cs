@@ -53,11 +53,11 @@ namespace TalviVel.UI.Shared.WizardFramework.UI.Panels
 		{
 			if (dpSteps != null)
 			{
-				// Loops over every child, the spacer included, and treats currentIndex as
+				// Loops over every step child, skipping the trailing spacer, and treats currentIndex as
 				// zero-based in page order. With three pages there are four children: index 1
-				// marks child 0 completed, child 1 current, and child 2 and the spacer plain. An
-				// index of 4 or more marks them all completed.
-				for(int i = 0; i < dpSteps.Children.Count; i++)
+				// marks child 0 completed, child 1 current, and child 2 plain; the spacer is left
+				// untouched. An index of 3 or more marks all steps completed.
+				for(int i = 0; i < dpSteps.Children.Count - 1; i++)
 				{
 					if (i < currentIndex)
 					{
