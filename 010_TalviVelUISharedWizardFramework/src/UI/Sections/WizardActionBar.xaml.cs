@@ -187,7 +187,7 @@ namespace TalviVel.UI.Shared.WizardFramework.UI.Sections
                 }
                 catch(Exception ex)
                 {
-                    MessageBox.Show(ex.Message, "Application.ProductName");
+                    MessageBox.Show(ex.Message, Process.GetCurrentProcess().MainModule.FileVersionInfo.ProductName);
                 }
             }
         }
