@@ -53,10 +53,12 @@ namespace TalviVel.UI.Shared.WizardFramework
                 if (Directory.Exists(System.IO.Path.GetDirectoryName(this.SessionFileName)) == false)
                     Directory.CreateDirectory(System.IO.Path.GetDirectoryName(this.SessionFileName));
 
-                Stream streamWrite = File.Open(this.SessionFileName, FileMode.Create);
-                BinaryFormatter binaryWrite = new BinaryFormatter();
-                binaryWrite.Serialize(streamWrite, this);
-                streamWrite.Close();
+                using (Stream streamWrite = File.Open(this.SessionFileName, FileMode.Create))
+                {
+                    BinaryFormatter binaryWrite = new BinaryFormatter();
+                    binaryWrite.Serialize(streamWrite, this);
+                    streamWrite.Close();
+                }
             }
             catch (Exception ex)
             {
@@ -74,12 +76,14 @@ namespace TalviVel.UI.Shared.WizardFramework
 
             try
             {
-                Stream streamRead = File.Open(GetSessionFile(), FileMode.Open);
-                BinaryFormatter binaryRead = new BinaryFormatter();
-                PersistentWizardSession wizardSession = (PersistentWizardSession) binaryRead.Deserialize(streamRead);
-                streamRead.Close();
-                wizardSession.isNewSessionFile = false;
-                return wizardSession;
+                using (Stream streamRead = File.Open(GetSessionFile(), FileMode.Open))
+                {
+                    BinaryFormatter binaryRead = new BinaryFormatter();
+                    PersistentWizardSession wizardSession = (PersistentWizardSession) binaryRead.Deserialize(streamRead);
+                    streamRead.Close();
+                    wizardSession.isNewSessionFile = false;
+                    return wizardSession;
+                }
             }
             catch (Exception ex)
             {
