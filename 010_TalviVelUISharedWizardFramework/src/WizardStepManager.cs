@@ -64,9 +64,9 @@ namespace TalviVel.UI.Shared.WizardFramework
 
 		/// <summary>
 		/// The current page can veto the move through Navigating. Hidden pages are stepped over.
-		/// When no visible page lies in that direction, the index still ends at the first or last
-		/// page, even if it is hidden. The billboard is then left on the old page, but the sections
-		/// are still notified.
+		/// When no visible page lies in that direction, the index returns to the page it started
+		/// on, the billboard stays on it, and that page is activated again so that it takes back
+		/// whatever it released in Navigating.
 		/// </summary>
 		private void Navigate(Direction direction)
 		{
@@ -78,6 +78,7 @@ namespace TalviVel.UI.Shared.WizardFramework
 
 			if (!e.Cancel)
 			{
+				int previousIndex = this.wizardPageIndex;
 				switch (direction)
 				{
 					case Direction.Forward:
@@ -116,8 +117,13 @@ namespace TalviVel.UI.Shared.WizardFramework
 						break;
 				}
 
-				// This runs even when the loop found no visible page, so the action bar,
-				// storyboard and banner always follow wizardPageIndex rather than the billboard.
+				if (this.wizardPages[this.wizardPageIndex].Hidden)
+				{
+					this.wizardPageIndex = previousIndex;
+				}
+
+				// The action bar, storyboard and banner follow wizardPageIndex, which now matches
+				// the page shown on the billboard.
 				NotifySections(direction);
 			}
 		}
