@@ -130,6 +130,15 @@ namespace TalviVel.UI.Shared.WizardFramework
             base.OnSet(index, oldValue, newValue);
         }
 
+        protected override void OnClearComplete()
+        {
+            hasErrors = false;
+            hasInformations = false;
+            hasWarnings = false;
+
+            base.OnClearComplete();
+        }
+
         public int Add(WizardStepMessage value)
         {
             return List.Add((object)value);
