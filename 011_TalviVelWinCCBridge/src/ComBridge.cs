@@ -615,7 +615,7 @@ namespace TalviVel.WinCC.Bridge
         /// <returns>If successful returns True and udpates the out parameter to hold the location selected.</returns>
         public bool BrowseAlternateSafesetLocation(string agentAddress, int port, string directConsoleMode, string domain, string user, string password, ref string selection)
         {
-            bool? result = true;
+            bool? result = false;
 
             try
             {
@@ -1024,7 +1024,7 @@ namespace TalviVel.WinCC.Bridge
 
                 foreach (Process process in processes)
                 {
-                    string tempProcessXml = string.Format("<processid>{0}</processid><jobname>{1}</jobname><commandname>{2}</commandname><status>{3}</status>", process.ProcessId, process.JobName, process.Command.ToString(), process.Progress.Status.ToString());
+                    string tempProcessXml = string.Format("<processid>{0}</processid><jobname>{1}</jobname><commandname>{2}</commandname><status>{3}</status>", process.ProcessId, System.Security.SecurityElement.Escape(process.JobName), System.Security.SecurityElement.Escape(process.Command.ToString()), System.Security.SecurityElement.Escape(process.Progress.Status.ToString()));
                     builder.Append("<process>");
                     builder.Append(tempProcessXml);
                     builder.Append("</process>");
