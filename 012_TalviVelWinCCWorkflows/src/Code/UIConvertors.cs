@@ -334,7 +334,9 @@ namespace TalviVel.WinCC.Workflows.Code
 
             value = mapping.ContainsKey(((String)parameter).ToUpper()) ? mapping[((String)parameter).ToUpper()] : SharedResource.Folder_closed;
             // Always decoded at 16 pixels, whatever the source size.
-            return StreamToIconImageSource(ImageResourceToStream((MarshalByRefObject)value), IconSizeEnum.size16);
+            Stream iconStream = ImageResourceToStream((MarshalByRefObject)value);
+            iconStream.Seek(0, SeekOrigin.Begin);
+            return StreamToIconImageSource(iconStream, IconSizeEnum.size16);
         }
 
         static Dictionary<string, ImageSource> iconStates = new Dictionary<string, ImageSource>();
@@ -549,7 +551,7 @@ namespace TalviVel.WinCC.Workflows.Code
         {
             foreach (String s in items)
             {
-                original.Add(Activator.CreateInstance(typeof(T), null, s) as T);
+                original.Add(Activator.CreateInstance(typeof(T), s) as T);
             }
             return original;
         }
