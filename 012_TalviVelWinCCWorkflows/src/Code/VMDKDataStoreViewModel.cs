@@ -39,9 +39,8 @@ namespace TalviVel.WinCC.Workflows.Code
             get
             {
                 // Returns a sorted copy on every read, so callers never see or change the stored
-                // collection. The getter throws if the setter has not run yet, because List cannot
-                // be built from null.
-                List<String> sortedFolders = new List<string>(this.selectedDataStoreFolderes);
+                // collection. Before the setter has run, an empty list is returned.
+                List<String> sortedFolders = new List<string>(this.selectedDataStoreFolderes ?? new string[0]);
                 sortedFolders.Sort();
                 if (direction == ListSortDirection.Descending)
                 {
