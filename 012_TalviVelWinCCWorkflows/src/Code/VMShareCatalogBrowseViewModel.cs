@@ -63,13 +63,15 @@ namespace TalviVel.WinCC.Workflows.Code
             try
             {
                 rootNodes = volumeBrowseTree.RootNodes;
+                bool hadSelection = this.selectedVM != null;
                 // Reads RootNodes a second time and copies the result into a list, so the grid
                 // gets its own fixed snapshot.
                 this.ConstructAvailabeVMs(new System.Collections.ObjectModel.ReadOnlyCollection<INode>(volumeBrowseTree.RootNodes.ToList()));
-                if (this.selectedVM != null)
+                if (hadSelection)
                 {
-                    // ConstructAvailabeVMs has already set selectedVM to null, so this raise does
-                    // not run after a successful rebuild.
+                    // ConstructAvailabeVMs has already set selectedVM to null, so the view and the
+                    // restore items are brought in line with the cleared selection.
+                    this.restoreSelectedItems.Clear();
                     OnPropertyChanged("SelectedVM");
                 }
             }
@@ -114,13 +116,12 @@ namespace TalviVel.WinCC.Workflows.Code
 
             set
             {
-                // While the grid is empty, any assignment clears the selection. Otherwise a null
-                // value throws when its Id is read.
-                if (this.availableVMs.Count() > 0)
+                // While the grid is empty, or when the value is null, the selection is cleared.
+                if (this.availableVMs.Count() > 0 && value != null)
                 {
                     // The row is matched to a root node by Id. If no node matches, the assignment
                     // is ignored and the previous selection and restore item are kept.
-                    ICatalogVMNode selectedVMNode = (ICatalogVMNode)this.rootNodes.FirstOrDefault(fountItem => fountItem.Id == value.Id);
+                    ICatalogVMNode selectedVMNode = this.rootNodes == null ? null : (ICatalogVMNode)this.rootNodes.FirstOrDefault(fountItem => fountItem.Id == value.Id);
 
                     if (selectedVMNode != null)
                     {
@@ -134,6 +135,7 @@ namespace TalviVel.WinCC.Workflows.Code
                 else
                 {
                     this.selectedVM = null;
+                    this.restoreSelectedItems.Clear();
                     OnPropertyChanged("SelectedVM");
                 }
             }
