@@ -58,9 +58,9 @@ namespace TalviVel.WinCC.Workflows.Code
             this.isHostsSelectionEnabled = false;
             this.NotifyPropertiesChangedForHostsShowAndEnable();
 
-            // Only a thread reported as Running is aborted. A load blocked on the lock or on I/O
-            // reports a different state and keeps running alongside the new one.
-            if (this.loadHostsThread != null && this.loadHostsThread.ThreadState == ThreadState.Running)
+            // Any previous load that is still alive is aborted, including one blocked on the lock
+            // or on I/O.
+            if (this.loadHostsThread != null && this.loadHostsThread.IsAlive)
             {
                 this.loadHostsThread.Abort();
             }
@@ -114,8 +114,8 @@ namespace TalviVel.WinCC.Workflows.Code
             }
             set
             {
-                // A null value throws here.
-                this.selectedHost = value.Id.ToString();
+                // A null value clears the selection.
+                this.selectedHost = value != null ? value.Id.ToString() : null;
                 this.OnPropertyChanged("SelectedVsphereHost");
             }
         }
