@@ -74,6 +74,7 @@ namespace TalviVel.WinCC.Workflows.Code
         void Navigate(Direction direction)
         {
             CancelEventArgs args = new CancelEventArgs();
+            int startIndex = wizardPageIndex;
 
             wizardPages[wizardPageIndex].Navigating(direction, args);
 
@@ -83,8 +84,8 @@ namespace TalviVel.WinCC.Workflows.Code
                 {
                     //Forward
                     case Direction.Forward:
-                        // If every later page is hidden the index still advances to the last page
-                        // without showing it, so the index can end on a hidden page.
+                        // If every later page is hidden the index returns to the page it started
+                        // from, so the index never ends on a hidden page.
                         while (wizardPageIndex < wizardPages.Count - 1)
                         {
                             wizardPageIndex++;
@@ -99,6 +100,10 @@ namespace TalviVel.WinCC.Workflows.Code
                                 wizardBillboard.Navigate(wizardPages[wizardPageIndex]);
                                 break;
                             }
+                        }
+                        if (wizardPages[wizardPageIndex].Hidden)
+                        {
+                            wizardPageIndex = startIndex;
                         }
                         break;
                     //Backward
@@ -117,6 +122,10 @@ namespace TalviVel.WinCC.Workflows.Code
                                 wizardBillboard.Navigate(wizardPages[wizardPageIndex]);
                                 break;
                             }
+                        }
+                        if (wizardPages[wizardPageIndex].Hidden)
+                        {
+                            wizardPageIndex = startIndex;
                         }
                         break;
                 }
@@ -593,12 +602,14 @@ namespace TalviVel.WinCC.Workflows.Code
         }
 
         /// <summary>
-        /// Assumes Application.Current still exists at dispose time; the constructor checked it for
-        /// null.
+        /// Application.Current may be null at dispose time, as the constructor also allows.
         /// </summary>
         public void Dispose()
         {
-            Application.Current.SessionEnding -= OnCurrentSessionEnding;
+            if (Application.Current != null)
+            {
+                Application.Current.SessionEnding -= OnCurrentSessionEnding;
+            }
         }
     }
 }
