@@ -15,6 +15,8 @@ namespace TalviVel.WinCC.Workflows.Pages
 	/// </summary>
 	public partial class SelectJobFromVault : WizardPage<MountSelectJobViewModel>
 	{
+		private MountSelectJobViewModel subscribedModel;
+
 		public SelectJobFromVault()
 		{
 			this.canProceed = false;
@@ -22,18 +24,22 @@ namespace TalviVel.WinCC.Workflows.Pages
 		}
 
 		/// <summary>
-		/// Runs on every activation, so the ExceptionCaught lambda is attached again each time and
-		/// the error box can appear once per earlier visit.
+		/// Runs on every activation; the ExceptionCaught lambda is attached only once per model
+		/// instance, so the error box appears once per exception.
 		/// </summary>
 		public override void OnActivating(Direction direction)
         {
             this.Model.SelectedJobMountMode = JobMountMode.RemoteMount;
             ParentContainer.Title = Messages.RestoreFromAnotherComputerTitle;
             CanNavigationChanged(this, ActionCommand.Next);
-            this.Model.ExceptionCaught += (sender, e) =>
-                {
-                    MessageBox.Show(e.Message + ",\n" + Messages.CheckLogForDetails + ".", SharedResource.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                };
+            if (this.subscribedModel != this.Model)
+            {
+                this.subscribedModel = this.Model;
+                this.Model.ExceptionCaught += (sender, e) =>
+                    {
+                        MessageBox.Show(e.Message + ",\n" + Messages.CheckLogForDetails + ".", SharedResource.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    };
+            }
 		}
 
         public override bool ShowReturn
