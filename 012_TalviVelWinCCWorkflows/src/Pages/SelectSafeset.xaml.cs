@@ -72,14 +72,15 @@ namespace TalviVel.WinCC.Workflows.Pages
 		public override void OnNavigating(Direction direction, System.ComponentModel.CancelEventArgs e)
 		{
 			bool isInvalid = this.SafesetsComboBox.Text.Trim() == string.Empty;
-			// SelectedSafesetId is parsed before the direction check, so an empty or non-numeric
-			// id throws here on any navigation, including backward.
-			uint safesetId = uint.Parse(Model.SelectedSafesetId);
+			// SelectedSafesetId is parsed before the direction check; an empty or non-numeric
+			// id leaves parsed false rather than throwing.
+			uint safesetId;
+			bool parsed = uint.TryParse(Model.SelectedSafesetId, out safesetId);
 			if (direction == Direction.Forward)
 			{
 				// An empty combo box text cancels forward navigation and clears the id, so the
 				// page cannot move on with only a stale id left behind.
-				if (isInvalid || ValidateSaveData.ValidateSafeset(RestoreOptions, Model) == false)
+				if (isInvalid || !parsed || ValidateSaveData.ValidateSafeset(RestoreOptions, Model) == false)
 				{
 					if (isInvalid)
 					{
@@ -137,7 +138,7 @@ namespace TalviVel.WinCC.Workflows.Pages
 			// Runs for both directions, and also after the forward branch has filled the summary,
 			// so the combo box selection is put back in line with the id.
 			var safeset = Model.Safesets.ToList().FirstOrDefault(item => item.Id == safesetId);
-			if (safeset != null)
+			if (parsed && safeset != null)
 			{
 				// Set the selected item on the SafesetsComboBox (UserControl) to ensure it displays correctly 
 				// (In the event the ComboBox Text property does not match the selection)
