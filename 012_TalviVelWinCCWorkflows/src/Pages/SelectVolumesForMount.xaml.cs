@@ -21,6 +21,10 @@ namespace TalviVel.WinCC.Workflows.Pages
         /// </summary>
         uint currentSafesetId;
         /// <summary>
+        /// True once the node check handler has been attached.
+        /// </summary>
+        bool nodeCheckAttached;
+        /// <summary>
         /// Initializes a new instance of the class.
         /// </summary>
         public SelectVolumesForMount()
@@ -51,13 +55,17 @@ namespace TalviVel.WinCC.Workflows.Pages
                 MyTreeViewControl.SetCheckedNodes(Model.CheckedNodes);
             }
 
-            // A new handler is attached on every activation, so after several visits one check
-            // runs updateNextButton several times.
-            MyTreeViewControl.NodeCheck += delegate (object sender, NodeEventArgs e)
+            // The handler is attached on the first activation only, so one check runs
+            // updateNextButton once.
+            if (!nodeCheckAttached)
             {
-                updateNextButton();
+                MyTreeViewControl.NodeCheck += delegate (object sender, NodeEventArgs e)
+                {
+                    updateNextButton();
 
-            };
+                };
+                nodeCheckAttached = true;
+            }
             updateNextButton();
         }
 
