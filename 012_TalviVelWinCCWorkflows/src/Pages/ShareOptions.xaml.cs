@@ -28,16 +28,18 @@ namespace TalviVel.WinCC.Workflows.Pages
             InitializeComponent();
             this.Model = viewModel;
             this.DataContext = viewModel;
+            this.Closed += (s, args) => this.Model.PropertyChanged -= this.Model_PropertyChanged;
             ApplyStyle();
             buttonOK.Focus();            
         }
 
         /// <summary>
-        /// Activated can fire many times, and each time adds the handler again; the handler only
-        /// sets IsEnabled, so repeats give the same result.
+        /// Activated can fire many times; the handler is removed before it is added, so it is
+        /// attached only once.
         /// </summary>
         private void Window_Activated(object sender, EventArgs e)
         {
+            this.Model.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(this.Model_PropertyChanged);
             this.Model.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(this.Model_PropertyChanged);
         }
 
