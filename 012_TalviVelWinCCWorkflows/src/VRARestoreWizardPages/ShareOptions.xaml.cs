@@ -42,8 +42,15 @@ namespace TalviVel.WinCC.Workflows.VRARestoreWizardPages
 
         private void Window_Activated(object sender, EventArgs e)
         {
-            // Activated can fire many times, and each time adds another handler to the view model.
+            // Activated can fire many times, so the handler is removed before it is added again.
+            optionViewModel.PropertyChanged -= optionViewModel_PropertyChanged;
             optionViewModel.PropertyChanged += optionViewModel_PropertyChanged;
+        }
+
+        protected override void OnClosed(EventArgs e)
+        {
+            optionViewModel.PropertyChanged -= optionViewModel_PropertyChanged;
+            base.OnClosed(e);
         }
 
         private void optionViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
