@@ -143,8 +143,9 @@ namespace TalviVel.UI.Shared.Windows
 
     protected void FireNodeChildredLoadFailed(INode node, Exception exception)
     {
-      if (NodeChildrenLoadFailed != null)
-        NodeChildrenLoadFailed(this, new NodeEventArgs(node, exception));
+      var handler = NodeChildrenLoadFailed;
+      if (handler != null)
+        handler(this, new NodeEventArgs(node, exception));
     }
 
     /// <summary>

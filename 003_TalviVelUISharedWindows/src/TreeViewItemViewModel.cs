@@ -392,8 +392,9 @@ namespace TalviVel.UI.Shared.Windows
 
     protected virtual void OnPropertyChanged(String propertyName)
     {
-      if (this.PropertyChanged != null)
-        this.PropertyChanged(this,
+      var handler = this.PropertyChanged;
+      if (handler != null)
+        handler(this,
           new PropertyChangedEventArgs(propertyName));
     }
     #endregion // INotifyPropertyChanged Members
