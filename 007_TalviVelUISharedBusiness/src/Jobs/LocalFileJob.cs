@@ -34,7 +34,7 @@ namespace TalviVel.UI.Shared.Business.Jobs
 		// Constructors - Internal
 		internal LocalFileJob(JobConfig jobConfig, AgentConfiguration agentConfiguration, IAgentInternal agent) : base(jobConfig, (AbstractConfiguration) agentConfiguration, agent)
 		{
-			JobSource jobSource = jobConfig.sources.FirstOrDefault(s => s.DataSource == DataSourceType.LocalFile);
+			JobSource jobSource = jobConfig.sources == null ? null : jobConfig.sources.FirstOrDefault(s => s.DataSource == DataSourceType.LocalFile);
 			if(jobSource!=null && jobSource.parameters!=null)
 				this.SuppressArchiveBitProcessing = SoapHelper.GetBoolParameter(jobSource.parameters, FieldNames.suppressarchivebit);
 

@@ -32,9 +32,9 @@ namespace TalviVel.UI.Shared.Business.Jobs
         internal SQLJob(JobConfig jobConfig, AgentConfiguration agentConfiguration, IAgentInternal agent)
             : base(jobConfig, agentConfiguration, agent)
         {
-            // Assumes at least one source exists; only the first credential of the first source is
-            // read.
-            if (jobConfig.sources[0].credentials != null)
+            // Assumes at least one source exists when there is a sources array; only the first
+            // credential of the first source is read.
+            if (jobConfig.sources != null && jobConfig.sources[0].credentials != null)
             {
                 this.Credentials = new SQLCredentials(jobConfig.sources[0].credentials[0]);
             }
