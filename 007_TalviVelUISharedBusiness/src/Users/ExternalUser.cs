@@ -44,7 +44,7 @@ namespace TalviVel.UI.Shared.Business.Users
     {
       if (ExternalUserPasswordChanged.HasValue)
       {
-        if ((ExternalUserPasswordChanged.Value && PasswordMatches(oldPassword)) || !ExternalUserPasswordChanged.Value)
+        if ((ExternalUserPasswordChanged.Value && !IsLocked && PasswordMatches(oldPassword)) || !ExternalUserPasswordChanged.Value)
         {
           SetNewPassword(newPassword);
           return;

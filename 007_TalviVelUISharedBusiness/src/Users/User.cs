@@ -199,7 +199,7 @@ namespace TalviVel.UI.Shared.Business.Users
 
     public virtual void ChangePassword(string oldPassword, string newPassword)
     {
-      if (!PasswordMatches(oldPassword))
+      if (IsLocked || !PasswordMatches(oldPassword))
       {
         throw new UserBusinessException(UserBusinessException.ReasonType.PasswordDoesNotMatch);
       }
