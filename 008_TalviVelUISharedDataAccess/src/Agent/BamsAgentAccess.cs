@@ -1204,8 +1204,8 @@ namespace TalviVel.UI.Shared.DataAccess.Agent
             var searchRequest = new catalogSearchRequest { filenamePatterns = filenames.ToArray(), safesetDate = new DateFilter() };
             // Both bounds are sent as local time with its UTC offset and hundredths of a second,
             // for example 2020-01-02T03:04:05.00+01:00.
-            searchRequest.safesetDate.from = from.ToString("yyyy-MM-ddTHH:mm:ss.ffzzz");
-            searchRequest.safesetDate.to = to.ToString("yyyy-MM-ddTHH:mm:ss.ffzzz");
+            searchRequest.safesetDate.from = from.ToString("yyyy-MM-ddTHH:mm:ss.ffzzz", System.Globalization.CultureInfo.InvariantCulture);
+            searchRequest.safesetDate.to = to.ToString("yyyy-MM-ddTHH:mm:ss.ffzzz", System.Globalization.CultureInfo.InvariantCulture);
 
             SafesetEntryInfo[] searchResults = null;
             this.BamsService.Reference.catalogSearch(searchRequest, out searchResults).ThrowIfError();
