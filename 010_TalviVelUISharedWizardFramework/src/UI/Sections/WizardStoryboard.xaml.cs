@@ -45,11 +45,11 @@ namespace TalviVel.UI.Shared.WizardFramework.UI.Sections
         /// <summary>
         /// Items before the index are marked completed, the item at the index current, and the rest
         /// pending. For example, index 2 of 4 steps gives completed, completed, current, pending.
-        /// The trailing empty filler child is a child too, so it also gets a template.
+        /// The trailing empty filler child is skipped, so it never gets a step template.
         /// </summary>
         public void SetCurrentStep(int currentIndex)
         {
-            for (int i = 0; i < this.spSteps.Children.Count; i++)
+            for (int i = 0; i < this.spSteps.Children.Count - 1; i++)
             {
                 if (i < currentIndex)
                     ((ContentControl)this.spSteps.Children[i]).Template = (ControlTemplate)this.FindResource("CompletedStoryboardItem");
