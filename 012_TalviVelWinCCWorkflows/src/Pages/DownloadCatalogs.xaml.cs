@@ -69,8 +69,10 @@ namespace TalviVel.WinCC.Workflows.Pages
             }
             else
             {
-                // Handlers are added on each forward activation and removed on leaving, so the
-                // same handler is never subscribed twice.
+                // Handlers left from an earlier forward visit are removed before they are added
+                // again, so the same handler is never subscribed twice.
+                Model.DownloadCatalogsFromVaultCompleted -= new SelectSafesetViewModel.DownloadCatalogsFromVaultCompletedHandler(SelectedSafesetViewModel_DownloadCatalogsFromVaultCompleted);
+                Model.DownloadCatalogsFromVaultFailed -= new SelectSafesetViewModel.DownloadCatalogsFromVaultFailedHandler(SelectedSafesetViewModel_DownloadCatalogsFromVaultFailed);
                 Model.DownloadCatalogsFromVaultCompleted += new SelectSafesetViewModel.DownloadCatalogsFromVaultCompletedHandler(SelectedSafesetViewModel_DownloadCatalogsFromVaultCompleted);
                 
                 Model.DownloadCatalogsFromVaultFailed += new SelectSafesetViewModel.DownloadCatalogsFromVaultFailedHandler(SelectedSafesetViewModel_DownloadCatalogsFromVaultFailed);

@@ -22,6 +22,10 @@ namespace TalviVel.WinCC.Workflows.Pages
         /// </summary>
         private uint currentSafesetId;
         private TalviVel.UI.Shared.Business.Browsing.IContainerNode sqlInstance;
+        /// <summary>
+        /// True once the node check handler has been attached.
+        /// </summary>
+        private bool nodeCheckAttached;
 
         public SelectDatabases()
         {
@@ -58,11 +62,16 @@ namespace TalviVel.WinCC.Workflows.Pages
             }
 
             //If a node was selected in the treeview, then the user 
-            //can continue on to the options page.
-            MyTreeViewControl.NodeCheck += delegate(object sender, NodeEventArgs e)
+            //can continue on to the options page.  The handler is
+            //attached on the first activation only.
+            if (!nodeCheckAttached)
             {
-                updateNextButton();
-            };
+                MyTreeViewControl.NodeCheck += delegate(object sender, NodeEventArgs e)
+                {
+                    updateNextButton();
+                };
+                nodeCheckAttached = true;
+            }
             updateNextButton();
 
         }

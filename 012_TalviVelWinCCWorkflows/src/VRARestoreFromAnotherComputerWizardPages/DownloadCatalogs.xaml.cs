@@ -61,7 +61,9 @@ namespace TalviVel.WinCC.Workflows.VRARestoreFromAnotherComputerWizardPages
             else
             {
                 // Handlers are attached before the download starts so a fast completion or failure
-                // is not missed.
+                // is not missed. Any left from an earlier forward visit are removed first.
+                restoreWizardSession.VRASelectSafesetViewModel.DownloadCatalogsFromVaultCompleted -= SelectedSafesetViewModel_DownloadCatalogsFromVaultCompleted;
+                restoreWizardSession.VRASelectSafesetViewModel.DownloadCatalogsFromVaultFailed -= SelectedSafesetViewModel_DownloadCatalogsFromVaultFailed;
                 restoreWizardSession.VRASelectSafesetViewModel.DownloadCatalogsFromVaultCompleted += SelectedSafesetViewModel_DownloadCatalogsFromVaultCompleted;
                 restoreWizardSession.VRASelectSafesetViewModel.DownloadCatalogsFromVaultFailed += SelectedSafesetViewModel_DownloadCatalogsFromVaultFailed;
                 restoreWizardSession.VRASelectSafesetViewModel.DownloadCatalogsAsync();
