@@ -4,6 +4,7 @@ namespace TalviVel.UI.Shared.Business.Tests
     using TalviVel.UI.Shared.Business.Jobs;
     using TalviVel.UI.Shared.Business.Jobs.Restore;
     using TalviVel.UI.Shared.Business.Jobs.Restore.Exchange;
+    using TalviVel.UI.Shared.Business.Jobs.Schedule;
     using TalviVel.UI.Shared.Utility;
 
     [TestFixture]
@@ -37,6 +38,13 @@ namespace TalviVel.UI.Shared.Business.Tests
             var exception = new RestoreOptionsBusinessException(RestoreOptionsBusinessException.ReasonType.SafesetNotSelected);
             Assert.That(exception.Data[GlobalConstants.ErrorCodeKey], Is.EqualTo(RestoreOptionsBusinessException.ReasonType.SafesetNotSelected));
             Assert.That(exception.Message, Is.Not.Empty.And.Not.EqualTo("SafesetNotSelected"));
+        }
+
+        [Test]
+        public void CustomScheduleWithAValueTooLargeForItsFieldIsInvalid()
+        {
+            Assert.That(CustomScheduleCycleValidator.ValidateData("0-30/*/*/*/*"), Is.True);
+            Assert.That(CustomScheduleCycleValidator.ValidateData("0-70000/*/*/*/*"), Is.False);
         }
     }
 }

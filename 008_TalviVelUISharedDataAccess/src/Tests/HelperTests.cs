@@ -40,6 +40,23 @@ namespace TalviVel.UI.Shared.DataAccess.Tests
 		}
 
 		[Test]
+		public void AgentDateTimeIsWrittenWithColonsWhateverTheCulture()
+		{
+			var previous = System.Threading.Thread.CurrentThread.CurrentCulture;
+			var culture = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.InvariantCulture.Clone();
+			culture.DateTimeFormat.TimeSeparator = ".";
+			System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+			try
+			{
+				Assert.That(new AgentDateTime(new DateTime(2020, 5, 1, 8, 30, 0, DateTimeKind.Utc)).ToString(), Is.EqualTo("2020-05-01T08:30:00.00+00:00"));
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = previous;
+			}
+		}
+
+		[Test]
 		public void NullColumnsReadAsDefaults()
 		{
 			var table = new DataTable();

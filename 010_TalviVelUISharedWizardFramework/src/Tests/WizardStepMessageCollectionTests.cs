@@ -23,6 +23,10 @@ namespace TalviVel.UI.Shared.WizardFramework.Tests
             Assert.IsTrue(messages.HasWarningMessages);
             Assert.AreEqual(1, messages.Count);
             Assert.AreEqual("careful", messages[0].Text);
+
+            messages.Clear();
+
+            Assert.IsFalse(messages.HasWarningMessages);
         }
     }
 }

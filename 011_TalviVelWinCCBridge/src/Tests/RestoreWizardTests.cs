@@ -182,6 +182,10 @@ namespace TalviVel.WinCC.Bridge.Tests
             Assert.That(((IVSphereJob)session.Job).SupportSingleVMMount(), Is.True);
             VMShareCatalogBrowseViewModel machines = session.VMShareCatalogBrowseViewModel;
             machines.LoadRootNodes(session.Job, uint.Parse(session.VRASelectSafesetViewModel.SelectedSafesetId), session.RestoreOptions);
+            machines.SelectedVM = machines.AvailableVMs.Single(vm => vm.VMName == "web01");
+            // The grid gives null when it loses its selection.
+            machines.SelectedVM = null;
+            Assert.That(machines.RestoreSelectedItems, Is.Empty);
             machines.SelectedVM = machines.AvailableVMs.Single(vm => vm.VMName == "db01");
             ValidateSaveData.SaveRestoreSelectionItems(session.RestoreOptions, machines);
             session.VRAOptionViewModel.MountTimeout = "30";
