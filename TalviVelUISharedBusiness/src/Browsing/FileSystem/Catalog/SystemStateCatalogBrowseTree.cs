@@ -103,7 +103,7 @@ namespace TalviVel.UI.Shared.Business.Browsing.FileSystem.Catalog
             {
                 // Agent error code -701 maps to CatalogNotFound, and every other agent error maps
                 // to BrowseCatalogFailed.
-                if((int)ex.RootCause.ErrorCode == -701)
+                if(ex.RootCause.ErrorCode == AgentStatusCodes.Errors.CatalogNotFound)
                 {
                     throw new CatalogBrowsingBusinessException(CatalogBrowsingBusinessException.ReasonType.CatalogNotFound,
                         ex.Message, ex);
@@ -162,7 +162,7 @@ namespace TalviVel.UI.Shared.Business.Browsing.FileSystem.Catalog
             }
             catch (TalviVel.Shared.BamsException ex)
             {
-                if ((int)ex.RootCause.ErrorCode == -701)
+                if (ex.RootCause.ErrorCode == AgentStatusCodes.Errors.CatalogNotFound)
                 {
                     throw new CatalogBrowsingBusinessException(CatalogBrowsingBusinessException.ReasonType.CatalogNotFound,
                         ex.Message, ex);

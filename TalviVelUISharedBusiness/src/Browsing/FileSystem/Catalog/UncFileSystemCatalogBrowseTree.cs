@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using TalviVel.UI.Shared.Business.Agents;
+using TalviVel.Shared;
 using TalviVel.UI.Shared.Business.Jobs;
 
 namespace TalviVel.UI.Shared.Business.Browsing.FileSystem.Catalog
@@ -76,7 +77,7 @@ namespace TalviVel.UI.Shared.Business.Browsing.FileSystem.Catalog
             }
             catch(TalviVel.Shared.BamsException ex)
             {
-                if ((int)ex.RootCause.ErrorCode == -701)
+                if (ex.RootCause.ErrorCode == AgentStatusCodes.Errors.CatalogNotFound)
                 {
                     throw new CatalogBrowsingBusinessException(CatalogBrowsingBusinessException.ReasonType.CatalogNotFound,
                         ex.Message, ex);

@@ -88,7 +88,7 @@ namespace TalviVel.UI.Shared.Business.Browsing.VIMG.Catalog
 			{
 				// Agent error -701 becomes CatalogNotFound; every other agent error becomes
 				// BrowseCatalogFailed.
-				if ((int)e.RootCause.ErrorCode == -701)
+				if (e.RootCause.ErrorCode == AgentStatusCodes.Errors.CatalogNotFound)
 				{
 					throw new CatalogBrowsingBusinessException(CatalogBrowsingBusinessException.ReasonType.CatalogNotFound, e.Message, e);
 				}

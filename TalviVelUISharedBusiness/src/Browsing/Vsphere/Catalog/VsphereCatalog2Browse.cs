@@ -418,7 +418,7 @@ namespace TalviVel.UI.Shared.Business.Browsing.Vsphere.Catalog
 			{
 				// Agent error code -701 is reported as a missing catalog. Every other agent
 				// failure is reported as a general browse failure.
-				if ((int)ex.RootCause.ErrorCode == -701)
+				if (ex.RootCause.ErrorCode == AgentStatusCodes.Errors.CatalogNotFound)
 				{
 					throw new CatalogBrowsingBusinessException(CatalogBrowsingBusinessException.ReasonType.CatalogNotFound, ex.Message, ex);
 				}
