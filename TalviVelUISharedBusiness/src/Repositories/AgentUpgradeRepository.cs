@@ -365,7 +365,7 @@ namespace TalviVel.UI.Shared.Business.Repositories
                 if (dto == null)
                 {
                     //The agent has not been registered/taken control of. Alert the user that they can't
-                    // edit the upgrade setting. (See TFS 37567)
+                    // edit the upgrade setting.
                     throw new AgentUpgradeBusinessException(AgentUpgradeBusinessException.ReasonType.GetAgentUpgradeFailed);
                 }
                 return dto.ToSharedBusinessObject();

@@ -188,7 +188,7 @@ namespace TalviVel.UI.Shared.Business.Repositories
                     throw new DefaultRetentionsBusinessException(DefaultRetentionsBusinessException.ReasonType.InvalidRetentionName);
                 }
 
-                //365 CON-8026 Semantics have been changed, 0 (zero) disables archiving. Valid value range 365 to 9999.
+                //365 Semantics have been changed, 0 (zero) disables archiving. Valid value range 365 to 9999.
                 if ((retention.ArchiveDays < 0) || ((retention.ArchiveDays > 0) && (retention.ArchiveDays < 365)) ||
                                                     (retention.ArchiveDays > MaximumNumberOfDays))
                 {

@@ -62,7 +62,7 @@ namespace TalviVel.UI.Shared.Business.Browsing.VIMG.Catalog
 			// assignment.
 			if (this.IncludeAppAwareNodes)
             {
-                soapObject.RestoreBrowseOption = RestoreBrowseType.RestoreOnlyImageViaCatalog; // CP-16751: this type of browse includes aaplications in the tree
+                soapObject.RestoreBrowseOption = RestoreBrowseType.RestoreOnlyImageViaCatalog; // this type of browse includes applications in the tree
             }
 
 			return soapObject;
