@@ -1,6 +1,7 @@
 using System.Text;
 using System.Resources;
 using System.Linq.Expressions;
+using TalviVel.UI.Shared.Business.Agents.Configuration;
 using TalviVel.UI.Shared.Business.Resources;
 
 namespace TalviVel.UI.Shared.Business.Common
@@ -52,11 +53,11 @@ namespace TalviVel.UI.Shared.Business.Common
             switch( Reason )
             {                
                 case ValidationErrorReason.RetentionOnlineDaysNumberInvalid:
-                    return new object[] { 0, 9999 };
+                    return new object[] { Retention.MinOnlineDays, Retention.MaxOnlineDays };
                 case ValidationErrorReason.RetentionOnlineCopiesNumberInvalid:                    
-                    return new object[] { 1, 9999 };
+                    return new object[] { Retention.MinOnlineCopies, Retention.MaxOnlineCopies };
                 case ValidationErrorReason.RetentionArchiveDaysNumberInvalid:
-                    return new object[] { 365, 9999 };
+                    return new object[] { Retention.MinArchiveDays, Retention.MaxArchiveDays };
                 // Other reasons get no arguments, so their resource strings must not contain
                 // placeholders, or string.Format throws FormatException.
                 default:

@@ -189,7 +189,7 @@ namespace TalviVel.UI.Shared.Business.Repositories
                 }
 
                 //365 Semantics have been changed, 0 (zero) disables archiving. Valid value range 365 to 9999.
-                if ((retention.ArchiveDays < 0) || ((retention.ArchiveDays > 0) && (retention.ArchiveDays < 365)) ||
+                if ((retention.ArchiveDays < 0) || ((retention.ArchiveDays > 0) && (retention.ArchiveDays < Retention.MinArchiveDays)) ||
                                                     (retention.ArchiveDays > MaximumNumberOfDays))
                 {
                     throw new DefaultRetentionsBusinessException(DefaultRetentionsBusinessException.ReasonType.InvalidArchiveDays);
