@@ -70,13 +70,13 @@ namespace TalviVel.UI.Shared.Business
         /// <returns>the last backup info.</returns>
         public JobLastBackupInfo GetJobLastBackupInfo(AgentReference agentReference, JobReference jobReference)
         {
-            DataAccess.DataTransferObjects.JobLastBackupDto jibDto;
+            DataAccess.DataTransferObjects.JobLastBackupDto lastBackupDto;
             // agentReference and jobReference are dereferenced without checks, so a null reference
             // throws NullReferenceException.
-            jibDto = repositoryAccess.GetLastBackupInfo(agentReference.AgentId, jobReference.JobId);
-            if (jibDto != null)
+            lastBackupDto = repositoryAccess.GetLastBackupInfo(agentReference.AgentId, jobReference.JobId);
+            if (lastBackupDto != null)
             {
-                return new JobLastBackupInfo(jibDto);
+                return new JobLastBackupInfo(lastBackupDto);
             }
             // Returning null means no last-backup record; callers must handle it.
             return null;

@@ -64,18 +64,18 @@ namespace TalviVel.UI.Shared.Windows
     {
       if (node == null)
         throw new ArgumentNullException();
-      string str1 = node.IconType.ToString().ToLower() + "_";
+      string iconNamePrefix = node.IconType.ToString().ToLower() + "_";
       // Expandable nodes get a state suffix. For an IconType named Folder, an opened node looks up
       // "folder_open" and a closed one "folder_closed". All other nodes use the bare lowercased
       // name.
-      string str2 = !(node is IExpandableNode) ? node.IconType.ToString().ToLower() : (((IExpandableNode) node).Opened ? str1 + "open" : str1 + "closed");
+      string iconKey = !(node is IExpandableNode) ? node.IconType.ToString().ToLower() : (((IExpandableNode) node).Opened ? iconNamePrefix + "open" : iconNamePrefix + "closed");
       try
       {
-        return BrowseImageSource.iconStates[str2];
+        return BrowseImageSource.iconStates[iconKey];
       }
       catch (KeyNotFoundException ex)
       {
-        throw new KeyNotFoundException("Missing resource '" + str2 + "'", (Exception) ex);
+        throw new KeyNotFoundException("Missing resource '" + iconKey + "'", (Exception) ex);
       }
     }
 

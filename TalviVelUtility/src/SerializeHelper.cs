@@ -31,9 +31,9 @@ namespace TalviVel.Utility
             XmlSerializer x = new XmlSerializer(t);
             // UnicodeEncoding produces UTF-16 little-endian bytes, matching the utf-16 declaration
             // that SerializeToXmlString writes.
-            MemoryStream xswrdr = new MemoryStream(new UnicodeEncoding().GetBytes(xmlString));
-            XmlTextWriter xtw = new XmlTextWriter(xswrdr, Encoding.UTF8);
-            return x.Deserialize(xswrdr);
+            MemoryStream xmlStream = new MemoryStream(new UnicodeEncoding().GetBytes(xmlString));
+            XmlTextWriter xtw = new XmlTextWriter(xmlStream, Encoding.UTF8);
+            return x.Deserialize(xmlStream);
         }
 
         public static string GetUtf8(string input)

@@ -454,8 +454,8 @@ namespace TalviVel.WinCC.Bridge
         public bool OpenRestoreWizard(string agentAddress, int port, string directConsoleMode, string user, string password, string domain, string jobId, string plugin, out int processId, out int mode)
         {
             bool isSuccessful = false;
-            ProcessMode mode1 = ProcessMode.VSMP_PROG_RESTORE; // hard-coded until Restore is impelemented
-            mode = (int)mode1; // make caller feel happy by not returning null, even if not successful
+            ProcessMode processMode = ProcessMode.VSMP_PROG_RESTORE; // hard-coded until Restore is impelemented
+            mode = (int)processMode; // make caller feel happy by not returning null, even if not successful
             processId = 0;
 
             var wizmodel = new WinCCWizardModel();
@@ -494,8 +494,8 @@ namespace TalviVel.WinCC.Bridge
 
             if (wizmodel.Plugin == JobTypeName.VSphere)
             {
-                isSuccessful = this.OpenVRARestoreWizard(wizmodel.AgentFactory, wizmodel.AgentUri, wizmodel.JobId, out processId, out mode1);
-                mode = (int)mode1;
+                isSuccessful = this.OpenVRARestoreWizard(wizmodel.AgentFactory, wizmodel.AgentUri, wizmodel.JobId, out processId, out processMode);
+                mode = (int)processMode;
             }
             else
             {
@@ -1256,8 +1256,8 @@ namespace TalviVel.WinCC.Bridge
         /// </returns>
         public int GetGRAStatus(ref string errMsg)
         {
-            Base3PartyApp klegacyApp = new GrtExchange();
-            return (int)klegacyApp.Status(ref errMsg);
+            Base3PartyApp granularRestoreApp = new GrtExchange();
+            return (int)granularRestoreApp.Status(ref errMsg);
         }
         #endregion 
     }

@@ -430,16 +430,16 @@ namespace TalviVel.UI.Shared.Business.Repositories
 
                 return agentUpgradeDto.ToSharedBusinessObject();
             }
-            catch (DataAccessException druex)
+            catch (DataAccessException dataAccessException)
             {
                 // A record not found in the data layer becomes AgentUpgradeIdNotFound, whichever
                 // state was requested.
-                if (druex.ErrorCode == DataAccessException.ReasonType.AgentUpgradeDoesNotExist)
+                if (dataAccessException.ErrorCode == DataAccessException.ReasonType.AgentUpgradeDoesNotExist)
                 {
-                    throw new AgentUpgradeBusinessException(AgentUpgradeBusinessException.ReasonType.AgentUpgradeIdNotFound, druex);
+                    throw new AgentUpgradeBusinessException(AgentUpgradeBusinessException.ReasonType.AgentUpgradeIdNotFound, dataAccessException);
                 }
 
-                throw CreateAppropriateUpgradeException(active, druex);
+                throw CreateAppropriateUpgradeException(active, dataAccessException);
             }
             catch (Exception ex)
             {

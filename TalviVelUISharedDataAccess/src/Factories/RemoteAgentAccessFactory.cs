@@ -28,10 +28,10 @@ namespace TalviVel.UI.Shared.DataAccess.Factories
             string agentUrl = agentLocator.LookupUrl(agentId);
             // There is no branch for a null URL here: whatever the locator returns is passed to
             // SetUrl, which is reached through the IBamsService interface.
-            BamsService bmas = new BamsService(new buagent_management());
-            ((IBamsService)bmas).SetUrl(agentUrl);
+            BamsService bamsService = new BamsService(new buagent_management());
+            ((IBamsService)bamsService).SetUrl(agentUrl);
 
-            return new BamsAgentAccess(bmas);
+            return new BamsAgentAccess(bamsService);
         }
     }
 }

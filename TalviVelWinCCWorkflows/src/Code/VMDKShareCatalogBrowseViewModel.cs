@@ -47,7 +47,7 @@ namespace TalviVel.WinCC.Workflows.Code
         {
             // The browse tree is fetched on every call, even when the cached root nodes are
             // returned. The job and options must be the vSphere types, or the casts throw.
-            IBrowseTree vprBrowseTree =
+            IBrowseTree browseTree =
                 ((VSphereJob)job).GetVSphereCatalogBrowseTree(safesetId, ((VSphereRestoreOptions)restoreOptions).RestoreMode);
 
             // Root nodes are read once and then cached until ResetProperties. A failed read leaves
@@ -56,7 +56,7 @@ namespace TalviVel.WinCC.Workflows.Code
             {
                 try
                 {
-                    this.rootNodes = vprBrowseTree.RootNodes;
+                    this.rootNodes = browseTree.RootNodes;
                     this.rootNodesLoaded = true;
                 }
                 catch (Exception exception)

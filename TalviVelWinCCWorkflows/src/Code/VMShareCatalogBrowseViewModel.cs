@@ -121,7 +121,7 @@ namespace TalviVel.WinCC.Workflows.Code
                 {
                     // The row is matched to a root node by Id. If no node matches, the assignment
                     // is ignored and the previous selection and restore item are kept.
-                    ICatalogVMNode selectedVMNode = this.rootNodes == null ? null : (ICatalogVMNode)this.rootNodes.FirstOrDefault(fountItem => fountItem.Id == value.Id);
+                    ICatalogVMNode selectedVMNode = this.rootNodes == null ? null : (ICatalogVMNode)this.rootNodes.FirstOrDefault(rootNode => rootNode.Id == value.Id);
 
                     if (selectedVMNode != null)
                     {

@@ -101,14 +101,14 @@ namespace TalviVel.WinCC.Workflows.Pages
                 return;
             }
 
-            GridViewColumnHeader gvch = thumb.TemplatedParent as GridViewColumnHeader;
-            if (gvch != null)
+            GridViewColumnHeader columnHeader = thumb.TemplatedParent as GridViewColumnHeader;
+            if (columnHeader != null)
             {
                 // Keeps a column from being dragged narrower than 40 units, so it cannot be shrunk
                 // out of sight.
-                if (gvch.Column.ActualWidth < 40)
+                if (columnHeader.Column.ActualWidth < 40)
                 {
-                    gvch.Column.Width = 40;
+                    columnHeader.Column.Width = 40;
                 }
             }
         }

@@ -120,11 +120,11 @@ namespace TalviVel.WinCC.Workflows.VRARestoreWizardPages
         {
             int minWidth = 40;
             var thumb = e.OriginalSource as Thumb;
-            GridViewColumnHeader GVCH = thumb.TemplatedParent as GridViewColumnHeader;
-            if (GVCH != null && GVCH.Column.ActualWidth < minWidth)
+            GridViewColumnHeader columnHeader = thumb.TemplatedParent as GridViewColumnHeader;
+            if (columnHeader != null && columnHeader.Column.ActualWidth < minWidth)
             {
                 // Set to minimum width
-                GVCH.Column.Width = minWidth;
+                columnHeader.Column.Width = minWidth;
             }
 
         }

@@ -524,7 +524,7 @@ namespace TalviVel.UI.Shared.Business.Browsing.Vsphere.Catalog
 					{
 						return CreateCatalogVM(browseRequest, separator, entry);
 					}
-					return CreateCatalogVMDKCOntainerNode(browseRequest, separator, entry);
+					return CreateCatalogVMDKContainerNode(browseRequest, separator, entry);
 				}
 				return CreateCatalogVM(browseRequest, separator, entry);
 			case ObjectType.VMDK:
@@ -538,7 +538,7 @@ namespace TalviVel.UI.Shared.Business.Browsing.Vsphere.Catalog
 					{
 						return CreateCatalogVM(browseRequest, separator, entry, IconType.VMIncomplete);
 					}
-					return CreateCatalogVMDKCOntainerNode(browseRequest, separator, entry, IconType.VMIncomplete);
+					return CreateCatalogVMDKContainerNode(browseRequest, separator, entry, IconType.VMIncomplete);
 				}
 				if (!vsphereBrowseRequest.IsRequestForMount)
 				{
@@ -586,12 +586,12 @@ namespace TalviVel.UI.Shared.Business.Browsing.Vsphere.Catalog
 			return nodeId;
 		}
 
-		private CatalogVMDKContainerNode CreateCatalogVMDKCOntainerNode(IBrowseRequest browseRequest, string separator, SafesetEntryInfo entry)
+		private CatalogVMDKContainerNode CreateCatalogVMDKContainerNode(IBrowseRequest browseRequest, string separator, SafesetEntryInfo entry)
 		{
-			return CreateCatalogVMDKCOntainerNode(browseRequest, separator, entry, IconType.VM);
+			return CreateCatalogVMDKContainerNode(browseRequest, separator, entry, IconType.VM);
 		}
 
-		private CatalogVMDKContainerNode CreateCatalogVMDKCOntainerNode(IBrowseRequest browseRequest, string separator, SafesetEntryInfo entry, IconType iconType)
+		private CatalogVMDKContainerNode CreateCatalogVMDKContainerNode(IBrowseRequest browseRequest, string separator, SafesetEntryInfo entry, IconType iconType)
 		{
 			string nodeId = CreateNodeId(browseRequest.StartLocation, separator, entry.spec.name);
 			string id = string.Empty;
