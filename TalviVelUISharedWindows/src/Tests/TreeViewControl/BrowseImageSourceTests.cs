@@ -6,7 +6,7 @@ using TalviVel.UI.Shared.Test.Utilities.ObjectGenerators;
 using NUnit.Framework;
 using TalviVel.UI.Shared.Windows;
 
-namespace TalviVel.UI.Shared.Windows.Tests.TreeVewControl
+namespace TalviVel.UI.Shared.Windows.Tests.TreeViewControl
 {
     // ReSharper disable InconsistentNaming
     [TestFixture]

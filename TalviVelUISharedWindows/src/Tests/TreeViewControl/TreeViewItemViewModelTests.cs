@@ -8,7 +8,7 @@ using TalviVel.UI.Shared.Test.Utilities.ObjectGenerators;
 using NMock2;
 using NUnit.Framework;
 
-namespace TalviVel.UI.Shared.Windows.Tests.TreeVewControl
+namespace TalviVel.UI.Shared.Windows.Tests.TreeViewControl
 {
     /// <summary>
     /// Contains tests for the <see cref="TreeViewItemViewModel"/> class.
