@@ -35,11 +35,11 @@ namespace TalviVel.UI.Shared.Windows
         return;
       foreach (PropertyInfo property in typeof (SharedResource).GetProperties(BindingFlags.Static | BindingFlags.Public))
       {
-        object objNext = property.GetValue((object) null, (object[]) null);
+        object objNext = property.GetValue(null, null);
         if (objNext is Icon || objNext is Bitmap)
         {
-          BrowseImageSource.iconStates[((MemberInfo) property).Name.ToLower()] = BrowseImageSource.StreamToIconImageSource(BrowseImageSource.ImageResourceToStream((MarshalByRefObject) objNext), IconSizeEnum.size16);
-          BrowseImageSource.images[((MemberInfo) property).Name.ToLower()] = (MarshalByRefObject) objNext;
+          BrowseImageSource.iconStates[property.Name.ToLower()] = BrowseImageSource.StreamToIconImageSource(BrowseImageSource.ImageResourceToStream((MarshalByRefObject) objNext), IconSizeEnum.size16);
+          BrowseImageSource.images[property.Name.ToLower()] = (MarshalByRefObject) objNext;
         }
       }
     }
@@ -81,7 +81,7 @@ namespace TalviVel.UI.Shared.Windows
 
     public static Stream ImageResourceToStream(MarshalByRefObject image)
     {
-      Stream stream = (Stream) new MemoryStream();
+      Stream stream = new MemoryStream();
       try
       {
         // Icons and bitmaps save differently; a bitmap keeps its own raw format so the decoder can

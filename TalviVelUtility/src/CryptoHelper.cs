@@ -115,7 +115,7 @@ namespace TalviVel.Utility
         //      create the SHA1 signature of the original data with the private key
         public static byte[] CreateSignatureWithRSA(RSA rsa, byte[] original)
         {
-            RSAPKCS1SignatureFormatter s = new RSAPKCS1SignatureFormatter((RSA)rsa);
+            RSAPKCS1SignatureFormatter s = new RSAPKCS1SignatureFormatter(rsa);
 
             s.SetHashAlgorithm("SHA1");
 

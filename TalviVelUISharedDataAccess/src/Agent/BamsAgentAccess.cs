@@ -146,7 +146,7 @@ namespace TalviVel.UI.Shared.DataAccess.Agent
         {
             // This gate compares against BAMS_VERSION, not SUPPORT_LIVE_FEATURE_VERSION. The two
             // are both 7 today, so changing either constant alone changes which agents qualify.
-            get { return this.BamsVersion >= (uint)BAMS_VERSION; }
+            get { return this.BamsVersion >= BAMS_VERSION; }
         }
 
         public LiveFeatures GetLiveFeatures(LiveFeaturesRequest request)

@@ -175,7 +175,7 @@ namespace TalviVel.WinCC.Workflows.Code
                     // Looks for a WizardMode name whose part before the first "__" equals the
                     // plugin name and that ends in MOUNT; for example a plugin named X with a mode
                     // X__MOUNT qualifies. Only then is the agent queried.
-                    mountCapabilityText = ((IEnumerable<WizardMode>)Enum.GetValues(typeof(WizardMode))).Cast<WizardMode>().ToList().Select(item => (string)item.ToString()).FirstOrDefault(str => str.Split(new string[] { "__" }, StringSplitOptions.None)[0] == parentModel.Plugin.ToString() && str.EndsWith("MOUNT")) ?? "";
+                    mountCapabilityText = Enum.GetValues(typeof(WizardMode)).Cast<WizardMode>().ToList().Select(item => item.ToString()).FirstOrDefault(str => str.Split(new string[] { "__" }, StringSplitOptions.None)[0] == parentModel.Plugin.ToString() && str.EndsWith("MOUNT")) ?? "";
                     if (mountCapabilityText.Length > 0)
                     {
                         try

@@ -18,7 +18,7 @@ namespace TalviVel.UI.Shared.Business.Browsing.Vsphere
 
         internal VsphereBrowseTree(IAgentInternal agent) : base(agent)
         {
-            this.nodeFactory = new VsphereNodeFactory((IAgentInternal)agent, null);
+            this.nodeFactory = new VsphereNodeFactory(agent, null);
         }
         
         protected override ICollection<INode> LoadRootNodes()
