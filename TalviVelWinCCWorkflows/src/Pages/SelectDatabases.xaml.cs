@@ -22,14 +22,17 @@ namespace TalviVel.WinCC.Workflows.Pages
         /// </summary>
         private uint currentSafesetId;
         private TalviVel.UI.Shared.Business.Browsing.IContainerNode sqlInstance;
-        /// <summary>
-        /// True once the node check handler has been attached.
-        /// </summary>
-        private bool nodeCheckAttached;
 
         public SelectDatabases()
         {
             InitializeComponent();
+
+            //If a node was selected in the treeview, then the user 
+            //can continue on to the options page.
+            MyTreeViewControl.NodeCheck += delegate(object sender, NodeEventArgs e)
+            {
+                updateNextButton();
+            };
         }
 
         public override void OnActivated(Direction direction)
@@ -61,17 +64,6 @@ namespace TalviVel.WinCC.Workflows.Pages
                 MyTreeViewControl.SetCheckedNodes(Model.CheckedNodes);
             }
 
-            //If a node was selected in the treeview, then the user 
-            //can continue on to the options page.  The handler is
-            //attached on the first activation only.
-            if (!nodeCheckAttached)
-            {
-                MyTreeViewControl.NodeCheck += delegate(object sender, NodeEventArgs e)
-                {
-                    updateNextButton();
-                };
-                nodeCheckAttached = true;
-            }
             updateNextButton();
 
         }

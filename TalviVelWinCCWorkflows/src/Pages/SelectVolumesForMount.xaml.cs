@@ -21,15 +21,17 @@ namespace TalviVel.WinCC.Workflows.Pages
         /// </summary>
         uint currentSafesetId;
         /// <summary>
-        /// True once the node check handler has been attached.
-        /// </summary>
-        bool nodeCheckAttached;
-        /// <summary>
         /// Initializes a new instance of the class.
         /// </summary>
         public SelectVolumesForMount()
         {
             InitializeComponent();
+
+            // Attached once, with the page, so one check runs updateNextButton once.
+            MyTreeViewControl.NodeCheck += delegate (object sender, NodeEventArgs e)
+            {
+                updateNextButton();
+            };
         }
 
         /// <summary>
@@ -55,17 +57,6 @@ namespace TalviVel.WinCC.Workflows.Pages
                 MyTreeViewControl.SetCheckedNodes(Model.CheckedNodes);
             }
 
-            // The handler is attached on the first activation only, so one check runs
-            // updateNextButton once.
-            if (!nodeCheckAttached)
-            {
-                MyTreeViewControl.NodeCheck += delegate (object sender, NodeEventArgs e)
-                {
-                    updateNextButton();
-
-                };
-                nodeCheckAttached = true;
-            }
             updateNextButton();
         }
 
