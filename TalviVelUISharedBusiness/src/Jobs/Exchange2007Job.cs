@@ -107,8 +107,8 @@ namespace TalviVel.UI.Shared.Business.Jobs
         /// <inheritdoc />
         protected override void LoadIncludeItems(JobSource[] jobSources)
         {
-            // The list is built only when the array is present; a null array leaves it null.
-            var jobSourceList = jobSources == null ? null : new List<JobSource>(jobSources);
+            // The List constructor throws on a null array before the null check below is reached.
+            var jobSourceList = new List<JobSource>(jobSources);
 
             // Uses only the first source that has an include list; if none has one, Find returns
             // null.

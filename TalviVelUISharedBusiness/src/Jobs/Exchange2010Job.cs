@@ -101,8 +101,8 @@ namespace TalviVel.UI.Shared.Business.Jobs
         /// <inheritdoc />
         protected override void LoadIncludeItems(JobSource[] jobSources)
         {
-            // Null when there is no sources array.
-            var jobSourceList = jobSources == null ? null : new List<JobSource>(jobSources);
+            // Throws on a null array before the null check below is used.
+            var jobSourceList = new List<JobSource>(jobSources);
 
             // Uses the first source that has an include list, or null if there is none.
             includeItemCollection = new BackupSelectionItemCollection(
