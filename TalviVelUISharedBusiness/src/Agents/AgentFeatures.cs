@@ -114,7 +114,7 @@ namespace TalviVel.UI.Shared.Business.Agents
                 if(supportsWin2KSystemState == null)
                 {
                     // If the agent sends no value, the answer is false. SupportsSystemState reads
-                    // this only for Windows 2008 agents.
+                    // this only for Windows 2000 agents.
                     supportsWin2KSystemState = GetBooleanFeatureOption(FeatureType.SYSTEM_STATE_ON_WIN_2000, false);
                 }
 
@@ -474,7 +474,7 @@ namespace TalviVel.UI.Shared.Business.Agents
         public bool SupportsSystemState
         {
             // The checks run cheapest first. The agent is asked about the Windows 2000
-            // system-state option only when the agent is a Windows 2008 one that is not a virtual
+            // system-state option only when the agent is a Windows 2000 one that is not a virtual
             // server.
             get
             {
@@ -488,9 +488,9 @@ namespace TalviVel.UI.Shared.Business.Agents
                     return false;
                 }
 
-                // On Windows 2008, system state is offered only if the agent reports the option.
+                // On Windows 2000, system state is offered only if the agent reports the option.
                 // Every other Windows version passes.
-                if (agentInternal.SystemInfo.OSType.Equals(OperatingSystemType.Windows2008) && !SupportsWin2KSystemState)
+                if (agentInternal.SystemInfo.OSType.Equals(OperatingSystemType.Windows2000) && !SupportsWin2KSystemState)
                 {
                     return false;
                 }

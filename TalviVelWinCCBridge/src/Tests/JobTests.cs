@@ -158,6 +158,12 @@ namespace TalviVel.WinCC.Bridge.Tests
             Assert.That(agent.GetMountCapabilityStatus(MountType.CBFS), Is.EqualTo(MountCapabilityStatus.Available));
             Assert.That(agent.GetExchangeMapiCapabilityStatus(), Is.EqualTo(ExchangeMapiCapabilityStatus.RestoreToServerAvailable | ExchangeMapiCapabilityStatus.RestoreToFileAnsiAvailable));
             Assert.That(agent.SystemInfo.AgentType.EnumerationValue, Is.EqualTo(TalviVel.Shared.Constants.AgentType.Server));
+            Assert.That(agent.AgentFeatures.SupportsSystemState, Is.True);
+            using (var windows2000Agent = new AgentStandInProcess(Seed.Replace("Windows2019", "Windows2000")))
+            {
+                // A Windows 2000 agent offers system state only when it reports the option.
+                Assert.That(this.GetAgent(windows2000Agent.Port).AgentFeatures.SupportsSystemState, Is.False);
+            }
         }
 
         [Test]
