@@ -3,6 +3,7 @@ namespace TalviVel.UI.Shared.WizardFramework
     using System;
     using System.IO;
     using System.Reflection;
+    using System.Runtime.Serialization;
     using System.Runtime.Serialization.Formatters.Binary;
     using System.Collections.Generic;
     using TalviVel.UI.Shared.Logging;
@@ -79,6 +80,7 @@ namespace TalviVel.UI.Shared.WizardFramework
                 using (Stream streamRead = File.Open(GetSessionFile(), FileMode.Open))
                 {
                     BinaryFormatter binaryRead = new BinaryFormatter();
+                    binaryRead.Binder = new SessionBinder();
                     PersistentWizardSession wizardSession = (PersistentWizardSession) binaryRead.Deserialize(streamRead);
                     streamRead.Close();
                     wizardSession.isNewSessionFile = false;
@@ -88,6 +90,34 @@ namespace TalviVel.UI.Shared.WizardFramework
             catch (Exception ex)
             {
                 throw new Exception("Exception was raised while loading SessionFile in WizardSession Class. " + ex.Message, ex);
+            }
+        }
+
+        /// <summary>
+        /// Lets the session file, which other users of the machine can write, bring back only the
+        /// session, its dictionary and primitive values; any other type is refused.
+        /// </summary>
+        private sealed class SessionBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName);
+                if (type == null || !IsAllowed(type))
+                    throw new SerializationException("Type not allowed in a wizard session: " + typeName);
+                return type;
+            }
+
+            private static bool IsAllowed(Type type)
+            {
+                if (type.IsArray)
+                    return IsAllowed(type.GetElementType());
+                if (type.IsGenericType)
+                {
+                    Type definition = type.GetGenericTypeDefinition();
+                    return (definition == typeof(Dictionary<,>) || definition == typeof(KeyValuePair<,>) || definition == EqualityComparer<string>.Default.GetType().GetGenericTypeDefinition())
+                        && Array.TrueForAll(type.GetGenericArguments(), IsAllowed);
+                }
+                return type == typeof(PersistentWizardSession) || type == typeof(object) || type == typeof(string) || type.IsPrimitive;
             }
         }
 
