@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Globalization;
 using System.IO;
+using System.Reflection;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Media;
@@ -355,6 +356,21 @@ namespace TalviVel.WinCC.Workflows.Code
                 ((IExpandableNode)node).Opened ? type + "open" :
                 type + "closed" : // Opened is false
                 node.IconType.ToString().ToLower(); // Not an expandable node
+
+            // The cache is filled once, with lowercased keys, from every icon or bitmap of SharedResource.
+            if (iconStates.Count == 0)
+            {
+                foreach (PropertyInfo property in typeof(SharedResource).GetProperties(BindingFlags.Static | BindingFlags.Public))
+                {
+                    object resource = property.GetValue(null, null);
+                    if (resource is System.Drawing.Icon || resource is System.Drawing.Bitmap)
+                    {
+                        Stream iconStream = ImageResourceToStream((MarshalByRefObject)resource);
+                        iconStream.Seek(0, SeekOrigin.Begin);
+                        iconStates[property.Name.ToLower()] = StreamToIconImageSource(iconStream, IconSizeEnum.size16);
+                    }
+                }
+            }
 
             ImageSource result = null;
             try
