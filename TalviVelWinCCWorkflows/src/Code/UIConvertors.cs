@@ -335,9 +335,7 @@ namespace TalviVel.WinCC.Workflows.Code
 
             value = mapping.ContainsKey(((String)parameter).ToUpper()) ? mapping[((String)parameter).ToUpper()] : SharedResource.Folder_closed;
             // Always decoded at 16 pixels, whatever the source size.
-            Stream iconStream = ImageResourceToStream((MarshalByRefObject)value);
-            iconStream.Seek(0, SeekOrigin.Begin);
-            return StreamToIconImageSource(iconStream, IconSizeEnum.size16);
+            return StreamToIconImageSource(ImageResourceToStream((MarshalByRefObject)value), IconSizeEnum.size16);
         }
 
         static Dictionary<string, ImageSource> iconStates = new Dictionary<string, ImageSource>();
@@ -365,9 +363,7 @@ namespace TalviVel.WinCC.Workflows.Code
                     object resource = property.GetValue(null, null);
                     if (resource is System.Drawing.Icon || resource is System.Drawing.Bitmap)
                     {
-                        Stream iconStream = ImageResourceToStream((MarshalByRefObject)resource);
-                        iconStream.Seek(0, SeekOrigin.Begin);
-                        iconStates[property.Name.ToLower()] = StreamToIconImageSource(iconStream, IconSizeEnum.size16);
+                        iconStates[property.Name.ToLower()] = StreamToIconImageSource(ImageResourceToStream((MarshalByRefObject)resource), IconSizeEnum.size16);
                     }
                 }
             }
@@ -407,7 +403,8 @@ namespace TalviVel.WinCC.Workflows.Code
             {
                 throw new OperationCanceledException("Could not save Image to stream.", ex);
             }
-            // The stream is returned with its position at the end of the written data.
+            // The stream is returned at its start, ready to be decoded.
+            stream.Position = 0L;
             return stream;
         }
 
