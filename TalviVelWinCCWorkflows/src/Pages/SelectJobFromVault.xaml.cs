@@ -15,8 +15,6 @@ namespace TalviVel.WinCC.Workflows.Pages
 	/// </summary>
 	public partial class SelectJobFromVault : WizardPage<MountSelectJobViewModel>
 	{
-		private MountSelectJobViewModel subscribedModel;
-
 		public SelectJobFromVault()
 		{
 			this.canProceed = false;
@@ -24,23 +22,22 @@ namespace TalviVel.WinCC.Workflows.Pages
 		}
 
 		/// <summary>
-		/// Runs on every activation; the ExceptionCaught lambda is attached only once per model
-		/// instance, so the error box appears once per exception.
+		/// Runs on every activation; the ExceptionCaught handler is removed before it is added, so
+		/// the error box appears once per exception.
 		/// </summary>
 		public override void OnActivating(Direction direction)
         {
             this.Model.SelectedJobMountMode = JobMountMode.RemoteMount;
             ParentContainer.Title = Messages.RestoreFromAnotherComputerTitle;
             CanNavigationChanged(this, ActionCommand.Next);
-            if (this.subscribedModel != this.Model)
-            {
-                this.subscribedModel = this.Model;
-                this.Model.ExceptionCaught += (sender, e) =>
-                    {
-                        MessageBox.Show(e.Message + ",\n" + Messages.CheckLogForDetails + ".", SharedResource.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    };
-            }
+            this.Model.ExceptionCaught -= this.Model_ExceptionCaught;
+            this.Model.ExceptionCaught += this.Model_ExceptionCaught;
 		}
+
+        private void Model_ExceptionCaught(object sender, ViewModelEventArgs e)
+        {
+            MessageBox.Show(e.Message + ",\n" + Messages.CheckLogForDetails + ".", SharedResource.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
 
         public override bool ShowReturn
         {
