@@ -69,7 +69,8 @@ namespace TalviVel.WinCC.Workflows.Code
 
         /// <summary>
         /// Moves to the nearest page in the given direction that is not Hidden; the current page
-        /// may veto the move by setting Cancel.
+        /// may veto the move by setting Cancel. If every page that way is hidden, the index returns
+        /// to the page it started from, so it never ends on a hidden page.
         /// </summary>
         void Navigate(Direction direction)
         {
@@ -84,8 +85,6 @@ namespace TalviVel.WinCC.Workflows.Code
                 {
                     //Forward
                     case Direction.Forward:
-                        // If every later page is hidden the index returns to the page it started
-                        // from, so the index never ends on a hidden page.
                         while (wizardPageIndex < wizardPages.Count - 1)
                         {
                             wizardPageIndex++;
@@ -100,10 +99,6 @@ namespace TalviVel.WinCC.Workflows.Code
                                 wizardBillboard.Navigate(wizardPages[wizardPageIndex]);
                                 break;
                             }
-                        }
-                        if (wizardPages[wizardPageIndex].Hidden)
-                        {
-                            wizardPageIndex = startIndex;
                         }
                         break;
                     //Backward
@@ -123,11 +118,12 @@ namespace TalviVel.WinCC.Workflows.Code
                                 break;
                             }
                         }
-                        if (wizardPages[wizardPageIndex].Hidden)
-                        {
-                            wizardPageIndex = startIndex;
-                        }
                         break;
+                }
+
+                if (wizardPages[wizardPageIndex].Hidden)
+                {
+                    wizardPageIndex = startIndex;
                 }
 
                 //Notify changes to sections
